@@ -126,7 +126,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 				if ( nodeProp != null)
 				{
-					ProcessXmlData( webTree, node, nodeProp.GetValue( currentObj ) ,eventList);
+					ProcessXmlData( webTree, node, nodeProp.GetValue( currentObj ), ignoreCase, eventList);
 				}
 			}
 		}

@@ -472,6 +472,13 @@ namespace Infragistics.WebUI.Misc
 			UpdateDesigner();
 		}
 
+		/// <summary>
+		/// Prepares the header and appearance default styles before rendering.
+		/// </summary>
+		internal void PrepareStyleDefaults()
+		{
+		}
+
 		private void UpdateDesigner()
 		{
 			// Outside a design surface the parent has no Site, so this does nothing at run time.

@@ -81,7 +81,7 @@ namespace Infragistics.WebUI.Misc
 			if ( ! this.OwnerGroupBox.ForeColor.IsEmpty )
 			{
 				// Applied to the legend too, so the title matches the control's text color.
-				writer.AddStyleAttribute( HtmlTextWriterStyle.Color, this.OwnerGroupBox.ForeColor.Name );
+				writer.AddStyleAttribute( HtmlTextWriterStyle.Color, System.Drawing.ColorTranslator.ToHtml( this.OwnerGroupBox.ForeColor ) );
 			}
 			// Write the begin tag
 			writer.RenderBeginTag( HtmlTextWriterTag.Legend );

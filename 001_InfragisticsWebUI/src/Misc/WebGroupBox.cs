@@ -142,11 +142,11 @@ namespace Infragistics.WebUI.Misc
 				{
 					switch ( this.BrowserTarget )
 					{
-						case BrowserTarget.Downlevel:
+						case BrowserTarget.DownLevel:
 							this.renderer = new RenderDownLevelGroupBox( this, this.IsDesignMode );
 							break;
 						case BrowserTarget.Auto:
-						case BrowserTarget.Uplevel:
+						case BrowserTarget.UpLevel:
 						// Auto and any unknown target get the fieldset markup; only Downlevel gets
 						// the table imitation.
 						default:

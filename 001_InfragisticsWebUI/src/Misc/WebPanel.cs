@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Collections.Specialized;
 using System.Resources;
 using System.Reflection;
@@ -235,7 +236,7 @@ namespace Infragistics.WebUI.Misc
 		protected override System.Web.UI.WebControls.Style CreateControlStyle()
 		{
 			if (controlStyle == null)
-				controlStyle = new Infragistics.WebUI.Shared.Style( this.ViewState.IsTrackingViewState );
+				controlStyle = new Infragistics.WebUI.Shared.Style( ((IStateManager)this.ViewState).IsTrackingViewState );
 
 			return controlStyle;
 		}
@@ -324,8 +325,8 @@ namespace Infragistics.WebUI.Misc
 		#endregion
 
 		#region Miscellaneous Private Properties and Methods
-		private MiscRenderBase renderer = null; 
-		private MiscRenderBase Renderer
+		private MiscRenderUpLevelBase renderer = null; 
+		private MiscRenderUpLevelBase Renderer
 		{
 			get
 			{
@@ -382,11 +383,11 @@ namespace Infragistics.WebUI.Misc
 
         [Browsable(false)] 
         [EditorBrowsable(EditorBrowsableState.Never)]			
-        public bool ShouldSerializeBrowserTarget() { return this.BrowserTarget != Infragistics.WebUI.WebControls.BrowserTarget.Automatic; }
+        public bool ShouldSerializeBrowserTarget() { return this.BrowserTarget != Infragistics.WebUI.WebControls.BrowserTarget.Auto; }
 
         [Browsable(false)] 
         [EditorBrowsable(EditorBrowsableState.Never)]			
-        public void ResetBrowserTarget() { this.BrowserTarget = Infragistics.WebUI.WebControls.BrowserTarget.Automatic; }
+        public void ResetBrowserTarget() { this.BrowserTarget = Infragistics.WebUI.WebControls.BrowserTarget.Auto; }
 
         [Browsable(false)] 
         [EditorBrowsable(EditorBrowsableState.Never)]		

@@ -98,7 +98,7 @@ namespace Infragistics.WebUI.Misc.Util
 					if (pd!=null)
 					{
 						// Recursively process the data for the nested property.
-						ProcessXmlData(control, childXmlNode, pd.GetValue(currentObj));
+						ProcessXmlData(control, childXmlNode, pd.GetValue(currentObj), ignoreCase);
 					}
 				}
 			}

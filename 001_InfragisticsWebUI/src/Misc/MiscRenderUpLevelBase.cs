@@ -15,7 +15,7 @@ namespace Infragistics.WebUI.Misc
 	/// <summary>
 	/// Base class for the panel render engines.
 	/// </summary>
-	internal abstract class MiscRenderBase
+	internal abstract class MiscRenderUpLevelBase
 	{
 		#region Private Variables
 
@@ -30,7 +30,7 @@ namespace Infragistics.WebUI.Misc
 		#endregion
 
 		#region Constructor
-		public MiscRenderBase(WebPanel calendarObj, bool designMode)
+		public MiscRenderUpLevelBase(WebPanel calendarObj, bool designMode)
 		{
 			this.responseXmlStrings = new NonDesignCharXmlStrings();
 			this.holder		= calendarObj;

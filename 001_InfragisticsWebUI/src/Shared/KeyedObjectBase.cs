@@ -1,12 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.UltraWebGrid.UltraWebGridComponents;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-namespace Infragistics.WebUI.UltraWebGrid
+namespace Infragistics.WebUI.Shared
 {
 	/// <summary>
 	/// The base class from which other objects with a <see cref="IKeyedObject.Key"/> derive.

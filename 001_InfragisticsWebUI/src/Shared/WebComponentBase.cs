@@ -1,0 +1,60 @@
+using System.Web.UI;
+
+namespace Infragistics.WebUI.Shared
+{
+	/// <summary>
+	/// The base class of the controls' settings objects: they keep their values in a view state
+	/// of their own, which the owning control saves and loads with its own.
+	/// </summary>
+	public abstract class WebComponentBase : IStateManager
+	{
+		private StateBag viewState;
+		private bool isTrackingViewState;
+
+		protected StateBag ViewState
+		{
+			get
+			{
+				if ( this.viewState == null )
+				{
+					this.viewState = new StateBag();
+					if ( this.isTrackingViewState )
+						((IStateManager)this.viewState).TrackViewState();
+				}
+				return this.viewState;
+			}
+		}
+
+		public bool IsTrackingViewState
+		{
+			get { return this.isTrackingViewState; }
+		}
+
+		public virtual void TrackViewState()
+		{
+			this.isTrackingViewState = true;
+			if ( this.viewState != null )
+				((IStateManager)this.viewState).TrackViewState();
+		}
+
+		public virtual object SaveViewState()
+		{
+			return this.viewState == null ? null : ((IStateManager)this.viewState).SaveViewState();
+		}
+
+		public virtual void LoadViewState( object state )
+		{
+			if ( state != null )
+				((IStateManager)this.ViewState).LoadViewState( state );
+		}
+
+		/// <summary>
+		/// Clears every setting back to its default.
+		/// </summary>
+		public virtual void Reset()
+		{
+			if ( this.viewState != null )
+				this.viewState.Clear();
+		}
+	}
+}
