@@ -38,16 +38,16 @@ namespace Infragistics.WebUI.Shared
 			return o == null ? Unit.Empty : (Unit)o;
 		}
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit Top { get { return Get( "Top" ); } set { this.viewState["Top"] = value; } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit Left { get { return Get( "Left" ); } set { this.viewState["Left"] = value; } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit Bottom { get { return Get( "Bottom" ); } set { this.viewState["Bottom"] = value; } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit Right { get { return Get( "Right" ); } set { this.viewState["Right"] = value; } }
 
 		/// <summary>
@@ -141,31 +141,31 @@ namespace Infragistics.WebUI.Shared
 			return o == null ? Unit.Empty : (Unit)o;
 		}
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
 		public BorderStyle StyleTop { get { return GetStyle( "Top" ); } set { this.viewState["StyleTop"] = value; } }
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
 		public BorderStyle StyleLeft { get { return GetStyle( "Left" ); } set { this.viewState["StyleLeft"] = value; } }
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
 		public BorderStyle StyleBottom { get { return GetStyle( "Bottom" ); } set { this.viewState["StyleBottom"] = value; } }
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
 		public BorderStyle StyleRight { get { return GetStyle( "Right" ); } set { this.viewState["StyleRight"] = value; } }
 
-		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter))]
+		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter)), DefaultValue(typeof(Color), "")]
 		public Color ColorTop { get { return GetColor( "Top" ); } set { this.viewState["ColorTop"] = value; } }
-		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter))]
+		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter)), DefaultValue(typeof(Color), "")]
 		public Color ColorLeft { get { return GetColor( "Left" ); } set { this.viewState["ColorLeft"] = value; } }
-		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter))]
+		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter)), DefaultValue(typeof(Color), "")]
 		public Color ColorBottom { get { return GetColor( "Bottom" ); } set { this.viewState["ColorBottom"] = value; } }
-		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter))]
+		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter)), DefaultValue(typeof(Color), "")]
 		public Color ColorRight { get { return GetColor( "Right" ); } set { this.viewState["ColorRight"] = value; } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit WidthTop { get { return GetWidth( "Top" ); } set { this.viewState["WidthTop"] = value; } }
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit WidthLeft { get { return GetWidth( "Left" ); } set { this.viewState["WidthLeft"] = value; } }
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit WidthBottom { get { return GetWidth( "Bottom" ); } set { this.viewState["WidthBottom"] = value; } }
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit WidthRight { get { return GetWidth( "Right" ); } set { this.viewState["WidthRight"] = value; } }
 
 		/// <summary>

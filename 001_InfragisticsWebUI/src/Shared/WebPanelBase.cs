@@ -1,6 +1,9 @@
 using System.ComponentModel;
+using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System.Xml;
+using Infragistics.WebUI.Util.Serialization;
 
 namespace Infragistics.WebUI.WebControls
 {
@@ -27,9 +30,11 @@ namespace Infragistics.WebUI.WebControls
 	/// The base class of the panel controls. Their markup holds their child controls.
 	/// </summary>
 	[ParseChildren(false), PersistChildren(true)]
-	public abstract class WebPanelBase : WebControl, IProvideImageDirectoryResolution
+	public abstract class WebPanelBase : WebControl, IProvideImageDirectoryResolution, ISupportPresetSerialization
 	{
 		internal const string DefaultImageDirectory = "/ig_common/images/";
+
+		private XmlDocument filterDoc = null;
 
 		protected WebPanelBase()
 		{
@@ -64,6 +69,29 @@ namespace Infragistics.WebUI.WebControls
 		protected virtual string PresetMaskResourcePath
 		{
 			get { return null; }
+		}
+
+		/// <summary>
+		/// The preset mask, read once from the embedded resource; null when there is none.
+		/// </summary>
+		XmlDocument ISupportPresetSerialization.FilterDocument
+		{
+			get
+			{
+				if ( this.filterDoc == null && this.PresetMaskResourcePath != null )
+				{
+					using ( Stream stream = typeof( WebPanelBase ).Assembly.GetManifestResourceStream( this.PresetMaskResourcePath ) )
+					{
+						if ( stream != null )
+						{
+							XmlDocument doc = new XmlDocument();
+							doc.Load( stream );
+							this.filterDoc = doc;
+						}
+					}
+				}
+				return this.filterDoc;
+			}
 		}
 
 		/// <summary>
