@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -395,6 +396,41 @@ namespace Infragistics.WebUI.Shared
 			if ( this.padding != null ) this.padding.Reset();
 			if ( this.margin != null ) this.margin.Reset();
 			if ( this.borderDetails != null ) this.borderDetails.Reset();
+		}
+
+		/// <summary>
+		/// Takes over the settings of the source: with reset, after clearing this style; without,
+		/// over this style's settings (only the values that the source has set).
+		/// </summary>
+		public void Merge( Style source, bool reset )
+		{
+			if ( reset )
+				Reset();
+			CopyFrom( source );
+		}
+
+		private Control designerOwner;
+		private string designerProperty;
+
+		/// <summary>
+		/// The control and its property that hold this style, for the designer.
+		/// </summary>
+		public void SetDesignerOwner( Control owner, string propName )
+		{
+			this.designerOwner = owner;
+			this.designerProperty = propName;
+		}
+
+		/// <summary>
+		/// Tells a designer that the property of the control changed. Outside a designer it does nothing.
+		/// </summary>
+		public static void UpdateDesigner( Control owner, string propName )
+		{
+			if ( owner == null || owner.Site == null || !owner.Site.DesignMode )
+				return;
+			IComponentChangeService service = (IComponentChangeService)owner.Site.GetService( typeof( IComponentChangeService ) );
+			if ( service != null )
+				service.OnComponentChanged( owner, TypeDescriptor.GetProperties( owner )[propName], null, null );
 		}
 
 		protected override void FillStyleAttributes( CssStyleCollection attributes, IUrlResolutionService urlResolver )
