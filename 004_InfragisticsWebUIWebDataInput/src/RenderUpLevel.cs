@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Resources;
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.Resources;
 using Infragistics.Shared;
 using Style = Infragistics.WebUI.Shared.Style;
 using Rectangle = Infragistics.WebUI.Shared.Rectangle;
@@ -177,7 +176,7 @@ namespace Infragistics.WebUI.WebDataInput
 			
 			str.Append(',');
 			str.Append(owner.MaxLength).Append(',');
-            str.Append(owner.SpinButtons.Delta.ToString()).Append(',');
+            str.Append(owner.SpinButtons.Delta.ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(',');
 			if (this.owner.SpinButtons.SpinOnArrowKeys)
 				str.Append('1');
 			
@@ -512,7 +511,7 @@ namespace Infragistics.WebUI.WebDataInput
 					}
 				}
 			}
-			wl("");
+			wl("><tr>");
 			indent();
 
 			DrawCells();
@@ -1618,7 +1617,7 @@ namespace Infragistics.WebUI.WebDataInput
 			val = r.Bottom;
 			str.Append((val.IsEmpty ? "0" : val.ToString()) + " ");
 			val = r.Left;
-			str.Append((val.IsEmpty ? "0" : val.ToString()));
+			str.Append((val.IsEmpty ? "0" : val.ToString())).Append(';');
 		}
 
 		private void RenderAttributes(StringBuilder str)

@@ -4,6 +4,7 @@ namespace Infragistics.WebUI.WebDataInput {
     using System.Web.UI;
     using System.Web.UI.WebControls; 
     using Infragistics.WebUI.Shared;
+    using Infragistics.Shared;
     using System.Globalization;
     using System.Drawing.Design;
     using System.Text;
@@ -742,7 +743,7 @@ namespace Infragistics.WebUI.WebDataInput {
             if (this.clientSideEvents != null) 
             {
                 this.clientSideEvents.Reset();
-                Style.UpdateDesigner(this, "ClientSideEvents");
+                Infragistics.WebUI.Shared.Style.UpdateDesigner(this, "ClientSideEvents");
             }
 		}
 
@@ -781,7 +782,7 @@ namespace Infragistics.WebUI.WebDataInput {
 			if (this.buttonsAppearance != null) 
             {
                 this.buttonsAppearance.Reset();
-                Style.UpdateDesigner(this, "ButtonsAppearance");
+                Infragistics.WebUI.Shared.Style.UpdateDesigner(this, "ButtonsAppearance");
             }
 		}
 
@@ -822,7 +823,7 @@ namespace Infragistics.WebUI.WebDataInput {
 			if (this.spinButtons != null) 
             {
                 this.spinButtons.Reset();
-                Style.UpdateDesigner(this, "SpinButtons");
+                Infragistics.WebUI.Shared.Style.UpdateDesigner(this, "SpinButtons");
             }
 		}
 
@@ -974,7 +975,7 @@ namespace Infragistics.WebUI.WebDataInput {
 		/// </summary>
 		internal void UpdateDesigner(string propName)
 		{
-			Style.UpdateDesigner(this, propName);
+			Infragistics.WebUI.Shared.Style.UpdateDesigner(this, propName);
 		}
 	
 		/// <summary>
