@@ -1,17 +1,16 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Globalization;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
-using Unit = System.Web.UI.WebControls.Unit;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.WebControls;
 using Infragistics.WebUI.WebDataInput;
 using Xunit;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Tests
 {
