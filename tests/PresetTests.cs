@@ -4,6 +4,7 @@ using System.Web.UI.WebControls;
 using System.Xml;
 using Infragistics.WebUI.Misc;
 using Infragistics.WebUI.Util.Serialization;
+using Infragistics.WebUI.WebDataInput;
 using Xunit;
 
 namespace Tests
@@ -12,7 +13,7 @@ namespace Tests
 	{
 		static PresetTests()
 		{
-			LicenseGrant.For( typeof( WebPanel ) );
+			LicenseGrant.For( typeof( WebPanel ), typeof( WebTextEdit ) );
 		}
 
 		private static MemoryStream Preset( WebPanel panel )
@@ -99,6 +100,31 @@ namespace Tests
 			Assert.Equal( "", panel.Header.Text );
 			Assert.Equal( TextAlignment.Right, panel.Header.TextAlignment );
 			Assert.True( panel.PanelStyle.Font.Bold );
+		}
+	
+		[Fact]
+		public void TextEditPresetCarriesItsStylesAndButtonsButNotItsText()
+		{
+			WebTextEdit styled = new WebTextEdit();
+			styled.BackColor = Color.Navy;
+			styled.Padding.Left = Unit.Pixel( 3 );
+			styled.SpinButtons.UpperButtonImageUrl = "up.gif";
+			styled.ButtonsAppearance.ButtonStyle.BackColor = Color.Red;
+			styled.Text = "x";
+			MemoryStream stream = new MemoryStream();
+			styled.SavePreset( stream, "Blue", "A blue editor", PresetType.Style );
+			stream.Position = 0;
+
+			WebTextEdit edit = new WebTextEdit();
+			edit.ButtonsAppearance.ButtonHoverStyle.BackColor = Color.Green;
+			edit.LoadPreset( stream, true );
+
+			Assert.Equal( Color.Navy, edit.BackColor );
+			Assert.Equal( Unit.Pixel( 3 ), edit.Padding.Left );
+			Assert.Equal( "up.gif", edit.SpinButtons.UpperButtonImageUrl );
+			Assert.Equal( Color.Red, edit.ButtonsAppearance.ButtonStyle.BackColor );
+			Assert.True( edit.ButtonsAppearance.ButtonHoverStyle.BackColor.IsEmpty );
+			Assert.Equal( "", edit.Text );
 		}
 	}
 }
