@@ -15,7 +15,6 @@ namespace Tests
 	internal class TestPage : Page
 	{
 		private readonly Action<TestPage> build;
-		private NameValueCollection postData;
 
 		static TestPage()
 		{
@@ -42,19 +41,21 @@ namespace Tests
 			base.OnInit( e );
 		}
 
-		protected override NameValueCollection DeterminePostBackMode()
-		{
-			return this.postData;
-		}
-
 		/// <summary>
 		/// Processes a request; with post data, a postback. Returns the rendered page.
 		/// </summary>
+		/// <remarks>
+		/// The post data goes in the query string, so that the page's own DeterminePostBackMode
+		/// takes the request for a postback and loads the view state.
+		/// </remarks>
 		public string Run( NameValueCollection post = null )
 		{
-			this.postData = post;
+			string query = "";
+			if ( post != null )
+				foreach ( string name in post.AllKeys )
+					query += ( query.Length > 0 ? "&" : "" ) + HttpUtility.UrlEncode( name ) + "=" + HttpUtility.UrlEncode( post[name] );
 			StringWriter output = new StringWriter();
-			HttpContext context = new HttpContext( new HttpRequest( "Default.aspx", "http://localhost/Default.aspx", "" ), new HttpResponse( output ) );
+			HttpContext context = new HttpContext( new HttpRequest( "Default.aspx", "http://localhost/Default.aspx", query ), new HttpResponse( output ) );
 			HttpContext.Current = context;
 			try
 			{
