@@ -77,8 +77,10 @@ namespace Infragistics.WebUI.Misc
 			this.PrepareStyleDefaults();
 
 			RenderBeginTag();
-			this.holder.RenderContentsInternal( this.writer );
+			RenderHeader();
+			RenderContent();
 			RenderEndTag();
+			RenderInitScript();
 
 			Pop();
 		}
@@ -118,6 +120,19 @@ namespace Infragistics.WebUI.Misc
 		}
 		#endregion
 		
+		#region RenderHeader / RenderContent
+
+		/// <summary>
+		/// Emits the header: its text and the expansion indicator.
+		/// </summary>
+		protected abstract void RenderHeader();
+
+		/// <summary>
+		/// Emits the content: the child controls in the panel style.
+		/// </summary>
+		protected abstract void RenderContent();
+		#endregion
+
 		#region RenderEndTag(void)
 		
 		/// <summary>
@@ -168,6 +183,53 @@ namespace Infragistics.WebUI.Misc
 									  "ExpandedStateChanged");
 		}
 
+
+		/// <summary>
+		/// Emits the call that hands the panel to its script: ids, client events, whether a change
+		/// posts back (only to a server handler), the header styles and the indicator images.
+		/// </summary>
+		private void RenderInitScript()
+		{
+			PanelHeader header = this.holder.Header;
+
+			this.writer.Write( "<script type=\"text/javascript\">igpnl_init({0},{1},{2},[{3},{4}],[{5},{6},{7}],[{8},{9}]);</script>",
+				Quote( this.holder.ClientID ),
+				Quote( this.holder.UniqueID ),
+				this.optionSet.ToJavaScript(),
+				this.holder.AutoPostBack.ExpandedStateChanging && this.holder.HasExpandedStateChangingHandler ? "true" : "false",
+				this.holder.AutoPostBack.ExpandedStateChanged && this.holder.HasExpandedStateChangedHandler ? "true" : "false",
+				Quote( StyleText( header.ExpandedAppearance.Style ) ),
+				Quote( StyleText( header.collapsedStyle ) ),
+				Quote( StyleText( header.HoverAppearance.Style ) ),
+				Quote( IndicatorUrl( true ) ),
+				Quote( IndicatorUrl( false ) ) );
+		}
+
+		/// <summary>
+		/// The resolved URL of the expansion indicator's image for the state; an empty image
+		/// setting means the default image.
+		/// </summary>
+		protected string IndicatorUrl( bool expanded )
+		{
+			Infragistics.WebUI.WebControls.TwoStateImageButton indicator = this.holder.Header.ExpansionIndicator;
+			string image = expanded ? indicator.ExpandedImageUrl : indicator.CollapsedImageUrl;
+			if ( image.Length == 0 )
+				image = expanded ? WebPanelDefaultConstants.ExpansionIndicator_Image_Up : WebPanelDefaultConstants.ExpansionIndicator_Image_Down;
+			return indicator.ResolveImageUrl( image );
+		}
+
+		private static string Quote( string value )
+		{
+			return HttpUtility.JavaScriptStringEncode( value, true );
+		}
+
+		/// <summary>
+		/// The style's declarations as inline CSS text.
+		/// </summary>
+		protected string StyleText( Infragistics.WebUI.Shared.Style style )
+		{
+			return style.GetStyleAttributes( this.holder ).Value;
+		}
 
 		public void RegisterGeneralJavaScript()
 		{

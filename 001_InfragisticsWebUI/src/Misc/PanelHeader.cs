@@ -473,10 +473,19 @@ namespace Infragistics.WebUI.Misc
 		}
 
 		/// <summary>
-		/// Prepares the header and appearance default styles before rendering.
+		/// The style that the collapsed header is drawn with; set by PrepareStyleDefaults.
+		/// </summary>
+		internal Infragistics.WebUI.Shared.Style collapsedStyle;
+
+		/// <summary>
+		/// Prepares the header and appearance default styles before rendering: what the collapsed
+		/// appearance leaves unset comes from the expanded one. The settings themselves are kept.
 		/// </summary>
 		internal void PrepareStyleDefaults()
 		{
+			this.collapsedStyle = new Infragistics.WebUI.Shared.Style();
+			this.collapsedStyle.CopyFrom( this.CollapsedAppearance.Style );
+			this.collapsedStyle.MergeWith( this.ExpandedAppearance.Style );
 		}
 
 		private void UpdateDesigner()

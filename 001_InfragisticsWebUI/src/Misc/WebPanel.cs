@@ -471,7 +471,7 @@ namespace Infragistics.WebUI.Misc
 
 		#region OnExpandedStateChanged
 
-		public class ExpandedStateChangedEventArgs
+		public class ExpandedStateChangedEventArgs : EventArgs
 		{
 			private bool expand;
 
@@ -479,6 +479,14 @@ namespace Infragistics.WebUI.Misc
 			{
 				this.expand	= expand;
 			}			
+
+			/// <summary>
+			/// The new expanded state.
+			/// </summary>
+			public bool Expanded
+			{
+				get { return this.expand; }
+			}
 		}
 
 		/// <summary> 
@@ -512,7 +520,7 @@ namespace Infragistics.WebUI.Misc
 
 		#region OnExpandedStateChanging
 
-		public class ExpandedStateChangingEventArgs
+		public class ExpandedStateChangingEventArgs : EventArgs
 		{
 			// When you cancel the event by setting this to true
 			// the changed value does not propogate to the back-end and stays
@@ -535,7 +543,13 @@ namespace Infragistics.WebUI.Misc
 				set { this.cancel = value; }
 			}
 
-			
+			/// <summary>
+			/// The expanded state that the panel takes unless the event is cancelled.
+			/// </summary>
+			public bool Expanded
+			{
+				get { return this.expand; }
+			}
 		}
 
 		/// <summary>

@@ -1,6 +1,8 @@
 using System.Collections;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Text;
+using System.Web;
 
 namespace Infragistics.WebUI.Shared
 {
@@ -33,6 +35,29 @@ namespace Infragistics.WebUI.Shared
 			foreach ( string name in names )
 				options[name] = properties[name].GetValue( source );
 			this.groups[group] = options;
+		}
+
+		/// <summary>
+		/// The groups as a script object literal: {"group":{"name":"value",...},...}.
+		/// </summary>
+		public string ToJavaScript()
+		{
+			StringBuilder js = new StringBuilder( "{" );
+			foreach ( DictionaryEntry group in this.groups )
+			{
+				if ( js.Length > 1 )
+					js.Append( ',' );
+				js.Append( HttpUtility.JavaScriptStringEncode( (string)group.Key, true ) ).Append( ":{" );
+				string separator = "";
+				foreach ( DictionaryEntry option in (ListDictionary)group.Value )
+				{
+					js.Append( separator ).Append( HttpUtility.JavaScriptStringEncode( (string)option.Key, true ) );
+					js.Append( ':' ).Append( HttpUtility.JavaScriptStringEncode( System.Convert.ToString( option.Value ), true ) );
+					separator = ",";
+				}
+				js.Append( '}' );
+			}
+			return js.Append( '}' ).ToString();
 		}
 
 		/// <summary>
