@@ -1,5 +1,11 @@
 <%@ Page Language="C#" %>
 <%@ Register Assembly="Infragistics.WebUI" Namespace="Infragistics.WebUI.Misc" TagPrefix="ig" %>
+<script runat="server">
+	void Panel1_ExpandedStateChanged( object sender, Infragistics.WebUI.Misc.WebPanel.ExpandedStateChangedEventArgs e )
+	{
+		PanelState.Text = e.Expanded ? "The server saw the panel expand." : "The server saw the panel collapse.";
+	}
+</script>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Controls example</title></head>
@@ -8,6 +14,11 @@
   <ig:WebGroupBox ID="GroupBox1" runat="server" Text="A group box" ForeColor="#336699">
     <p>Content inside the group box.</p>
   </ig:WebGroupBox>
+  <ig:WebPanel ID="Panel1" runat="server" Text="A panel: click to collapse or expand" Width="300px"
+    OnExpandedStateChanged="Panel1_ExpandedStateChanged">
+    <asp:TextBox ID="PanelText" runat="server" Text="Content inside the panel." />
+  </ig:WebPanel>
+  <p><asp:Label ID="PanelState" runat="server" /></p>
 </form>
 </body>
 </html>
