@@ -1,8 +1,6 @@
 // The panel's client side: clicking the header expands or collapses the content, runs the page
 // author's client events, writes the new state into <UniqueID>_hidden and posts back when asked.
 
-var igpnl_panels = {};
-
 // Called after each panel's markup with its client id and unique id, its options (the client
 // event handler names), whether ExpandedStateChanging and ExpandedStateChanged post back, the
 // header styles (expanded, collapsed, hover) and the indicator images (expanded, collapsed).
@@ -19,7 +17,6 @@ function igpnl_init(id, uniqueId, options, postBack, headerCss, images)
 		hover: false,
 		getExpanded: function () { return document.getElementById(id + "_content").style.display != "none"; }
 	};
-	igpnl_panels[id] = panel;
 
 	var header = document.getElementById(id + "_header");
 	if (!header)

@@ -128,7 +128,6 @@ namespace Infragistics.WebUI.WebDataInput
 
 		internal ButtonsAppearance( WebTextEdit owner, bool trackViewState )
 		{
-			this.owner = owner;
 			if ( trackViewState )
 				((IStateManager)this).TrackViewState();
 		}
@@ -173,7 +172,6 @@ namespace Infragistics.WebUI.WebDataInput
 
 		#region private members
 
-		private WebTextEdit owner;
 		private StateBag viewState;
 		private Style[] styles = new Style[4];
 

@@ -409,16 +409,12 @@ namespace Infragistics.WebUI.Shared
 			CopyFrom( source );
 		}
 
-		private Control designerOwner;
-		private string designerProperty;
-
 		/// <summary>
-		/// The control and its property that hold this style, for the designer.
+		/// Names the control and its property that hold this style. Only a designer would read
+		/// them, and there is none at run time, so nothing is kept.
 		/// </summary>
 		public void SetDesignerOwner( Control owner, string propName )
 		{
-			this.designerOwner = owner;
-			this.designerProperty = propName;
 		}
 
 		/// <summary>
