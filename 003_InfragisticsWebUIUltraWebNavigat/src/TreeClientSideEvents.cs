@@ -267,8 +267,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		[ Editor(ClientSideEventEditor, typeof(UITypeEditor)) ]
 		public string DragOver
 		{
-			// Like the other drag handlers, this one is not touched by Reset, CopyFrom or
-			// CopyFromSerializable.
 			get
 			{          
 				object oValue = this.ViewState["DragOver"];
@@ -889,9 +887,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			NodeClick = "";
 			NodeCollapse = "";
 			NodeExpand = "";
-            // Only the node, key, initialize and demand-load handlers are cleared. The seven drag
-            // handlers keep their values.
             DemandLoad = "";
+			DragStart = "";
+			Drag = "";
+			Drop = "";
+			DragEnd = "";
+			DragEnter = "";
+			DragLeave = "";
+			DragOver = "";
 		}
 
 
@@ -902,7 +905,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public TreeClientSideEvents CopyFrom(TreeClientSideEvents passin)
 		{      	
 			// Copies every listed handler, including null ones, so unset handlers in the source
-			// clear the values here. The drag handlers are not copied.
+			// clear the values here.
 			AfterBeginNodeEdit = passin.AfterBeginNodeEdit;
 			AfterEndNodeEdit = passin.AfterEndNodeEdit;
 			AfterNodeSelectionChange = passin.AfterNodeSelectionChange;
@@ -921,6 +924,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			NodeCollapse = passin.NodeCollapse;
 			NodeExpand = passin.NodeExpand;
             DemandLoad = passin.DemandLoad;
+			DragStart = passin.DragStart;
+			Drag = passin.Drag;
+			Drop = passin.Drop;
+			DragEnd = passin.DragEnd;
+			DragEnter = passin.DragEnter;
+			DragLeave = passin.DragLeave;
+			DragOver = passin.DragOver;
 			// Returns the source object rather than this one, so a chained call acts on passin.
 			return (passin);
 		}
@@ -990,6 +1000,27 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
             if ( null != passin.DemandLoad )
                 DemandLoad = passin.DemandLoad;
+
+			if ( null != passin.DragStart )
+				DragStart = passin.DragStart;
+
+			if ( null != passin.Drag )
+				Drag = passin.Drag;
+
+			if ( null != passin.Drop )
+				Drop = passin.Drop;
+
+			if ( null != passin.DragEnd )
+				DragEnd = passin.DragEnd;
+
+			if ( null != passin.DragEnter )
+				DragEnter = passin.DragEnter;
+
+			if ( null != passin.DragLeave )
+				DragLeave = passin.DragLeave;
+
+			if ( null != passin.DragOver )
+				DragOver = passin.DragOver;
 
 			// Returns the source object, as CopyFrom does.
 			return ( passin );

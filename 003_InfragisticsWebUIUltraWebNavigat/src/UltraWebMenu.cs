@@ -214,7 +214,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// call to create a new ControlStyle instance, which is the appropriate style, used for rendering of this control
 		/// </summary>
 		/// <returns></returns>
-		protected override Style CreateControlStyle()
+		protected override System.Web.UI.WebControls.Style CreateControlStyle()
 		{
 			return rp.Style;
 		}

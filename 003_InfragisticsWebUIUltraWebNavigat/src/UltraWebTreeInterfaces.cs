@@ -11,6 +11,7 @@ using System.Web.UI;
 using System.Xml;
 
 using Infragistics.WebUI.Shared;
+using Infragistics.WebUI.WebControls;
 using Infragistics.WebUI.Design;
 using Infragistics.WebUI.Util.Serialization;
 
@@ -987,8 +988,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		private NavRendererBase getRenderer()
 		{
-			// Outside a page site, or at design time, the DHTML renderer is always used.
-			if (base.Site == null || base.Site.DesignMode)
+			// At design time the DHTML renderer is always used.
+			if (base.Site != null && base.Site.DesignMode)
 			{
 				renderer = new RenderDhtmlTree(rp);
 				return renderer;
@@ -1138,6 +1139,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				rp.FireNodeExpandedEvent = true;
 				rp.FireNodeCollapsedEvent = true;
 				rp.FireNodeCheckedEvent = true;
+				rp.FireNodeSelectionChangedEvent = true;
 				rp.FireDemandLoadEvent = true;
 			}
 			else
@@ -1982,8 +1984,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							OnNodeChanged(node, (string)extra);
 							break;
 						case EventType.CheckNode:
-							bool isChecked = node.Checked;
-							OnNodeChecked(node, isChecked);
+							OnNodeChecked(node, (bool)extra);
 							break;
 						case EventType.DropNode:
 							break;

@@ -58,4 +58,11 @@ namespace Infragistics.WebUI.Design
 			return value;
 		}
 	}
+
+	/// <summary>
+	/// Lets the user enter a CSS class name in the property grid.
+	/// </summary>
+	public class ClassUIEditor : UITypeEditor
+	{
+	}
 }

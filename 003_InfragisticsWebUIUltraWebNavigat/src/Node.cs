@@ -1,0 +1,325 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Web.UI;
+using Infragistics.WebUI.Shared;
+
+namespace Infragistics.WebUI.UltraWebNavigator
+{
+	/// <summary>A node of the tree, with its own child nodes.</summary>
+	[ParseChildren(true)]
+	[TypeConverter(typeof(ExpandableObjectConverter))]
+	public class Node : KeyedObjectBase
+	{
+		private Nodes nodes;
+		private Infragistics.WebUI.Shared.Style style;
+		internal Nodes collection;
+
+		public Node()
+		{
+		}
+
+		public Node(string text, object tag)
+		{
+			Text = text;
+			Tag = tag;
+		}
+
+		public string Text { get; set; }
+		public object Tag { get; set; }
+		public object DataKey { get; set; }
+		public string DataPath { get; set; }
+		public string TargetUrl { get; set; }
+		public string TargetFrame { get; set; }
+		public string ImageUrl { get; set; }
+		public string SelectedImageUrl { get; set; }
+		public string ToolTip { get; set; }
+		public string CssClass { get; set; }
+		public bool Expanded { get; set; }
+		public bool Checked { get; set; }
+		[DefaultValue(true)]
+		public bool Enabled { get; set; } = true;
+
+		/// <summary>The node's own style, over the tree's node styles.</summary>
+		[PersistenceMode(PersistenceMode.InnerProperty)]
+		public Infragistics.WebUI.Shared.Style Style
+		{
+			get { return style ?? (style = new Infragistics.WebUI.Shared.Style()); }
+		}
+
+		/// <summary>The child nodes.</summary>
+		[PersistenceMode(PersistenceMode.InnerProperty)]
+		public Nodes Nodes
+		{
+			get { return nodes ?? (nodes = new Nodes(this)); }
+		}
+
+		/// <summary>The parent node; null for a root node.</summary>
+		[Browsable(false)]
+		public Node Parent
+		{
+			get { return collection == null ? null : collection.OwnerNode; }
+		}
+
+		/// <summary>The parent node, as the code that walks up the tree reads it.</summary>
+		[Browsable(false)]
+		public object Owner
+		{
+			get { return Parent; }
+		}
+
+		[Browsable(false)]
+		public bool HasNodes
+		{
+			get { return nodes != null && nodes.Count > 0; }
+		}
+
+		[Browsable(false)]
+		public Node FirstNode
+		{
+			get { return HasNodes ? nodes[0] : null; }
+		}
+
+		/// <summary>The depth of the node, 0 at the root level.</summary>
+		[Browsable(false)]
+		public int Level
+		{
+			get { return Parent == null ? 0 : Parent.Level + 1; }
+		}
+
+		/// <summary>The node's position among its siblings.</summary>
+		[Browsable(false)]
+		public int Index
+		{
+			get { return collection == null ? -1 : collection.IndexOf(this); }
+		}
+
+		/// <summary>The id that GetNodeFromId resolves: "T" then each 1-based position, e.g. "T_2_3".</summary>
+		public string GetIdString()
+		{
+			string id = "";
+			for (Node node = this; node != null; node = node.Parent)
+			{
+				id = "_" + (node.Index + 1) + id;
+			}
+			return "T" + id;
+		}
+
+		/// <summary>Sets the path of the node in its data source.</summary>
+		public void SetDataPath(string dataPath)
+		{
+			DataPath = dataPath;
+		}
+
+		/// <summary>The node and its children as view state.</summary>
+		internal object SaveState()
+		{
+			object[] children = new object[HasNodes ? nodes.Count : 0];
+			for (int i = 0; i < children.Length; i++)
+			{
+				children[i] = nodes[i].SaveState();
+			}
+			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, SelectedImageUrl,
+				ToolTip, CssClass, Expanded, Checked, Enabled, Key, style == null ? null : ((IStateManager)style).SaveViewState(), children };
+		}
+
+		/// <summary>A node made from the view state that SaveState wrote.</summary>
+		internal static Node FromState(object state)
+		{
+			object[] s = (object[])state;
+			Node node = new Node((string)s[0], s[1]);
+			node.DataKey = s[2];
+			node.DataPath = (string)s[3];
+			node.TargetUrl = (string)s[4];
+			node.TargetFrame = (string)s[5];
+			node.ImageUrl = (string)s[6];
+			node.SelectedImageUrl = (string)s[7];
+			node.ToolTip = (string)s[8];
+			node.CssClass = (string)s[9];
+			node.Expanded = (bool)s[10];
+			node.Checked = (bool)s[11];
+			node.Enabled = (bool)s[12];
+			node.Key = (string)s[13];
+			if (s[14] != null)
+			{
+				((IStateManager)node.Style).LoadViewState(s[14]);
+			}
+			foreach (object child in (object[])s[15])
+			{
+				node.Nodes.Add(FromState(child));
+			}
+			return node;
+		}
+	}
+
+	/// <summary>The child nodes of a node, or the tree's root nodes.</summary>
+	public class Nodes : CollectionBase
+	{
+		private Node ownerNode;
+		internal UltraWebTree control;
+
+		public Nodes()
+		{
+		}
+
+		public Nodes(Node ownerNode)
+		{
+			this.ownerNode = ownerNode;
+		}
+
+		/// <summary>The node that holds this collection; null for the root level.</summary>
+		public Node OwnerNode
+		{
+			get { return ownerNode; }
+		}
+
+		public Node this[int index]
+		{
+			get { return (Node)List[index]; }
+		}
+
+		public int Add(Node node)
+		{
+			return List.Add(node);
+		}
+
+		public void Insert(int index, Node node)
+		{
+			List.Insert(index, node);
+		}
+
+		public void Remove(Node node)
+		{
+			List.Remove(node);
+		}
+
+		public int IndexOf(Node node)
+		{
+			return List.IndexOf(node);
+		}
+
+		protected override void OnInsertComplete(int index, object value)
+		{
+			Node node = (Node)value;
+			node.collection = this;
+			if (control != null)
+			{
+				node.Nodes.setControl(control);
+			}
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			((Node)value).collection = null;
+		}
+
+		protected override void OnClear()
+		{
+			foreach (Node node in List)
+			{
+				node.collection = null;
+			}
+		}
+
+		protected override void OnValidate(object value)
+		{
+			if (!(value is Node))
+			{
+				throw new System.ArgumentException();
+			}
+		}
+
+		/// <summary>Hands the tree to this collection and all below it.</summary>
+		public void setControl(UltraWebTree control)
+		{
+			this.control = control;
+			foreach (Node node in List)
+			{
+				node.collection = this;
+				node.Nodes.setControl(control);
+			}
+		}
+
+		/// <summary>The first node below this level after startAfter whose text (when given) or tag equals the one sought.</summary>
+		public Node Search(string text, object tag, Node startAfter, bool caseSensitive)
+		{
+			NodeEnumerator e = new NodeEnumerator(this, startAfter);
+			while (e.MoveNext())
+			{
+				Node node = (Node)e.Current;
+				if (text != null ? Equal(text, node.Text, caseSensitive) : tag.Equals(node.Tag))
+				{
+					return node;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>The first node below this level after startAfter whose TargetUrl equals url.</summary>
+		public Node SearchByTargetURL(string url, Node startAfter, bool caseSensitive)
+		{
+			NodeEnumerator e = new NodeEnumerator(this, startAfter);
+			while (e.MoveNext())
+			{
+				Node node = (Node)e.Current;
+				if (Equal(url, node.TargetUrl, caseSensitive))
+				{
+					return node;
+				}
+			}
+			return null;
+		}
+
+		private static bool Equal(string a, string b, bool caseSensitive)
+		{
+			return string.Compare(a, b, !caseSensitive, System.Globalization.CultureInfo.CurrentCulture) == 0;
+		}
+	}
+
+	/// <summary>Walks all nodes depth first, parents before their children.</summary>
+	public class NodeEnumerator : IEnumerator
+	{
+		private ArrayList list = new ArrayList();
+		private int position = -1;
+
+		public NodeEnumerator(UltraWebTree tree) : this(tree.Nodes, null)
+		{
+		}
+
+		/// <summary>Walks the nodes below the level, from just after startAfter when it is given.</summary>
+		public NodeEnumerator(Nodes nodes, Node startAfter)
+		{
+			Fill(nodes);
+			if (startAfter != null)
+			{
+				position = list.IndexOf(startAfter);
+			}
+		}
+
+		private void Fill(Nodes nodes)
+		{
+			foreach (Node node in nodes)
+			{
+				list.Add(node);
+				if (node.HasNodes)
+				{
+					Fill(node.Nodes);
+				}
+			}
+		}
+
+		public object Current
+		{
+			get { return list[position]; }
+		}
+
+		public bool MoveNext()
+		{
+			return ++position < list.Count;
+		}
+
+		public void Reset()
+		{
+			position = -1;
+		}
+	}
+}
