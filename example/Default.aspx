@@ -1,10 +1,15 @@
 <%@ Page Language="C#" %>
 <%@ Register Assembly="Infragistics.WebUI" Namespace="Infragistics.WebUI.Misc" TagPrefix="ig" %>
+<%@ Register Assembly="Infragistics.WebUI.UltraWebNavigator" Namespace="Infragistics.WebUI.UltraWebNavigator" TagPrefix="ignav" %>
 <%@ Register Assembly="Infragistics.WebUI.WebDataInput" Namespace="Infragistics.WebUI.WebDataInput" TagPrefix="igtxt" %>
 <script runat="server">
 	void Panel1_ExpandedStateChanged( object sender, Infragistics.WebUI.Misc.WebPanel.ExpandedStateChangedEventArgs e )
 	{
 		PanelState.Text = e.Expanded ? "The server saw the panel expand." : "The server saw the panel collapse.";
+	}
+	void Tree1_NodeEvent( object sender, Infragistics.WebUI.UltraWebNavigator.WebTreeNodeEventArgs e )
+	{
+		TreeState.Text = "The server saw a change on the node " + e.Node.Text + ".";
 	}
 </script>
 <!DOCTYPE html>
@@ -24,6 +29,23 @@
     <asp:TextBox ID="PanelText" runat="server" Text="Content inside the panel." />
   </ig:WebPanel>
   <p><asp:Label ID="PanelState" runat="server" /></p>
+  <ignav:UltraWebTree ID="Tree1" runat="server" BrowserTarget="DownLevel" CheckBoxes="true"
+    OnNodeClicked="Tree1_NodeEvent" OnNodeExpanded="Tree1_NodeEvent" OnNodeCollapsed="Tree1_NodeEvent" OnNodeChecked="Tree1_NodeEvent">
+    <Nodes>
+      <ignav:Node Text="Fruit" Expanded="true">
+        <Nodes>
+          <ignav:Node Text="Apple" />
+          <ignav:Node Text="Pear" />
+        </Nodes>
+      </ignav:Node>
+      <ignav:Node Text="Vegetables">
+        <Nodes>
+          <ignav:Node Text="Leek" />
+        </Nodes>
+      </ignav:Node>
+    </Nodes>
+  </ignav:UltraWebTree>
+  <p><asp:Label ID="TreeState" runat="server" /></p>
 </form>
 </body>
 </html>
