@@ -7,7 +7,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 {
 	/// <summary>A node of the tree, with its own child nodes.</summary>
 	[ParseChildren(true)]
-	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class Node : KeyedObjectBase
 	{
 		private Nodes nodes;
