@@ -4,7 +4,7 @@ using System.Collections;
 namespace Infragistics.WebUI.UltraWebNavigator
 {
 	/// <summary>Placeholder for the tree's data binding, which its own issue writes.</summary>
-	internal class DataBinding
+	internal partial class DataBinding
 	{
 		internal RenderProps rp;
 		private UltraWebTree webTree;

@@ -6,7 +6,7 @@ using Infragistics.WebUI.WebControls;
 namespace Infragistics.WebUI.UltraWebNavigator
 {
 	/// <summary>The tree's settings and nodes, as its renderers read them.</summary>
-	public class RenderProps : IStateManager
+	public partial class RenderProps : IStateManager
 	{
 		internal UltraWebTree webTree;
 		internal Control owner;
@@ -112,9 +112,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			isTrackingViewState = true;
 			((IStateManager)TreeClientSideEvents).TrackViewState();
+			((IStateManager)MenuClientSideEvents).TrackViewState();
 		}
 
-		/// <summary>The nodes and the client-side events.</summary>
+		/// <summary>The nodes and the client-side events, then the menu's.</summary>
 		object IStateManager.SaveViewState()
 		{
 			object[] nodes = new object[Nodes.Count];
@@ -122,7 +123,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				nodes[i] = Nodes[i].SaveState();
 			}
-			return new object[] { nodes, ((IStateManager)TreeClientSideEvents).SaveViewState() };
+			return new object[] { nodes, ((IStateManager)TreeClientSideEvents).SaveViewState(), SaveMenuState() };
 		}
 
 		void IStateManager.LoadViewState(object state)
@@ -134,6 +135,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				Nodes.Add(Node.FromState(node));
 			}
 			((IStateManager)TreeClientSideEvents).LoadViewState(s[1]);
+			LoadMenuState(s[2]);
 		}
 	}
 
@@ -156,7 +158,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	}
 
 	/// <summary>The settings that the tree and the menu share.</summary>
-	public class ProjectProps
+	public partial class ProjectProps
 	{
 		public BrowserTarget BrowserTarget = BrowserTarget.Auto;
 	}

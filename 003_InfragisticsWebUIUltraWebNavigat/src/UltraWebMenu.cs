@@ -14,6 +14,11 @@ using System.Web.UI.Design;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Xml;
+using Infragistics.WebUI.Shared;
+using Infragistics.WebUI.WebControls;
+using Infragistics.WebUI.Design;
+using Infragistics.WebUI.Util.Serialization;
+using Infragistics.WebUI.Misc;
 
 namespace Infragistics.WebUI.UltraWebNavigator
 {
@@ -1588,9 +1593,8 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 				// Converts a one-based position to a zero-based index. "0" gives -1 and returns
 				// null.
 				int number = Convert.ToInt16( address_array[i] ) - 1;
-				// The upper bound lets number equal items.Count through, so what happens one past
-				// the end depends on the Items indexer.
-				if( number < 0 || number > items.Count)
+				// A position past the end gives null.
+				if( number < 0 || number >= items.Count)
 				{
 					return null;
 				}
@@ -1623,7 +1627,7 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 				// Same one-based to zero-based step as NodeFromAddress. This public method walks
 				// addresses the same way.
 				int number = Convert.ToInt16( address_array[i] ) - 1;
-				if( number < 0 || number > items.Count)
+				if( number < 0 || number >= items.Count)
 				{
 					return null;
 				}
@@ -1828,6 +1832,10 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 					// Existing items are cleared only for a DataSet source.
 					rp.Items.Clear();
 					dataBinding.DataBind( view,dataMember, rp.Items);
+				}
+				else if (dataSource is DataTable)
+				{
+					dataBinding.DataBind(((DataTable)dataSource).DefaultView, dataMember, rp.Items);
 				}
 				else if (dataSource is IEnumerable)
 				{
@@ -2065,20 +2073,19 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 
 		private NavRendererBase getRenderer()
 		{
-			// Without a site, or in design mode, the DHTML renderer is always used, so no request
-			// browser data is read.
-			if (Site == null || (this.Site != null && this.Site.DesignMode))
+			// In design mode the DHTML renderer is always used, so no request browser data is read.
+			if (this.Site != null && this.Site.DesignMode)
 			{
 				renderer = new Infragistics.WebUI.UltraWebNavigator.RenderDhtmlMenu(rp);
 			}
-			else if( this.BrowserTarget == Infragistics.WebUI.UltraWebNavigator.BrowserTarget.DownLevel)
+			else if( this.BrowserTarget == BrowserTarget.DownLevel)
 			{
 				// A forced down-level target also sets rp.Browser before the down-level renderer
 				// is built.
 				rp.Browser = "Nav4";
 				renderer = new Infragistics.WebUI.UltraWebNavigator.RenderDownLevelMenu(rp);
 			}
-			else if( BrowserTarget == Infragistics.WebUI.UltraWebNavigator.BrowserTarget.UpLevel)
+			else if( BrowserTarget == BrowserTarget.UpLevel)
 			{
 				renderer = new Infragistics.WebUI.UltraWebNavigator.RenderDhtmlMenu(rp);
 			}
@@ -2174,8 +2181,8 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 			}
 
 			string arraypath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			rp.MenuProps.javaArraysFileName = arraypath;
-			rp.MenuProps.javaArraysFileName += "HM_Arrays.js";
+			// Mono's hosts give the path without its closing separator.
+			rp.MenuProps.javaArraysFileName = Path.Combine(arraypath, "HM_Arrays.js");
 			
 			// Registering the control for RaisePostBackEvent is needed even without a form field,
 			// because the page must route the event argument here. GetPostBackEventReference makes

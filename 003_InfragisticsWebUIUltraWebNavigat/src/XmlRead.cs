@@ -4,7 +4,7 @@ using System.Xml;
 namespace Infragistics.WebUI.UltraWebNavigator
 {
 	/// <summary>Placeholder for reading the tree from XML, which its own issue writes.</summary>
-	internal class XmlRead
+	internal partial class XmlRead
 	{
 		internal int ReadXmlDoc(bool readData, bool readStyles, XmlDocument doc, ProjectProps projectProps, RenderProps rp)
 		{

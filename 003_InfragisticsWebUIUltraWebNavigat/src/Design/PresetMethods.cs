@@ -3,7 +3,7 @@ using System;
 namespace Infragistics.WebUI.UltraWebNavigator.Design
 {
 	/// <summary>Placeholder for the tree's style presets, which their own issue writes.</summary>
-	internal class PresetMethods
+	internal partial class PresetMethods
 	{
 		internal static void ResetTreeStyles(RenderProps rp)
 		{

@@ -1,0 +1,265 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Web.UI;
+using Infragistics.WebUI.Shared;
+
+namespace Infragistics.WebUI.UltraWebNavigator
+{
+	/// <summary>An item of the menu, with its own sub-menu items.</summary>
+	[ParseChildren(true)]
+	public class Item : KeyedObjectBase
+	{
+		private Items items;
+		private Infragistics.WebUI.Shared.Style style;
+		internal Items collection;
+		internal Item parent;
+
+		public Item()
+		{
+		}
+
+		public Item(string text, object tag)
+		{
+			Text = text;
+			Tag = tag;
+		}
+
+		public string Text { get; set; }
+		public object Tag { get; set; }
+		public object DataKey { get; set; }
+		public string DataPath { get; set; }
+		public string TargetUrl { get; set; }
+		public string TargetFrame { get; set; }
+		public string ImageUrl { get; set; }
+		public string HoverImageUrl { get; set; }
+		public string ToolTip { get; set; }
+		public string CssClass { get; set; }
+		public bool Checked { get; set; }
+		/// <summary>Shows a check box before the item, as CheckBoxes does for all items.</summary>
+		public bool CheckBox { get; set; }
+		/// <summary>The item is a separator line, not a choice.</summary>
+		public bool Separator { get; set; }
+		[DefaultValue(true)]
+		public bool Enabled { get; set; } = true;
+
+		/// <summary>The item's own style, over the menu's item styles.</summary>
+		[PersistenceMode(PersistenceMode.InnerProperty)]
+		public Infragistics.WebUI.Shared.Style Style
+		{
+			get { return style ?? (style = new Infragistics.WebUI.Shared.Style()); }
+		}
+
+		/// <summary>The items of the item's sub-menu.</summary>
+		[PersistenceMode(PersistenceMode.InnerProperty)]
+		public Items Items
+		{
+			get { return items ?? (items = new Items(this)); }
+		}
+
+		/// <summary>The parent item; null for a top-level item.</summary>
+		[Browsable(false)]
+		public Item Parent
+		{
+			get { return parent; }
+		}
+
+		[Browsable(false)]
+		public bool HasItems
+		{
+			get { return items != null && items.Count > 0; }
+		}
+
+		/// <summary>The depth of the item, 0 at the top level.</summary>
+		[Browsable(false)]
+		public int Level
+		{
+			get { return parent == null ? 0 : parent.Level + 1; }
+		}
+
+		/// <summary>The item's position among its siblings.</summary>
+		[Browsable(false)]
+		public int Index
+		{
+			get { return collection == null ? -1 : collection.IndexOf(this); }
+		}
+
+		/// <summary>The id that GetItemFromId resolves: "M" then each 1-based position, e.g. "M_2_3".</summary>
+		public string GetIdString()
+		{
+			string id = "";
+			for (Item item = this; item != null; item = item.parent)
+			{
+				id = "_" + (item.Index + 1) + id;
+			}
+			return "M" + id;
+		}
+
+		/// <summary>The item and its sub-items as view state.</summary>
+		internal object SaveState()
+		{
+			object[] children = new object[HasItems ? items.Count : 0];
+			for (int i = 0; i < children.Length; i++)
+			{
+				children[i] = items[i].SaveState();
+			}
+			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, HoverImageUrl, ToolTip, CssClass,
+				Checked, CheckBox, Separator, Enabled, Key, style == null ? null : ((IStateManager)style).SaveViewState(), children };
+		}
+
+		/// <summary>An item made from the view state that SaveState wrote.</summary>
+		internal static Item FromState(object state)
+		{
+			object[] s = (object[])state;
+			Item item = new Item((string)s[0], s[1]);
+			item.DataKey = s[2];
+			item.DataPath = (string)s[3];
+			item.TargetUrl = (string)s[4];
+			item.TargetFrame = (string)s[5];
+			item.ImageUrl = (string)s[6];
+			item.HoverImageUrl = (string)s[7];
+			item.ToolTip = (string)s[8];
+			item.CssClass = (string)s[9];
+			item.Checked = (bool)s[10];
+			item.CheckBox = (bool)s[11];
+			item.Separator = (bool)s[12];
+			item.Enabled = (bool)s[13];
+			item.Key = (string)s[14];
+			if (s[15] != null)
+			{
+				((IStateManager)item.Style).LoadViewState(s[15]);
+			}
+			foreach (object child in (object[])s[16])
+			{
+				item.Items.Add(FromState(child));
+			}
+			return item;
+		}
+	}
+
+	/// <summary>The items of a sub-menu, or the menu's top-level items.</summary>
+	public class Items : CollectionBase
+	{
+		private Item ownerItem;
+		internal UltraWebMenu control;
+
+		public Items()
+		{
+		}
+
+		public Items(Item ownerItem)
+		{
+			this.ownerItem = ownerItem;
+		}
+
+		public Item this[int index]
+		{
+			get { return (Item)List[index]; }
+		}
+
+		public int Add(Item item)
+		{
+			return List.Add(item);
+		}
+
+		public void Remove(Item item)
+		{
+			List.Remove(item);
+		}
+
+		public int IndexOf(Item item)
+		{
+			return List.IndexOf(item);
+		}
+
+		protected override void OnInsertComplete(int index, object value)
+		{
+			Item item = (Item)value;
+			item.collection = this;
+			item.parent = ownerItem;
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			((Item)value).collection = null;
+			((Item)value).parent = null;
+		}
+
+		protected override void OnValidate(object value)
+		{
+			if (!(value is Item))
+			{
+				throw new System.ArgumentException();
+			}
+		}
+
+		/// <summary>Hands the menu to this collection and all below it.</summary>
+		public void setControl(UltraWebMenu control)
+		{
+			this.control = control;
+			foreach (Item item in List)
+			{
+				item.Items.setControl(control);
+			}
+		}
+
+		/// <summary>Links each item below this level to its collection and its parent, as items rebuilt from state need.</summary>
+		public void setReferences(Item parent)
+		{
+			ownerItem = parent;
+			foreach (Item item in List)
+			{
+				item.collection = this;
+				item.parent = parent;
+				item.Items.setReferences(item);
+			}
+		}
+	}
+
+	/// <summary>Walks all items depth first, parents before their sub-items.</summary>
+	public class ItemEnumerator : IEnumerator
+	{
+		private ArrayList list = new ArrayList();
+		private int position = -1;
+
+		public ItemEnumerator(UltraWebMenu menu) : this(menu, null)
+		{
+		}
+
+		/// <summary>Walks the menu's items, from just after startAfter when it is given.</summary>
+		public ItemEnumerator(UltraWebMenu menu, Item startAfter)
+		{
+			Fill(menu.Items);
+			if (startAfter != null)
+			{
+				position = list.IndexOf(startAfter);
+			}
+		}
+
+		private void Fill(Items items)
+		{
+			foreach (Item item in items)
+			{
+				list.Add(item);
+				if (item.HasItems)
+				{
+					Fill(item.Items);
+				}
+			}
+		}
+
+		public object Current
+		{
+			get { return list[position]; }
+		}
+
+		public bool MoveNext()
+		{
+			return ++position < list.Count;
+		}
+
+		public void Reset()
+		{
+			position = -1;
+		}
+	}
+}
