@@ -95,5 +95,78 @@ namespace Tests
 			string vertical = Run( menu => menu.WebMenuTarget = WebMenuTarget.VerticalMenu, new List<string>() );
 			Assert.Contains( "<tr><td nowrap=\"nowrap\"><a id=\"menuM_1\">File</a></td></tr>", vertical );
 		}
+
+		[Fact]
+		public void ClickAndCheckPostBackAndRaiseTheirEventsWithTheOldValue()
+		{
+			List<string> log = new List<string>();
+			Run( menu => Log( menu, log ), log, "M_1_3_1:MenuClick", "M_1_1:Check", "M_1_1:Uncheck", "M_2:Check" );
+			Assert.Equal( new[] { "Clicked Recent", "Checked New True was False", "Checked New False was True", "Checked Help True was False" }, log );
+		}
+
+		[Fact]
+		public void UnknownAddressesAndActionsAreIgnored()
+		{
+			List<string> log = new List<string>();
+			// M_3 and M_1_4 lie just past the end of their levels, M_0 before the start.
+			Run( menu => Log( menu, log ), log, "M_3:MenuClick", "M_1_4:Check", "M_0:MenuClick", "M_1:Open", "M_1", "M_1:MenuClick:x" );
+			Assert.Empty( log );
+		}
+
+		[Fact]
+		public void HiddenFieldRecordsSetCheckedWithoutEventsAndSurviveThePostBack()
+		{
+			List<string> log = new List<string>();
+			UltraWebMenu kept = null;
+			Action<TestPage> build = p =>
+			{
+				kept = Menu();
+				kept.Items[1].Checked = true;
+				Log( kept, log );
+				p.Form1.Controls.Add( new Host( true ) );
+				p.Form1.Controls.Add( kept );
+				p.Form1.Controls.Add( new Host( false ) );
+			};
+			string html = new TestPage( build ).Run();
+			html = new TestPage( build ).Run( TestPage.PostBackOf( html, "menu", "M_1_1:Chck=1<%;M_2:Chck=0<%;M_1_3_1:Chck=1<%;M_1_3_1:Chck=0<%;" ) );
+			Assert.True( kept.Items[0].Items[0].Checked );
+			Assert.False( kept.Items[1].Checked );
+			Assert.False( kept.Items[0].Items[2].Items[0].Checked );
+			new TestPage( build ).Run( TestPage.PostBackOf( html ) );
+			Assert.True( kept.Items[0].Items[0].Checked );
+			Assert.Empty( log );
+		}
+
+		[Fact]
+		public void HandlersAndAutoPostBackDecideWhatPostsBack()
+		{
+			string arrays = Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "HM_Arrays.js" );
+			Run( menu => { }, new List<string>() );
+			Assert.Contains( "[\"menuM_1_3_1\",\"Recent\",\"\",", File.ReadAllText( arrays ) );
+			Assert.Contains( "HM_Check(", File.ReadAllText( arrays ) );
+			Run( menu => menu.MenuItemClicked += ( s, e ) => { }, new List<string>() );
+			Assert.Contains( "[\"menuM_1_3_1\",\"Recent\",\"javascript:__doPostBack(\\u0027menu\\u0027,\\u0027M_1_3_1:MenuClick\\u0027)\",", File.ReadAllText( arrays ) );
+			Assert.Contains( "HM_Check(", File.ReadAllText( arrays ) );
+			string html = Run( menu => menu.AutoPostBack = true, new List<string>() );
+			Assert.Contains( "\\u0027M_1_1:Check\\u0027", File.ReadAllText( arrays ) );
+			Assert.DoesNotContain( "HM_Check(", File.ReadAllText( arrays ) );
+			Assert.Contains( "<a id=\"menuM_1\" href=\"javascript:__doPostBack(&#39;menu&#39;,&#39;M_1:MenuClick&#39;)\" data-hm=\"below\">File</a>", html );
+		}
+
+		[Fact]
+		public void FindFindNextAndGetItemFromId()
+		{
+			UltraWebMenu menu = Menu();
+			menu.Items[0].Items[0].Tag = "o";
+			Assert.Same( menu.Items[0].Items[2], menu.Find( "OPEN", false ) );
+			Assert.Null( menu.Find( "OPEN", true ) );
+			Assert.Same( menu.Items[0].Items[0], menu.Find( "o" ) );
+			Assert.Same( menu.Items[0].Items[2], menu.FindNext( menu.Items[0].Items[0], "o" ) );
+			Assert.Null( menu.FindNext( menu.Items[0].Items[2], "o" ) );
+			Assert.Same( menu.Items[1], menu.FindNext( menu.Items[0], "Help", true ) );
+			Assert.Same( menu.Items[0].Items[2].Items[0], menu.GetItemFromId( menu.Items[0].Items[2].Items[0].GetIdString() ) );
+			Assert.Null( menu.GetItemFromId( "M_3" ) );
+			Assert.Null( menu.GetItemFromId( "M_1_3_2" ) );
+		}
 	}
 }
