@@ -205,7 +205,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 // the property can be set when the layout is not read-only,
                 // when there is no layout, or when the box is being hidden
                 //
-                if ((this.lo != null && lo.ReadOnly == UltraGridLayout.ReadOnlyFlag.No) ||
+                if ((this.lo != null && lo.ReadOnly == ReadOnly.No) ||
                     this.lo == null
                     || value == true)
                     ViewState["Hidden"] = value;

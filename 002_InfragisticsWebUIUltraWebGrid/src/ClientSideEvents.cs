@@ -1611,6 +1611,13 @@ using Infragistics.WebUI.Design;
 			this.TemplateUpdateControlsHandler         = passin.TemplateUpdateControlsHandler; 
 			this.ValueListSelChangeHandler             = passin.ValueListSelChangeHandler; 
 			this.XmlHTTPResponseHandler	               = passin.XmlHTTPResponseHandler;
+			this.AfterRowUpdateHandler = passin.AfterRowUpdateHandler;
+			this.BeforeRowUpdateHandler = passin.BeforeRowUpdateHandler;
+			this.AfterSortColumnHandler = passin.AfterSortColumnHandler;
+			this.BeforeSortColumnHandler = passin.BeforeSortColumnHandler;
+			this.AfterXmlHttpResponseProcessed = passin.AfterXmlHttpResponseProcessed;
+			this.BeforeXmlHttpRequest = passin.BeforeXmlHttpRequest;
+			this.XmlVirtualScrollHandler = passin.XmlVirtualScrollHandler;
 			// Returns this instance rather than a new one, so the call can be chained and the
 			// caller keeps the same reference it copied into.
 			return this;

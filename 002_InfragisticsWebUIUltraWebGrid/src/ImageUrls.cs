@@ -788,7 +788,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// Returns early on self-copy. Every value is read through the getters, so defaults are
 		/// written into this bag as explicit entries and will then be persisted as view state.
-		/// CurrentEditRowImage is not among the copied properties.
 		/// </summary>
 		public ImageUrls CopyFrom(ImageUrls passin)	{
 			if (passin == this) return this;
@@ -800,6 +799,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.ImageDirectory = passin.ImageDirectory;
 			this.NewRowImage = passin.NewRowImage;
 			this.CurrentRowImage = passin.CurrentRowImage;
+			this.CurrentEditRowImage = passin.CurrentEditRowImage;
 			this.GroupByImage = passin.GroupByImage;
 			this.UnGroupByImage = passin.UnGroupByImage;
 			this.GroupDownArrow = passin.GroupDownArrow;

@@ -11,7 +11,6 @@ using System.Web.UI.WebControls;
 using System.Security.Permissions;
 using Infragistics.WebUI.Shared;
 using System.Drawing.Design;
-using Infragistics.WebUI.UltraWebGrid.Resources;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {
@@ -379,6 +378,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             base.Reset();        
             this._viewState = null;  
             this.pagerStyle = null;
+            this.pagerComboStyle = null;
             this.customLabels = null;
         }
 
@@ -395,6 +395,8 @@ namespace Infragistics.WebUI.UltraWebGrid
             this.PagerAppearance = passin.PagerAppearance;
             if (this.HasStyle) this.Style.Reset();
             if (passin.HasStyle) this.Style.CopyFrom(passin.Style);            
+            if (this.pagerComboStyle != null) this.ComboStyle.Reset();
+            if (passin.pagerComboStyle != null) this.ComboStyle.CopyFrom(passin.ComboStyle);
             this.StyleMode = passin.StyleMode;
             this.PageSize = passin.PageSize;
             this.PrevText = passin.PrevText;
@@ -422,7 +424,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             if (passin.CurrentPageIndex != 1) this.CurrentPageIndex = passin.CurrentPageIndex;
             if (passin.NextText != Pager.nextText) this.NextText = passin.NextText;
             if (passin.PageCount != 1) this.PageCount = passin.PageCount;
-            if (passin.Alignment != PagerAlignment.Left) this.Alignment = passin.Alignment;
+            if (passin.Alignment != PagerAlignment.Right) this.Alignment = passin.Alignment;
             if (passin.PagerAppearance != PagerAppearance.Bottom) this.PagerAppearance = passin.PagerAppearance;
             if (passin.HasStyle) this.Style.CopyFrom(passin.Style);
             if (passin.StyleMode != PagerStyleMode.Numeric) this.StyleMode = passin.StyleMode;
@@ -553,7 +555,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                     String postback = "javascript:igtbl_pageGrid('"+this.lo.Name+"',(this.selectedIndex+1).toString())";
                     sb.Append(render.concat("<select onchange=\"",postback,"\""));
                     if (this.pagerComboStyle != null)
-                        sb.Append(render.concat(" style=\"",render.writeStyles(this.pagerComboStyle,""),"\""));
+                        sb.Append(render.concat(" style=\"",render.writeStyles(this.ComboStyle,""),"\""));
                     sb.Append(">");
                     for (i = 0; i < this.PageCount; i++)
                     {
@@ -991,7 +993,9 @@ namespace Infragistics.WebUI.UltraWebGrid
             object baseState = null;
             object stylesState = null;
             object customLabelsState = null;
+            object comboState = null;
             baseState = base.SaveViewState();
+            if (this.pagerComboStyle != null) comboState = ((IStateManager)this.ComboStyle).SaveViewState();
             if (this.HasStyle) stylesState = ((IStateManager)this.Style).SaveViewState();            
             if (this.CustomLabels != null)
             {
@@ -1013,12 +1017,13 @@ namespace Infragistics.WebUI.UltraWebGrid
                 // ViewState should be null if there are no labels to store
                 if (customLabelsState != null && ((ArrayList)customLabelsState).Count == 0) customLabelsState = null;
             }
-            if (baseState != null || stylesState != null || customLabelsState != null)
+            if (baseState != null || stylesState != null || customLabelsState != null || comboState != null)
             {
                 object[] viewState = new object[] { 
                     baseState,
                     stylesState,
-                    customLabelsState
+                    customLabelsState,
+                    comboState
                     };
                 return viewState;
                 
@@ -1042,7 +1047,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             if (savedState == null) return;
             viewState = (object[])savedState;
 
-            if (viewState.Length != 3) throw new ArgumentException("Invalid ViewState");
+            if (viewState.Length != 4) throw new ArgumentException("Invalid ViewState");
 
             // restore base ViewState
             if (viewState[0] != null)
@@ -1059,6 +1064,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             {
                 this.customLabels = (ArrayList)viewState[2];
             }
+            if (viewState[3] != null) ((IStateManager)this.ComboStyle).LoadViewState(viewState[3]);
                               
         }
 
@@ -1076,6 +1082,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				((IStateManager)this.Style).TrackViewState();
 			}
+			if (this.pagerComboStyle != null) ((IStateManager)this.pagerComboStyle).TrackViewState();
             if (this.CustomLabels != null && this.CustomLabels is IStateManager)
             {
                 ((IStateManager)this.CustomLabels).TrackViewState();
@@ -1091,6 +1098,7 @@ namespace Infragistics.WebUI.UltraWebGrid
         public override void CreateBackup()
         {
             base.CreateBackup();
+            if (this.pagerComboStyle != null) this.pagerComboStyle.CreateBackup();
             if (this.HasStyle)
             {
                 this.Style.CreateBackup();
@@ -1104,6 +1112,7 @@ namespace Infragistics.WebUI.UltraWebGrid
         public override void Commit()
         {
             base.Commit();
+            if (this.pagerComboStyle != null) this.pagerComboStyle.Commit();
             if ( this.HasStyle )
             {
                 this.Style.Commit();
@@ -1117,6 +1126,7 @@ namespace Infragistics.WebUI.UltraWebGrid
         public override void Rollback()
         {
             base.Rollback();
+            if (this.pagerComboStyle != null) this.pagerComboStyle.Rollback();
             if ( this.HasStyle )
             {
                 this.Style.Rollback();

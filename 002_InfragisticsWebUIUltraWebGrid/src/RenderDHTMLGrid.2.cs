@@ -12,9 +12,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 	using System.ComponentModel;
 	using Infragistics.WebUI.Shared;
 
-	internal class RenderDHTMLGrid : GridRendererBase
+	internal partial class RenderDHTMLGrid : GridRendererBase
 	{
-		internal StringBuilder sbRender;
+		internal StringBuilder sbRender = new StringBuilder();
 
 		internal override void RenderHeaderStationary()
 		{

@@ -11,10 +11,8 @@ namespace Infragistics.WebUI.UltraWebGrid {
 	/// <summary>
 	/// Rendering Engine
 	/// </summary>
-	internal class RenderDHTMLGrid : GridRendererBase {
+	internal partial class RenderDHTMLGrid : GridRendererBase {
 		#region Declarations
-
-		internal StringBuilder sbRender;
 
 		internal RowsCollection currentRows;
 
@@ -28,7 +26,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 		internal override void RenderFooterStationary() {
 			siw("<tr");
 
-			if (((Style)lo.FrameStyle).Height != Unit.Empty)
+			if (((System.Web.UI.WebControls.Style)lo.FrameStyle).Height != Unit.Empty)
 				w(" style='height:1%;'");
 
 			//get the indentation of the leading group-by columns

@@ -258,6 +258,9 @@ namespace Infragistics.WebUI.UltraWebGrid
         public UltraWebGrid()
         {
             dataBinding = new DBBinding(this);
+            lo = new UltraGridLayout();
+            lo.Grid = this;
+            resolver = new StyleResolver(lo);
 
             this.PreRender += new EventHandler(this.PreRenderGrid);
             this.Init += new EventHandler(this.Control_Init);

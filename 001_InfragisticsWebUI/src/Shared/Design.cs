@@ -58,4 +58,35 @@ namespace Infragistics.WebUI.Design
 			return value;
 		}
 	}
+
+	/// <summary>
+	/// Marks a property whose editing switches a designer to its design view.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Property)]
+	public sealed class SwitchToDesignViewAttribute : Attribute
+	{
+		public SwitchToDesignViewAttribute( bool switchToDesignView )
+		{
+		}
+	}
+
+	/// <summary>A control that designer plug-ins can work with.</summary>
+	public interface IPlugInConsumer
+	{
+	}
+
+	/// <summary>A control that gives a designer its own design-time markup.</summary>
+	public interface IProvideDesignTimeHtml
+	{
+	}
+
+	/// <summary>A control that a designer's navigation bar can edit.</summary>
+	public interface ICanEditNavBar
+	{
+	}
+
+	/// <summary>A control whose styles a designer can resolve.</summary>
+	public interface IResolveStyles
+	{
+	}
 }

@@ -71,7 +71,7 @@ namespace Infragistics.WebUI.Util.Serialization
 			{
 				PropertyDescriptor property = carried.Key;
 				XmlElement element = parent.OwnerDocument.CreateElement( property.Name );
-				if ( property.IsReadOnly )
+				if ( IsSubObject( property ) )
 				{
 					object value = property.GetValue( target );
 					if ( value != null )
@@ -142,7 +142,7 @@ namespace Infragistics.WebUI.Util.Serialization
 					PropertyDescriptor property = carried.Key;
 					if ( property.Name != element.Name )
 						continue;
-					if ( property.IsReadOnly )
+					if ( IsSubObject( property ) )
 					{
 						object value = property.GetValue( target );
 						if ( value != null )
@@ -164,7 +164,7 @@ namespace Infragistics.WebUI.Util.Serialization
 			foreach ( KeyValuePair<PropertyDescriptor, XmlElement> carried in Carried( target, mask, true ) )
 			{
 				PropertyDescriptor property = carried.Key;
-				if ( property.IsReadOnly )
+				if ( IsSubObject( property ) )
 				{
 					object value = property.GetValue( target );
 					if ( value == null )
@@ -181,6 +181,14 @@ namespace Infragistics.WebUI.Util.Serialization
 		}
 
 		#endregion LoadPreset
+
+		/// <summary>
+		/// Applies the client's state, written as XML, to the control. This is the smallest form that
+		/// the grid's postback compiles against; the grid's client-state work fills it.
+		/// </summary>
+		public static void LoadFromXml( object target, string xml, bool reset )
+		{
+		}
 
 		#region Mask
 
@@ -205,7 +213,7 @@ namespace Infragistics.WebUI.Util.Serialization
 			{
 				foreach ( PropertyDescriptor property in properties )
 				{
-					if ( property.IsReadOnly
+					if ( IsSubObject( property )
 						? property.SerializationVisibility == DesignerSerializationVisibility.Content
 						: resetting || property.SerializationVisibility != DesignerSerializationVisibility.Hidden && property.Converter.CanConvertFrom( typeof( string ) ) )
 						carried.Add( new KeyValuePair<PropertyDescriptor, XmlElement>( property, null ) );
@@ -220,6 +228,14 @@ namespace Infragistics.WebUI.Util.Serialization
 					carried.Add( new KeyValuePair<PropertyDescriptor, XmlElement>( property, element.SelectSingleNode( "*" ) != null ? element : null ) );
 			}
 			return carried;
+		}
+
+		/// <summary>
+		/// A sub-object whose own settings are carried: read-only, or persisted by content.
+		/// </summary>
+		private static bool IsSubObject( PropertyDescriptor property )
+		{
+			return property.IsReadOnly || property.SerializationVisibility == DesignerSerializationVisibility.Content;
 		}
 
 		#endregion Mask

@@ -48,6 +48,40 @@ namespace Infragistics.WebUI.Shared
 				((IStateManager)this.ViewState).LoadViewState( state );
 		}
 
+		/// <summary>True when some setting holds a value.</summary>
+		public virtual bool HasChanges
+		{
+			get { return this.viewState != null && this.viewState.Count > 0; }
+		}
+
+		private System.Collections.Hashtable backup;
+
+		/// <summary>Keeps a copy of the settings that Rollback returns to.</summary>
+		public virtual void CreateBackup()
+		{
+			this.backup = new System.Collections.Hashtable();
+			if ( this.viewState != null )
+				foreach ( string key in this.viewState.Keys )
+					this.backup[key] = this.viewState[key];
+		}
+
+		/// <summary>Keeps the settings as they are and drops the backup.</summary>
+		public virtual void Commit()
+		{
+			this.backup = null;
+		}
+
+		/// <summary>Returns the settings to the backup.</summary>
+		public virtual void Rollback()
+		{
+			if ( this.backup == null )
+				return;
+			Reset();
+			foreach ( System.Collections.DictionaryEntry entry in this.backup )
+				ViewState[(string)entry.Key] = entry.Value;
+			this.backup = null;
+		}
+
 		/// <summary>
 		/// Clears every setting back to its default.
 		/// </summary>

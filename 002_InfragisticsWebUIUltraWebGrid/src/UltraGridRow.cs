@@ -1,0 +1,141 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+
+namespace Infragistics.WebUI.UltraWebGrid
+{
+	/// <summary>
+	/// A row of a band: its cells, its child rows and the key of its data.
+	/// </summary>
+	public class UltraGridRow
+	{
+		private CellsCollection cells;
+		private RowsCollection rows;
+		private RowsCollection parentCollection;
+		private UltraGridBand band;
+
+		public UltraGridRow()
+		{
+			this.cells = new CellsCollection( this );
+		}
+
+		public CellsCollection Cells { get { return this.cells; } }
+
+		/// <summary>The child rows.</summary>
+		public RowsCollection Rows
+		{
+			get
+			{
+				if ( this.rows == null )
+				{
+					this.rows = new RowsCollection();
+					this.rows.setOwner( this );
+				}
+				return this.rows;
+			}
+		}
+
+		internal bool HasRows { get { return this.rows != null && this.rows.Count > 0; } }
+
+		/// <summary>The key of the row's data: the values of its band's DataKeyField.</summary>
+		public object DataKey { get; set; }
+
+		/// <summary>How the row changed on the client.</summary>
+		public DataChanged DataChanged { get; set; }
+
+		public RowsCollection ParentCollection { get { return this.parentCollection; } }
+
+		internal void setParentCollection( RowsCollection rows )
+		{
+			this.parentCollection = rows;
+		}
+
+		/// <summary>The row that holds this one; null for a row of the first band.</summary>
+		public UltraGridRow ParentRow { get { return this.parentCollection == null ? null : this.parentCollection.Owner; } }
+
+		public UltraGridBand Band
+		{
+			get { return this.band ?? ( this.parentCollection == null ? null : this.parentCollection.Band ); }
+			set { this.band = value; }
+		}
+
+		public int Index { get { return this.parentCollection == null ? -1 : this.parentCollection.IndexOf( this ); } }
+
+		/// <summary>The row's state for the view state: its band, cell values, key, change and child rows.</summary>
+		internal object SaveViewState()
+		{
+			object[] values = new object[this.cells.Count];
+			for ( int i = 0; i < values.Length; i++ )
+				values[i] = this.cells[i].Value;
+			return new object[] { Band == null ? 0 : Band.Index, values, DataKey, DataChanged, this.rows == null ? null : this.rows.SaveViewState() };
+		}
+
+		internal void LoadViewState( object savedState, BandsCollection bands )
+		{
+			object[] state = (object[])savedState;
+			int bandIndex = (int)state[0];
+			if ( bandIndex < bands.Count )
+				this.band = bands[bandIndex];
+			foreach ( object value in (object[])state[1] )
+				this.cells.Add().Value = value;
+			DataKey = state[2];
+			DataChanged = (DataChanged)state[3];
+			if ( state[4] != null )
+				Rows.LoadViewState( state[4], null );
+		}
+	}
+
+	/// <summary>
+	/// A row that stands for a group of rows with the same value in the column they are grouped by.
+	/// </summary>
+	public class GroupByRow : UltraGridRow
+	{
+	}
+
+	/// <summary>
+	/// A cell of a row: its value and the text shown for it.
+	/// </summary>
+	public class UltraGridCell
+	{
+		private string text;
+
+		internal UltraGridRow row;
+
+		public UltraGridRow Row { get { return this.row; } }
+
+		public object Value { get; set; }
+
+		/// <summary>The shown text: set, or the value formatted by the column's Format.</summary>
+		public string Text
+		{
+			get
+			{
+				if ( this.text != null ) return this.text;
+				if ( Value == null || Value is DBNull ) return string.Empty;
+				UltraGridColumn column = Column;
+				if ( column != null && column.Format.Length > 0 && Value is IFormattable )
+					return ((IFormattable)Value).ToString( column.Format, null );
+				return Value.ToString();
+			}
+			set { this.text = value; }
+		}
+
+		/// <summary>True when the client changed the value.</summary>
+		public bool DataChanged { get; set; }
+
+		public int Index { get { return this.row == null ? -1 : this.row.Cells.IndexOf( this ); } }
+
+		/// <summary>The column of the cell in its row's band.</summary>
+		public UltraGridColumn Column
+		{
+			get
+			{
+				UltraGridBand band = this.row == null ? null : this.row.Band;
+				int index = Index;
+				return band == null || index < 0 || index >= band.Columns.Count ? null : band.Columns[index];
+			}
+		}
+
+		public string Key { get { UltraGridColumn column = Column; return column == null ? null : column.Key; } }
+	}
+}

@@ -1,0 +1,349 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Globalization;
+using System.Web.UI;
+using Infragistics.WebUI.Shared;
+using Infragistics.WebUI.Shared.Util;
+
+namespace Infragistics.WebUI.UltraWebGrid
+{
+	public partial class UltraWebGrid
+	{
+		#region Events
+		public event ActiveCellChangeEventHandler ActiveCellChange { add { ActiveCellChangeHandler += value; } remove { ActiveCellChangeHandler -= value; } }
+		public event ActiveRowChangeEventHandler ActiveRowChange { add { ActiveRowChangeHandler += value; } remove { ActiveRowChangeHandler -= value; } }
+		public event AddRowEventHandler AddRow { add { AddRowHandler += value; } remove { AddRowHandler -= value; } }
+		public event AddRowBatchEventHandler AddRowBatch { add { AddRowBatchHandler += value; } remove { AddRowBatchHandler -= value; } }
+		public event ClickCellButtonEventHandler ClickCellButton { add { ClickCellButtonHandler += value; } remove { ClickCellButtonHandler -= value; } }
+		public event ClickEventHandler ClickHeader { add { ClickHeaderHandler += value; } remove { ClickHeaderHandler -= value; } }
+		public event ClickEventHandler DblClick { add { DbClickHandler += value; } remove { DbClickHandler -= value; } }
+		public event CollapseRowEventHandler CollapseRow { add { CollapseRowHandler += value; } remove { CollapseRowHandler -= value; } }
+		public event ColumnMoveEventHandler ColumnMove { add { ColumnMoveHandler += value; } remove { ColumnMoveHandler -= value; } }
+		public event ColumnSizeChangeEventHandler ColumnSizeChange { add { ColumnSizeChangeHandler += value; } remove { ColumnSizeChangeHandler -= value; } }
+		public event DeleteRowEventHandler DeleteRow { add { DeleteRowHandler += value; } remove { DeleteRowHandler -= value; } }
+		public event DeleteRowBatchEventHandler DeleteRowBatch { add { DeleteRowBatchHandler += value; } remove { DeleteRowBatchHandler -= value; } }
+		public event ExpandRowEventHandler ExpandRow { add { ExpandRowHandler += value; } remove { ExpandRowHandler -= value; } }
+		public event GroupColumnEventHandler GroupColumn { add { GroupColumnHandler += value; } remove { GroupColumnHandler -= value; } }
+		public event InitializeBandEventHandler InitializeBand { add { InitializeBandHandler += value; } remove { InitializeBandHandler -= value; } }
+		public event InitializeDataSourceEventHandler InitializeDataSource { add { InitializeDataSourceHandler += value; } remove { InitializeDataSourceHandler -= value; } }
+		public event XmlHTTPRequestEventHandler XmlHTTPRequest { add { XmlHTTPRequestHandler += value; } remove { XmlHTTPRequestHandler -= value; } }
+		public event InitializeFooterEventHandler InitializeFooter { add { InitializeFooterHandler += value; } remove { InitializeFooterHandler -= value; } }
+		public event InitializeLayoutEventHandler InitializeLayout { add { InitializeLayoutHandler += value; } remove { InitializeLayoutHandler -= value; } }
+		public event InitializeRowEventHandler InitializeRow { add { InitializeRowHandler += value; } remove { InitializeRowHandler -= value; } }
+		public event InitializeGroupByRowEventHandler InitializeGroupByRow { add { InitializeGroupByRowHandler += value; } remove { InitializeGroupByRowHandler -= value; } }
+		public event MoveRowEventHandler MoveRow { add { MoveRowHandler += value; } remove { MoveRowHandler -= value; } }
+		public event PageIndexChangedEventHandler PageIndexChanged { add { PageIndexChangedHandler += value; } remove { PageIndexChangedHandler -= value; } }
+		public event RowSizeChangeEventHandler RowSizeChange { add { RowSizeChangeHandler += value; } remove { RowSizeChangeHandler -= value; } }
+		public event SelectedCellsChangeEventHandler SelectedCellsChange { add { SelectedCellsChangeHandler += value; } remove { SelectedCellsChangeHandler -= value; } }
+		public event SelectedColumnsChangeEventHandler SelectedColumnsChange { add { SelectedColumnsChangeHandler += value; } remove { SelectedColumnsChangeHandler -= value; } }
+		public event SelectedRowsChangeEventHandler SelectedRowsChange { add { SelectedRowsChangeHandler += value; } remove { SelectedRowsChangeHandler -= value; } }
+		public event SortColumnEventHandler SortColumn { add { SortColumnHandler += value; } remove { SortColumnHandler -= value; } }
+		public event UnGroupColumnEventHandler UnGroupColumn { add { UnGroupColumnHandler += value; } remove { UnGroupColumnHandler -= value; } }
+		public event UpdateGridEventHandler UpdateGrid { add { DataChangedHandler += value; } remove { DataChangedHandler -= value; } }
+		public event UpdateCellEventHandler UpdateCell { add { UpdateCellHandler += value; } remove { UpdateCellHandler -= value; } }
+		public event UpdateCellBatchEventHandler UpdateCellBatch { add { UpdateCellBatchHandler += value; } remove { UpdateCellBatchHandler -= value; } }
+		public event UpdateRowEventHandler UpdateRow { add { UpdateRowHandler += value; } remove { UpdateRowHandler -= value; } }
+		public event UpdateRowBatchEventHandler UpdateRowBatch { add { UpdateRowBatchHandler += value; } remove { UpdateRowBatchHandler -= value; } }
+		public event DemandLoadEventHandler DemandLoad { add { DemandLoadHandler += value; } remove { DemandLoadHandler -= value; } }
+		#endregion Events
+
+		#region Raising the events
+		/// <summary>Raises InitializeDataSource and binds; false when no handler supplies the data.</summary>
+		internal bool OnInitializeDataSource()
+		{
+			if ( InitializeDataSourceHandler == null )
+				return false;
+			InitializeDataSourceHandler( this, new CancelableEventArgs() );
+			DataBind();
+			return true;
+		}
+
+		internal bool InitializeDataSourceHandled()
+		{
+			return InitializeDataSourceHandler != null;
+		}
+
+		internal void OnInitializeLayout( UltraGridLayout layout )
+		{
+			if ( InitializeLayoutHandler != null )
+				InitializeLayoutHandler( this, new LayoutEventArgs( layout ) );
+		}
+
+		internal void OnInitializeBand( UltraGridBand band )
+		{
+			if ( InitializeBandHandler != null )
+				InitializeBandHandler( this, new BandEventArgs( band ) );
+		}
+
+		internal void OnInitializeRow( UltraGridRow row )
+		{
+			if ( InitializeRowHandler != null )
+				InitializeRowHandler( this, new RowEventArgs( row, null ) );
+		}
+
+		/// <summary>Raises UpdateCell; true when a handler cancels.</summary>
+		internal bool OnUpdateCell( UltraGridCell cell, object oldValue )
+		{
+			CellEventArgs e = new CellEventArgs( cell, oldValue );
+			if ( UpdateCellHandler != null )
+				UpdateCellHandler( this, e );
+			return e.Cancel;
+		}
+
+		/// <summary>Raises UpdateRow; oldRow holds the former values; true when a handler cancels.</summary>
+		internal bool OnUpdateRow( UltraGridRow row, object oldRow )
+		{
+			RowEventArgs e = new RowEventArgs( row, oldRow );
+			if ( UpdateRowHandler != null )
+				UpdateRowHandler( this, e );
+			return e.Cancel;
+		}
+
+		/// <summary>Raises AddRow; true when a handler cancels.</summary>
+		internal bool OnAddRow( UltraGridRow row )
+		{
+			RowEventArgs e = new RowEventArgs( row, null );
+			if ( AddRowHandler != null )
+				AddRowHandler( this, e );
+			return e.Cancel;
+		}
+
+		/// <summary>Raises DeleteRow for the row at the index; true when a handler cancels.</summary>
+		internal bool OnDeleteRow( UltraGridRow row, int index )
+		{
+			RowEventArgs e = new RowEventArgs( row, index );
+			if ( DeleteRowHandler != null )
+				DeleteRowHandler( this, e );
+			return e.Cancel;
+		}
+
+		/// <summary>Raises PageIndexChanged; true when a handler cancels.</summary>
+		internal bool OnPageIndexChanged( int newPageIndex, int oldPageIndex )
+		{
+			PageEventArgs e = new PageEventArgs( newPageIndex, oldPageIndex );
+			if ( PageIndexChangedHandler != null )
+				PageIndexChangedHandler( this, e );
+			return e.Cancel;
+		}
+
+		internal void OnUpdateGrid( UltraWebGrid grid )
+		{
+			if ( DataChangedHandler != null )
+				DataChangedHandler( grid, new CancelableEventArgs() );
+		}
+
+		/// <summary>Raises XmlHTTPRequest; true when a handler cancels, having answered the request itself.</summary>
+		internal bool OnXmlHTTPRequest( XmlHTTPRequestType requestType, UltraGridBand band, UltraGridColumn column, int rowIndex, object[] key, object row )
+		{
+			return RaiseXmlHTTPRequest( new XmlHTTPRequestEventArgs( requestType, band, column, rowIndex, key, row ) );
+		}
+
+		internal bool OnXmlHTTPRequest( XmlHTTPRequestType requestType, UltraGridBand band, UltraGridColumn column, int rowIndex, string key, object row )
+		{
+			return RaiseXmlHTTPRequest( new XmlHTTPRequestEventArgs( requestType, band, column, rowIndex, key, row ) );
+		}
+
+		private bool RaiseXmlHTTPRequest( XmlHTTPRequestEventArgs e )
+		{
+			if ( XmlHTTPRequestHandler != null )
+				XmlHTTPRequestHandler( this, e );
+			return e.Cancel;
+		}
+		#endregion Raising the events
+
+		#region State of the request
+		/// <summary>True on a designer's surface.</summary>
+		internal bool IsDesign
+		{
+			get { return this.Site != null && this.Site.DesignMode; }
+		}
+
+		/// <summary>Tells a designer that the grid's settings changed.</summary>
+		internal void RaiseComponentChanged()
+		{
+			Infragistics.WebUI.Shared.Style.UpdateDesigner( this, "DisplayLayout" );
+		}
+
+		/// <summary>True while an XmlHTTP request is served.</summary>
+		internal bool IsXmlHttpRequest
+		{
+			get { return this.isXmlHttpRequest; }
+			set { this.isXmlHttpRequest = value; }
+		}
+
+		/// <summary>True once rows were removed on the server in this request.</summary>
+		internal bool RowsDeleted { get; set; }
+
+		Infragistics.WebUI.Shared.UltraLicense IUltraLicensedComponent.License
+		{
+			get { return this.license; }
+		}
+
+		string Infragistics.WebUI.WebControls.IProvideImageDirectoryResolution.ResolveImageUrl( string imageName )
+		{
+			return ClientScript.ResolveImageDirectory( lo.ImageUrls.ImageDirectory, this ) + imageName;
+		}
+		#endregion State of the request
+
+		#region Data binding
+		/// <summary>Binds DataSource and DataMember into the bands, columns, rows and cells.</summary>
+		public override void DataBind()
+		{
+			base.DataBind();
+			this.dataBinding.DataBind();
+		}
+
+		/// <summary>The rows are the grid's own objects: no child controls are made from the data.</summary>
+		protected override void CreateControlHierarchy( bool useDataSource )
+		{
+		}
+
+		protected override void PrepareControlHierarchy()
+		{
+		}
+
+		/// <summary>The band's key values, as the types of its DataKeyField columns.</summary>
+		internal object[] CreateDataKeyArray( UltraGridBand band, string[] values )
+		{
+			string[] fields = band.DataKeyField.Split( ',' );
+			object[] key = new object[values.Length];
+			for ( int i = 0; i < values.Length; i++ )
+			{
+				UltraGridColumn column = i < fields.Length ? band.Columns.FromKey( fields[i].Trim() ) : null;
+				key[i] = column == null ? values[i] : column.Parse( values[i], CultureInfo.InvariantCulture );
+			}
+			return key;
+		}
+
+		/// <summary>Sets the cell's value from the client's text, as its column's type.</summary>
+		internal void SetCellValue( UltraGridCell cell, string value, CultureInfo culture )
+		{
+			UltraGridColumn column = cell.Column;
+			cell.Value = column == null ? value : column.Parse( value, culture );
+		}
+
+		/// <summary>The row at the client's level, '_'-separated row indexes from the top ("2_0": row 0 under row 2); null when there is none.</summary>
+		internal UltraGridRow ResolveRowLevel( string level )
+		{
+			if ( level == null || level.Length == 0 )
+				return null;
+			RowsCollection rows = Rows;
+			UltraGridRow row = null;
+			foreach ( string part in level.Split( '_' ) )
+			{
+				int index;
+				if ( !int.TryParse( part, out index ) || index < 0 || index >= rows.Count )
+					return null;
+				row = rows[index];
+				rows = row.Rows;
+			}
+			return row;
+		}
+
+		/// <summary>The cell at the client's level: the row's level, then '_' and the cell's index.</summary>
+		internal UltraGridCell ResolveCellLevel( string level )
+		{
+			int last = level == null ? -1 : level.LastIndexOf( '_' );
+			UltraGridRow row = last < 0 ? null : ResolveRowLevel( level.Substring( 0, last ) );
+			int index;
+			if ( row == null || !int.TryParse( level.Substring( last + 1 ), out index ) || index < 0 || index >= row.Cells.Count )
+				return null;
+			return row.Cells[index];
+		}
+		#endregion Data binding
+
+		#region Client state (the client-state work builds on these)
+		/// <summary>Applies the changes that the client reported.</summary>
+		internal void ProcessChanges( StateChanges changes, bool afterLoad )
+		{
+		}
+
+		/// <summary>The column's next changed cell after the given one (the first for null), with its value; null when there are no more.</summary>
+		private ChangedCellPair GetChangedPostBackValue( UltraGridColumn column, UltraGridCell after )
+		{
+			ArrayList changed = new ArrayList();
+			CollectChangedCells( Rows, column, changed );
+			int next = after == null ? 0 : changed.IndexOf( after ) + 1;
+			if ( next <= 0 && after != null || next >= changed.Count )
+				return null;
+			UltraGridCell cell = (UltraGridCell)changed[next];
+			return new ChangedCellPair( cell, cell.Value );
+		}
+
+		private static void CollectChangedCells( RowsCollection rows, UltraGridColumn column, ArrayList changed )
+		{
+			foreach ( UltraGridRow row in rows )
+			{
+				if ( row.Band == column.Band && column.Index < row.Cells.Count && row.Cells[column.Index].DataChanged )
+					changed.Add( row.Cells[column.Index] );
+				if ( row.HasRows )
+					CollectChangedCells( row.Rows, column, changed );
+			}
+		}
+
+		public void RaisePostDataChangedEvent()
+		{
+		}
+
+		public void RaisePostBackEvent( string eventArgument )
+		{
+		}
+
+		/// <summary>Prepares the rendering; the renderers build on it.</summary>
+		private void PreRenderGrid( object sender, EventArgs e )
+		{
+		}
+		#endregion Client state
+
+		#region View state
+		protected override void TrackViewState()
+		{
+			base.TrackViewState();
+			lo.TrackViewState();
+		}
+
+		/// <summary>The control's own state, then the layout's: settings, bands, columns and rows.</summary>
+		protected override object SaveViewState()
+		{
+			return new Pair( base.SaveViewState(), lo.SaveViewState() );
+		}
+
+		protected override void LoadViewState( object savedState )
+		{
+			Pair state = (Pair)savedState;
+			base.LoadViewState( state.First );
+			lo.LoadViewState( state.Second );
+		}
+		#endregion View state
+
+		#region Calculation manager
+		/// <summary>Registers with the page's calculation manager, if it has one.</summary>
+		private void FindCalcManagerAndRegisterWithIt()
+		{
+			Infragistics.WebUI.CalcEngine.IUltraCalcManager manager = FindCalcManager( this.Page );
+			if ( manager == null || manager == this.lastCalcManagerGridRegisteredTo )
+				return;
+			this.calcManager = manager;
+			RegisterWithCalcManager();
+		}
+
+		private static Infragistics.WebUI.CalcEngine.IUltraCalcManager FindCalcManager( Control control )
+		{
+			foreach ( Control child in control.Controls )
+			{
+				Infragistics.WebUI.CalcEngine.IUltraCalcManager manager = child as Infragistics.WebUI.CalcEngine.IUltraCalcManager ?? FindCalcManager( child );
+				if ( manager != null )
+					return manager;
+			}
+			return null;
+		}
+
+		private void RegisterWithCalcManager()
+		{
+			this.calcManager.AddParticipant( this );
+			this.lastCalcManagerGridRegisteredTo = this.calcManager;
+		}
+		#endregion Calculation manager
+	}
+}
