@@ -231,11 +231,13 @@ namespace Infragistics.WebUI.Util.Serialization
 		}
 
 		/// <summary>
-		/// A sub-object whose own settings are carried: read-only, or persisted by content.
+		/// A sub-object whose own settings are carried: read-only, persisted by content, or not
+		/// written as text.
 		/// </summary>
 		private static bool IsSubObject( PropertyDescriptor property )
 		{
-			return property.IsReadOnly || property.SerializationVisibility == DesignerSerializationVisibility.Content;
+			return property.IsReadOnly || property.SerializationVisibility == DesignerSerializationVisibility.Content
+				|| !property.Converter.CanConvertFrom( typeof( string ) );
 		}
 
 		#endregion Mask
