@@ -192,5 +192,95 @@ namespace Tests
 			Assert.Equal( Color.Empty, grid.DisplayLayout.FrameStyle.ForeColor );
 			Assert.Equal( ViewType.Hierarchical, grid.DisplayLayout.ViewType );
 		}
+	
+		[Fact]
+		public void SettingsMadeBeforeTheGridStartsReachItsLayout()
+		{
+			// As a page's markup sets them: on the new control, before it joins the page.
+			UltraWebGrid grid = new UltraWebGrid();
+			grid.ID = "grid";
+			grid.BackColor = Color.Red;
+			grid.Width = Unit.Pixel( 300 );
+			grid.Font.Bold = true;
+			grid.DisplayLayout.ImageUrls.BlankImage = "~/img/blank.gif";
+			string blank = null;
+			new TestPage( p =>
+			{
+				p.AppRelativeVirtualPath = "~/Default.aspx";
+				p.Form1.Controls.Add( grid );
+				p.PreRender += ( s, e ) => blank = grid.DisplayLayout.ImageUrls.BlankImageResolved;
+			} ).Run();
+
+			Assert.Equal( Color.Red, grid.DisplayLayout.FrameStyle.BackColor );
+			Assert.Equal( Unit.Pixel( 300 ), grid.DisplayLayout.FrameStyle.Width );
+			Assert.True( grid.DisplayLayout.FrameStyle.Font.Bold );
+			Assert.Equal( "/img/blank.gif", blank );
+		}
+
+		[Fact]
+		public void PagerComboStyleIsCopiedAndSurvivesAPostBack()
+		{
+			List<UltraWebGrid> grids = new List<UltraWebGrid>();
+			Action<UltraWebGrid> setUp = g => g.InitializeLayout += ( s, e ) => e.Layout.Pager.ComboStyle.BackColor = Color.Teal;
+			string html = Page( CustomersAndOrders(), setUp, grids ).Run();
+			Page( null, setUp, grids ).Run( TestPage.PostBackOf( html ) );
+			Assert.Equal( Color.Teal, grids[1].DisplayLayout.Pager.ComboStyle.BackColor );
+
+			Pager copy = grids[1].DisplayLayout.Pager.Clone();
+			Assert.Equal( Color.Teal, copy.ComboStyle.BackColor );
+			Pager left = new Pager();
+			left.Alignment = PagerAlignment.Left;
+			Assert.Equal( PagerAlignment.Left, new Pager().CopyFromSerializable( left ).Alignment );
+		}
+
+		[Fact]
+		public void CopiesTakeEveryImageAndClientHandler()
+		{
+			ImageUrls images = new ImageUrls();
+			images.CurrentEditRowImage = "edit.gif";
+			Assert.Equal( "edit.gif", images.Clone().CurrentEditRowImage );
+
+			ClientSideEvents events = new ClientSideEvents();
+			events.BeforeRowUpdateHandler = "before";
+			events.AfterSortColumnHandler = "sorted";
+			events.XmlVirtualScrollHandler = "scroll";
+			ClientSideEvents copy = new ClientSideEvents().CopyFrom( events );
+			Assert.Equal( "before", copy.BeforeRowUpdateHandler );
+			Assert.Equal( "sorted", copy.AfterSortColumnHandler );
+			Assert.Equal( "scroll", copy.XmlVirtualScrollHandler );
+		}
+	
+		[Fact]
+		public void ClientLevelsAndTextsResolveToRowsCellsAndTypedValues()
+		{
+			List<UltraWebGrid> grids = new List<UltraWebGrid>();
+			Page( CustomersAndOrders(), g => { g.Bands.Add( new UltraGridBand() ); g.Bands[0].DataKeyField = "Id"; }, grids ).Run();
+			UltraWebGrid grid = grids[0];
+
+			Assert.Same( grid.Rows[1].Rows[0], grid.ResolveRowLevel( "1_0" ) );
+			Assert.Null( grid.ResolveRowLevel( "1_5" ) );
+			Assert.Null( grid.ResolveRowLevel( "" ) );
+			Assert.Same( grid.Rows[0].Rows[1].Cells[2], grid.ResolveCellLevel( "0_1_2" ) );
+			Assert.Null( grid.ResolveCellLevel( "0_1_3" ) );
+			Assert.Equal( new object[] { 2 }, grid.CreateDataKeyArray( grid.Bands[0], new[] { "2" } ) );
+
+			UltraGridCell total = grid.Rows[0].Rows[0].Cells.FromKey( "Total" );
+			grid.SetCellValue( total, "1,5", System.Globalization.CultureInfo.GetCultureInfo( "de-DE" ) );
+			Assert.Equal( 1.5m, total.Value );
+			grid.SetCellValue( total, "", System.Globalization.CultureInfo.InvariantCulture );
+			Assert.Equal( DBNull.Value, total.Value );
+		}
+
+		[Fact]
+		public void LoadingRowsOnDemandWithoutADataSourceHandlerFails()
+		{
+			Exception error = Assert.ThrowsAny<Exception>( () => new TestPage( p =>
+			{
+				UltraWebGrid grid = new UltraWebGrid();
+				grid.DisplayLayout.LoadOnDemand = LoadOnDemand.Xml;
+				p.Form1.Controls.Add( grid );
+			} ).Run() );
+			Assert.Contains( "needs an InitializeDataSource handler", error.ToString() );
+		}
 	}
 }
