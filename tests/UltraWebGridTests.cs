@@ -48,7 +48,8 @@ namespace Tests
 				if ( setUp != null )
 					setUp( grid );
 				p.Form1.Controls.Add( grid );
-				p.Load += ( s, e ) => { if ( !p.IsPostBack ) grid.DataSource = source; };
+				if ( source != null )
+					p.Load += ( s, e ) => { if ( !p.IsPostBack ) grid.DataSource = source; };
 			} );
 		}
 
@@ -105,12 +106,14 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BindsATableAndAListOfObjectsIntoOneBand()
+		public void BindsATableAndAListOfObjectsThatInitializeDataSourceSupplies()
 		{
 			List<UltraWebGrid> grids = new List<UltraWebGrid>();
 			DataTable table = CustomersAndOrders().Tables["Orders"];
 			Page( table, null, grids ).Run();
-			Page( new List<Item> { new Item { Name = "pen", Count = 3 }, new Item { Name = "ink" } }, null, grids ).Run();
+			int asked = 0;
+			List<Item> items = new List<Item> { new Item { Name = "pen", Count = 3 }, new Item { Name = "ink" } };
+			Page( null, g => g.InitializeDataSource += ( s, e ) => { asked++; g.DataSource = items; }, grids ).Run();
 
 			Assert.Single( grids[0].Bands );
 			Assert.Equal( 3, grids[0].Rows.Count );
@@ -120,6 +123,7 @@ namespace Tests
 			Assert.Equal( "System.Int32", grids[1].Columns.FromKey( "Count" ).DataType );
 			Assert.Equal( 3, grids[1].Rows[0].Cells[1].Value );
 			Assert.Null( grids[1].Rows[1].Cells[1].Value );
+			Assert.Equal( 1, asked );
 		}
 
 		[Fact]

@@ -28,6 +28,41 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set { ViewState["HorizontalAlign"] = value; }
 		}
 
+		public override void CopyFrom( System.Web.UI.WebControls.Style s )
+		{
+			base.CopyFrom( s );
+			GridItemStyle source = s as GridItemStyle;
+			if ( source != null && source.HorizontalAlign != HorizontalAlign.NotSet )
+				HorizontalAlign = source.HorizontalAlign;
+		}
+
+		public override void MergeWith( System.Web.UI.WebControls.Style s )
+		{
+			base.MergeWith( s );
+			GridItemStyle source = s as GridItemStyle;
+			if ( source != null && HorizontalAlign == HorizontalAlign.NotSet )
+				HorizontalAlign = source.HorizontalAlign;
+		}
+
+		public override void Reset()
+		{
+			base.Reset();
+			ViewState.Remove( "HorizontalAlign" );
+		}
+
+		/// <summary>True when no setting holds a value.</summary>
+		public new bool IsEmpty()
+		{
+			return base.IsEmpty() && HorizontalAlign == HorizontalAlign.NotSet;
+		}
+
+		protected override void FillStyleAttributes( CssStyleCollection attributes, IUrlResolutionService urlResolver )
+		{
+			base.FillStyleAttributes( attributes, urlResolver );
+			if ( HorizontalAlign != HorizontalAlign.NotSet )
+				attributes.Add( HtmlTextWriterStyle.TextAlign, HorizontalAlign.ToString().ToLowerInvariant() );
+		}
+
 		[Browsable(false)]
 		public bool HasPadding { get { return !Padding.IsEmpty(); } }
 
