@@ -33,6 +33,7 @@ namespace Tests
 			orders.Rows.Add( 10, 1, 5.5m );
 			orders.Rows.Add( 11, 1, 7m );
 			orders.Rows.Add( 12, 2, 3m );
+			orders.Rows.Add( 13, 2, null );
 			set.Relations.Add( "CustomerOrders", customers.Columns["Id"], orders.Columns["CustomerId"] );
 			return set;
 		}
@@ -116,7 +117,7 @@ namespace Tests
 			Page( null, g => g.InitializeDataSource += ( s, e ) => { asked++; g.DataSource = items; }, grids ).Run();
 
 			Assert.Single( grids[0].Bands );
-			Assert.Equal( 3, grids[0].Rows.Count );
+			Assert.Equal( 4, grids[0].Rows.Count );
 			Assert.Equal( 0, grids[0].Rows[0].Rows.Count );
 			Assert.Equal( "System.Decimal", grids[0].Columns.FromKey( "Total" ).DataType );
 			Assert.Equal( new[] { "Name", "Count" }, Keys( grids[1].Bands[0] ) );
@@ -154,11 +155,11 @@ namespace Tests
 				};
 			};
 			string html = Page( CustomersAndOrders(), setUp, grids ).Run();
-			Assert.Equal( 5, initializedRows );
+			Assert.Equal( 6, initializedRows );
 
 			Page( CustomersAndOrders(), setUp, grids ).Run( TestPage.PostBackOf( html ) );
 			UltraWebGrid grid = grids[1];
-			Assert.Equal( 5, initializedRows );
+			Assert.Equal( 6, initializedRows );
 			Assert.Equal( 2, grid.Bands.Count );
 			Assert.Equal( "CustomerOrders", grid.Bands[1].Key );
 			Assert.True( grid.Bands[1].Columns.FromKey( "CustomerId" ).Hidden );
@@ -168,6 +169,7 @@ namespace Tests
 			Assert.Equal( 2, grid.Rows[1].DataKey );
 			Assert.Equal( 5.5m, grid.Rows[0].Rows[0].Cells.FromKey( "Total" ).Value );
 			Assert.Same( grid.Bands[1], grid.Rows[0].Rows[0].Band );
+			Assert.Equal( DBNull.Value, grid.Rows[1].Rows[1].Cells.FromKey( "Total" ).Value );
 		}
 
 		[Fact]
