@@ -87,13 +87,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return InternalAdd( column );
 		}
 
-		public UltraGridColumn Add( string key, string caption )
-		{
-			UltraGridColumn column = new UltraGridColumn( key, caption );
-			Add( column );
-			return column;
-		}
-
 		public void Clear()
 		{
 			while ( Count > 0 )

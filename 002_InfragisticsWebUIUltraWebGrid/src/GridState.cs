@@ -17,11 +17,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 	public class StateChanges : CollectionBase
 	{
 		public StateChange this[int index] { get { return (StateChange)List[index]; } }
-
-		public int Add( StateChange change )
-		{
-			return List.Add( change );
-		}
 	}
 
 	/// <summary>The selected rows of a grid.</summary>
@@ -30,10 +25,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private readonly UltraGridLayout layout;
 
 		public SelectedRowsCollection( UltraGridLayout layout ) { this.layout = layout; }
-
-		public UltraGridRow this[int index] { get { return (UltraGridRow)List[index]; } }
-
-		public int Add( UltraGridRow row ) { return List.Add( row ); }
 	}
 
 	/// <summary>The selected cells of a grid.</summary>
@@ -42,10 +33,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private readonly UltraGridLayout layout;
 
 		public SelectedCellsCollection( UltraGridLayout layout ) { this.layout = layout; }
-
-		public UltraGridCell this[int index] { get { return (UltraGridCell)List[index]; } }
-
-		public int Add( UltraGridCell cell ) { return List.Add( cell ); }
 	}
 
 	/// <summary>The selected columns of a grid.</summary>
@@ -54,10 +41,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private readonly UltraGridLayout layout;
 
 		public SelectedColsCollection( UltraGridLayout layout ) { this.layout = layout; }
-
-		public UltraGridColumn this[int index] { get { return (UltraGridColumn)List[index]; } }
-
-		public int Add( UltraGridColumn column ) { return List.Add( column ); }
 	}
 
 	/// <summary>The columns that a band's rows are sorted or grouped by, in order.</summary>

@@ -187,9 +187,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	public class RowLayoutColumnInfo
 	{
-		public int OriginX;
 		public int OriginY;
-		public int SpanX = 1;
 		public int SpanY = 1;
 	}
 

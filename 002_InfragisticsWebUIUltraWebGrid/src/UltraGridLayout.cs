@@ -183,7 +183,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal GridItemStyle HeaderStyleMerged { get { return Copy( HeaderStyleDefault ); } }
 		internal GridItemStyle RowStyleMerged { get { return Copy( RowStyleDefault ); } }
 		internal GridItemStyle FooterStyleMerged { get { return Copy( FooterStyleDefault ); } }
-		internal GridItemStyle RowSelectorStyleMerged { get { return Copy( RowSelectorStyleDefault ); } }
 		#endregion Styles
 
 		#region Sub-objects

@@ -135,7 +135,5 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return band == null || index < 0 || index >= band.Columns.Count ? null : band.Columns[index];
 			}
 		}
-
-		public string Key { get { UltraGridColumn column = Column; return column == null ? null : column.Key; } }
 	}
 }
