@@ -183,6 +183,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		public int LevelNumber { get; set; }
 		public string LevelImage { get; set; }
+		/// <summary>The column or property that gives the nodes' text when the tree is bound.</summary>
+		public string ColumnName { get; set; }
+		/// <summary>The column or property that gives the nodes' DataKey when the tree is bound.</summary>
+		public string DataKeyField { get; set; }
+		/// <summary>The DataRelation or collection property that gives the next level when the tree is bound.</summary>
+		public string RelationName { get; set; }
 
 		/// <summary>The style of the nodes at this depth.</summary>
 		[PersistenceMode(PersistenceMode.InnerProperty)]

@@ -1334,21 +1334,23 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				else if (DataSource is DataTable)
 				{
 					IEnumerable view = ((DataTable)DataSource).DefaultView;
-					dataBinding.DataBind(view, DataMember, rp.Nodes);
+					rp.Nodes.Clear();
+					dataBinding.DataBind(view, DataMember, rp.Nodes, expandList);
 				}
 				else if (DataSource is IEnumerable)
 				{
 					IEnumerable enumerable = (IEnumerable)DataSource;
-					dataBinding.DataBind(enumerable, DataMember, rp.Nodes);
+					rp.Nodes.Clear();
+					dataBinding.DataBind(enumerable, DataMember, rp.Nodes, expandList);
 				}
 				// This replays post data that LoadPostData deferred because the tree was empty
-				// when it arrived. The flag is cleared afterwards, so the data is applied at most
-				// once per request.
+				// when it arrived. The flag is cleared first, so the data is applied once and its
+				// events are left for the page's RaisePostDataChangedEvent.
 				if (bDeferPostDataProcessing)
 				{
+					bDeferPostDataProcessing = false;
 					ProcessPostData(xmlPostDataNode);
 				}
-				bDeferPostDataProcessing = false;
 			}
 		}
 

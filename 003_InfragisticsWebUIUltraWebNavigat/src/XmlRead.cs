@@ -1,28 +1,155 @@
 using System;
+using System.ComponentModel;
+using System.IO;
+using System.Reflection;
 using System.Xml;
+using System.Xml.Xsl;
+using Infragistics.WebUI.Util.Serialization;
+using Infragistics.WebUI.WebControls;
 
 namespace Infragistics.WebUI.UltraWebNavigator
 {
-	/// <summary>Placeholder for reading the tree from XML, which its own issue writes.</summary>
+	/// <summary>
+	/// Reads the tree from its XML form: a root element (its Name and BrowserTarget as attributes), a
+	/// Styles element whose children are named after the tree's node styles, and a Node element a
+	/// node, nested for its children, with the node's settings as attributes.
+	/// </summary>
 	internal class XmlRead
 	{
+		/// <summary>Reads the nodes and the styles that the flags ask for; returns the count of nodes read.</summary>
 		internal int ReadXmlDoc(bool readData, bool readStyles, XmlDocument doc, ProjectProps projectProps, RenderProps rp)
 		{
-			throw new NotImplementedException();
+			XmlElement root = doc.DocumentElement;
+			int count = 0;
+			foreach (XmlNode child in root.ChildNodes)
+			{
+				if (readData && child.Name == "Node")
+				{
+					count += ReadNode((XmlElement)child, rp.Nodes);
+				}
+				else if (readStyles && child.Name == "Styles")
+				{
+					foreach (XmlNode styleElement in child.ChildNodes)
+					{
+						FieldInfo field = typeof(TreeProps).GetField(styleElement.Name);
+						if (field != null)
+						{
+							Serializer.LoadPreset(field.GetValue(rp.TreeProps), new StringReader(styleElement.OuterXml), false);
+						}
+					}
+				}
+			}
+			if (readStyles && root.HasAttribute("BrowserTarget"))
+			{
+				projectProps.BrowserTarget = (BrowserTarget)Enum.Parse(typeof(BrowserTarget), root.GetAttribute("BrowserTarget"));
+			}
+			return count;
 		}
 
+		/// <summary>Adds the element's node, with its children, to the nodes; returns how many were added.</summary>
+		private static int ReadNode(XmlElement element, Nodes nodes)
+		{
+			Node node = new Node();
+			PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(node);
+			foreach (string name in XmlWrite.NodeAttributes)
+			{
+				if (element.HasAttribute(name))
+				{
+					PropertyDescriptor property = properties[name];
+					string value = element.GetAttribute(name);
+					property.SetValue(node, property.PropertyType == typeof(object) ? value : property.Converter.ConvertFromInvariantString(value));
+				}
+			}
+			nodes.Add(node);
+			int count = 1;
+			foreach (XmlNode child in element.ChildNodes)
+			{
+				if (child.Name == "Node")
+				{
+					count += ReadNode((XmlElement)child, node.Nodes);
+				}
+			}
+			return count;
+		}
+
+		/// <summary>Turns the XML file dataUrl through the XSL file into the tree's form and reads its nodes and styles.</summary>
 		internal void TransformXmlDocIn(string xslFile, string dataUrl, ProjectProps projectProps, RenderProps rp)
 		{
-			throw new NotImplementedException();
+			XslCompiledTransform transform = new XslCompiledTransform();
+			transform.Load(Path.GetFullPath(xslFile));
+			XmlDocument doc = new XmlDocument();
+			using (XmlWriter writer = doc.CreateNavigator().AppendChild())
+			{
+				transform.Transform(Path.GetFullPath(dataUrl), writer);
+			}
+			ReadXmlDoc(true, true, doc, projectProps, rp);
 		}
 	}
 
-	/// <summary>Placeholder for writing the tree as XML, which its own issue writes.</summary>
+	/// <summary>Writes the tree in the XML form that XmlRead reads.</summary>
 	internal class XmlWrite
 	{
+		/// <summary>The node's settings that the XML form carries, as attributes of the same names.</summary>
+		internal static readonly string[] NodeAttributes = { "Text", "Tag", "DataKey", "DataPath", "TargetUrl", "TargetFrame",
+			"ImageUrl", "SelectedImageUrl", "ToolTip", "CssClass", "Expanded", "Checked", "Enabled", "Key" };
+
+		/// <summary>Writes the tree's root element, with the nodes and the styles that the flags ask for, into the document.</summary>
 		internal void WriteXmlDoc(bool writeData, bool writeStyles, XmlDocument doc, ProjectProps projectProps, RenderProps rp)
 		{
-			throw new NotImplementedException();
+			XmlElement root = doc.CreateElement("UltraWebTree");
+			root.SetAttribute("Name", rp.Name);
+			doc.AppendChild(root);
+			if (writeStyles)
+			{
+				root.SetAttribute("BrowserTarget", projectProps.BrowserTarget.ToString());
+				XmlElement styles = doc.CreateElement("Styles");
+				foreach (FieldInfo field in typeof(TreeProps).GetFields())
+				{
+					if (field.FieldType == typeof(Infragistics.WebUI.Shared.Style))
+					{
+						StringWriter text = new StringWriter();
+						Serializer.SavePreset(field.GetValue(rp.TreeProps), text, "", "", PresetType.Style);
+						XmlDocument preset = new XmlDocument();
+						preset.LoadXml(text.ToString());
+						XmlElement style = doc.CreateElement(field.Name);
+						style.InnerXml = preset.DocumentElement.InnerXml;
+						if (style.HasChildNodes)
+						{
+							styles.AppendChild(style);
+						}
+					}
+				}
+				root.AppendChild(styles);
+			}
+			if (writeData)
+			{
+				foreach (Node node in rp.Nodes)
+				{
+					WriteNode(node, root);
+				}
+			}
+		}
+
+		/// <summary>Writes the node's settings that differ from a new node's, then its children.</summary>
+		private static void WriteNode(Node node, XmlElement parent)
+		{
+			XmlElement element = parent.OwnerDocument.CreateElement("Node");
+			PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(node);
+			Node plain = new Node();
+			foreach (string name in NodeAttributes)
+			{
+				PropertyDescriptor property = properties[name];
+				object value = property.GetValue(node);
+				if (value != null && !value.Equals(property.GetValue(plain)))
+				{
+					element.SetAttribute(name, property.PropertyType == typeof(object) ? value.ToString() : property.Converter.ConvertToInvariantString(value));
+				}
+			}
+			parent.AppendChild(element);
+			foreach (Node child in node.Nodes)
+			{
+				WriteNode(child, element);
+			}
 		}
 	}
 }
