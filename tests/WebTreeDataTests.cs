@@ -205,16 +205,23 @@ namespace Tests
 		{
 			string dir = Path.Combine( Path.GetTempPath(), "treexsl" + Guid.NewGuid().ToString( "N" ) );
 			Directory.CreateDirectory( dir );
-			string data = Path.Combine( dir, "menu.xml" );
-			File.WriteAllText( data, "<menu><dish name=\"Soup\"><part name=\"Leek\"/></dish><dish name=\"Pie\"/></menu>" );
-			string xsl = Path.Combine( dir, "tree.xsl" );
-			File.WriteAllText( xsl, "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">"
+			File.WriteAllText( Path.Combine( dir, "menu.xml" ), "<menu><dish name=\"Soup\"><part name=\"Leek\"/></dish><dish name=\"Pie\"/></menu>" );
+			File.WriteAllText( Path.Combine( dir, "tree.xsl" ), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">"
 				+ "<xsl:template match=\"/menu\"><UltraWebTree><xsl:apply-templates/></UltraWebTree></xsl:template>"
 				+ "<xsl:template match=\"*\"><Node Text=\"{@name}\"><xsl:apply-templates/></Node></xsl:template></xsl:stylesheet>" );
 			// The tree's TransformXmlFileIn does this from the application's directory.
 			UltraWebTree tree = new UltraWebTree();
-			new XmlRead().TransformXmlDocIn( xsl, data, tree.rp.projectProps, tree.rp );
-			Directory.Delete( dir, true );
+			string current = Directory.GetCurrentDirectory();
+			Directory.SetCurrentDirectory( dir );
+			try
+			{
+				new XmlRead().TransformXmlDocIn( "tree.xsl", "menu.xml", tree.rp.projectProps, tree.rp );
+			}
+			finally
+			{
+				Directory.SetCurrentDirectory( current );
+				Directory.Delete( dir, true );
+			}
 			Assert.Equal( "Soup(Leek),Pie", Shape( tree.Nodes ) );
 		}
 

@@ -72,15 +72,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return count;
 		}
 
-		/// <summary>Turns the XML file dataUrl through the XSL file into the tree's form and reads its nodes and styles.</summary>
+		/// <summary>Turns the XML at dataUrl (a relative name from the current directory) through the XSL file into the tree's form and reads its nodes and styles.</summary>
 		internal void TransformXmlDocIn(string xslFile, string dataUrl, ProjectProps projectProps, RenderProps rp)
 		{
 			XslCompiledTransform transform = new XslCompiledTransform();
-			transform.Load(Path.GetFullPath(xslFile));
+			transform.Load(xslFile);
 			XmlDocument doc = new XmlDocument();
 			using (XmlWriter writer = doc.CreateNavigator().AppendChild())
 			{
-				transform.Transform(Path.GetFullPath(dataUrl), writer);
+				transform.Transform(dataUrl, writer);
 			}
 			ReadXmlDoc(true, true, doc, projectProps, rp);
 		}
