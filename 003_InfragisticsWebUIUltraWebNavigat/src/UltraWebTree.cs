@@ -1,4 +1,3 @@
-using System;
 using System.Web.UI;
 
 namespace Infragistics.WebUI.UltraWebNavigator
@@ -8,10 +7,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <summary>True while the posted client state is applied to the tree.</summary>
 		internal bool IsProcessingClientStateXml { get; set; }
 
-		/// <summary>Placeholder: writes the node's children for a smart callback; the load-on-demand issue writes it.</summary>
+		/// <summary>Writes the node's children, at the given level under the given client id, as the DHTML tree writes them.</summary>
 		internal void WriteNodesToHtml(Node node, string nodeId, int level, string displayChain, HtmlTextWriter writer)
 		{
-			throw new NotImplementedException();
+			new RenderDhtmlTree(rp, node.Nodes, nodeId, level).Render(writer);
 		}
 	}
 }

@@ -1987,6 +1987,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							OnNodeChecked(node, (bool)extra);
 							break;
 						case EventType.DropNode:
+							OnNodeDropped(node, null, (string)extra);
 							break;
 					}
 				}
