@@ -1,20 +1,28 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Web;
 using System.Web.Hosting;
+using System.Web.UI.WebControls;
+using System.Xml;
+using Infragistics.WebUI.Util.Serialization;
 using Infragistics.WebUI.UltraWebNavigator;
 using Infragistics.WebUI.WebControls;
 using Xunit;
 
 namespace Tests
 {
+	/// <summary>Shares a collection with the other tests that change the process's current directory, so they do not run at once.</summary>
+	[Collection( "Current directory" )]
 	public class WebMenuTests
 	{
 		static WebMenuTests()
 		{
-			LicenseGrant.For( typeof( UltraWebMenu ) );
+			LicenseGrant.For( typeof( UltraWebMenu ), typeof( UltraWebTree ) );
 		}
 
 		/// <summary>A down-level menu: File (New, a separator, Open (Recent)) and Help, which leads to help.aspx.</summary>
@@ -34,26 +42,22 @@ namespace Tests
 			return menu;
 		}
 
-		/// <summary>
-		/// Around the menus added between two of them, gives the request a host that answers the
-		/// application's physical path (the test's folder, where the menu writes HM_Arrays.js) for
-		/// their prerendering only, as the rest of the harness's request runs without one.
-		/// </summary>
-		private class Host : System.Web.UI.Control
+		/// <summary>A host for the harness's request that answers the application's folder (the test's, where the menu writes HM_Arrays.js and reads its files) and maps paths into it.</summary>
+		private class HostRequest : SimpleWorkerRequest
 		{
-			private readonly bool on;
-
-			public Host( bool on )
+			public HostRequest() : base( "/", AppDomain.CurrentDomain.BaseDirectory, "Default.aspx", "", TextWriter.Null )
 			{
-				this.on = on;
 			}
 
-			protected override void OnPreRender( EventArgs e )
+			public override string MapPath( string path )
 			{
-				typeof( HttpRequest ).GetField( "worker_request", BindingFlags.NonPublic | BindingFlags.Instance ).SetValue( Page.Request,
-					on ? new SimpleWorkerRequest( "/", AppDomain.CurrentDomain.BaseDirectory, "Default.aspx", "", TextWriter.Null ) : null );
-				base.OnPreRender( e );
+				return Path.Combine( AppDomain.CurrentDomain.BaseDirectory, path.TrimStart( '/' ) );
 			}
+		}
+
+		private static void Host( TestPage page )
+		{
+			typeof( HttpRequest ).GetField( "worker_request", BindingFlags.NonPublic | BindingFlags.Instance ).SetValue( page.Request, new HostRequest() );
 		}
 
 		/// <summary>Requests the page, then posts it back once per argument; each handler logs its event. Returns the last page.</summary>
@@ -63,9 +67,8 @@ namespace Tests
 			{
 				UltraWebMenu menu = Menu();
 				setUp( menu );
-				p.Form1.Controls.Add( new Host( true ) );
+				Host( p );
 				p.Form1.Controls.Add( menu );
-				p.Form1.Controls.Add( new Host( false ) );
 			};
 			string html = new TestPage( build ).Run();
 			foreach ( string argument in arguments )
@@ -123,9 +126,8 @@ namespace Tests
 				kept = Menu();
 				kept.Items[1].Checked = true;
 				Log( kept, log );
-				p.Form1.Controls.Add( new Host( true ) );
+				Host( p );
 				p.Form1.Controls.Add( kept );
-				p.Form1.Controls.Add( new Host( false ) );
 			};
 			string html = new TestPage( build ).Run();
 			html = new TestPage( build ).Run( TestPage.PostBackOf( html, "menu", "M_1_1:Chck=1<%;M_2:Chck=0<%;M_1_3_1:Chck=1<%;M_1_3_1:Chck=0<%;" ) );
@@ -167,6 +169,127 @@ namespace Tests
 			Assert.Same( menu.Items[0].Items[2].Items[0], menu.GetItemFromId( menu.Items[0].Items[2].Items[0].GetIdString() ) );
 			Assert.Null( menu.GetItemFromId( "M_3" ) );
 			Assert.Null( menu.GetItemFromId( "M_1_3_2" ) );
+		}
+
+		private static string Shape( Items items )
+		{
+			return string.Join( ",", items.Cast<Item>().Select( i => i.Text + ( i.HasItems ? "(" + Shape( i.Items ) + ")" : "" ) ) );
+		}
+
+		[Fact]
+		public void BindsADataSetWithARelationADataTableAndAList()
+		{
+			DataSet set = new DataSet();
+			DataTable menus = set.Tables.Add( "Menus" );
+			menus.Columns.Add( "Id", typeof( int ) );
+			menus.Columns.Add( "Name" );
+			DataTable entries = set.Tables.Add( "Entries" );
+			entries.Columns.Add( "Name" );
+			entries.Columns.Add( "MenuId", typeof( int ) );
+			menus.Rows.Add( 1, "File" );
+			menus.Rows.Add( 2, "Help" );
+			entries.Rows.Add( "New", 1 );
+			entries.Rows.Add( "Open", 1 );
+			entries.Rows.Add( "About", 2 );
+			set.Relations.Add( "Entries", menus.Columns["Id"], entries.Columns["MenuId"] );
+			List<string> bound = new List<string>();
+			UltraWebMenu menu = new UltraWebMenu();
+			menu.MenuItemBound += ( s, e ) => bound.Add( e.Item.Text );
+			menu.Levels.Add( new Level { LevelNumber = 0, ColumnName = "Name", DataKeyField = "Id", RelationName = "Entries" } );
+			menu.Levels.Add( new Level { LevelNumber = 1, ColumnName = "Name" } );
+			menu.DataSource = set;
+			menu.DataMember = "Menus";
+			menu.DataBind();
+			Assert.Equal( "File(New,Open),Help(About)", Shape( menu.Items ) );
+			Assert.Equal( new[] { "New", "Open", "File", "About", "Help" }, bound );
+			Assert.Equal( 2, menu.Items[1].DataKey );
+			// A DataTable is not IEnumerable: its rows are bound all the same.
+			UltraWebMenu table = new UltraWebMenu();
+			table.DataSource = entries;
+			table.DataBind();
+			Assert.Equal( "New,Open,About", Shape( table.Items ) );
+			UltraWebMenu list = new UltraWebMenu();
+			list.DataSource = new[] { "Cut", "Copy" };
+			list.DataBind();
+			Assert.Equal( "Cut,Copy", Shape( list.Items ) );
+			menu.DataMember = null;
+			Assert.Throws<DataException>( () => menu.DataBind() );
+		}
+
+		private const string Xml = "<UltraWebMenu BrowserTarget=\"DownLevel\"><Styles><HoverItemStyle><ForeColor>Red</ForeColor></HoverItemStyle></Styles>"
+			+ "<Item Text=\"File\"><Item Text=\"New\" CheckBox=\"True\" Checked=\"True\" /><Item Separator=\"True\" /></Item>"
+			+ "<Item Text=\"Help\" TargetUrl=\"help.aspx\" Tag=\"h\" Enabled=\"False\" /></UltraWebMenu>";
+
+		[Fact]
+		public void ReadXmlBuildsItemsAndWithTheFlagTheStyles()
+		{
+			UltraWebMenu menu = new UltraWebMenu();
+			Assert.Equal( 4, menu.ReadXmlText( new XmlTextReader( new StringReader( Xml ) ), true, true ) );
+			Assert.Equal( "File(New,),Help", Shape( menu.Items ) );
+			Assert.True( menu.Items[0].Items[0].Checked && menu.Items[0].Items[0].CheckBox && menu.Items[0].Items[1].Separator );
+			Assert.False( menu.Items[1].Enabled );
+			Assert.Equal( "help.aspx", menu.Items[1].TargetUrl );
+			Assert.Same( menu.Items[1], menu.Find( "h" ) );
+			Assert.Equal( Color.Red, menu.HoverItemStyle.ForeColor );
+			Assert.Equal( BrowserTarget.DownLevel, menu.BrowserTarget );
+			UltraWebMenu itemsOnly = new UltraWebMenu();
+			itemsOnly.ReadXmlText( new XmlTextReader( new StringReader( Xml ) ), true, false );
+			Assert.Equal( 2, itemsOnly.Items.Count );
+			Assert.True( itemsOnly.HoverItemStyle.ForeColor.IsEmpty );
+		}
+
+		[Fact]
+		public void AnXslFileTurnsAnotherShapeIntoItemsFromTheApplicationsFolder()
+		{
+			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			File.WriteAllText( Path.Combine( dir, "dishes.xml" ), "<menu><dish name=\"Soup\"><part name=\"Leek\"/></dish><dish name=\"Pie\"/></menu>" );
+			File.WriteAllText( Path.Combine( dir, "dishes.xsl" ), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">"
+				+ "<xsl:template match=\"/menu\"><UltraWebMenu><xsl:apply-templates/></UltraWebMenu></xsl:template>"
+				+ "<xsl:template match=\"*\"><Item Text=\"{@name}\"><xsl:apply-templates/></Item></xsl:template></xsl:stylesheet>" );
+			UltraWebMenu kept = null;
+			string html = new TestPage( p =>
+			{
+				kept = new UltraWebMenu { ID = "menu", BrowserTarget = BrowserTarget.DownLevel, FileUrl = "dishes.xml", XSLFile = "dishes.xsl" };
+				kept.Items.Add( new Item( "Old", null ) );
+				Host( p );
+				p.Form1.Controls.Add( kept );
+				kept.DataBind();
+			} ).Run();
+			Assert.Equal( "Soup(Leek),Pie", Shape( kept.Items ) );
+			Assert.Contains( ">Soup</a>", html );
+		}
+
+		[Fact]
+		public void StylePresetsGiveEachLookAndRoundTripThroughThePresetMask()
+		{
+			UltraWebMenu menu = new UltraWebMenu();
+			HashSet<Color> hovers = new HashSet<Color>();
+			foreach ( WebMenuStylePresets preset in Enum.GetValues( typeof( WebMenuStylePresets ) ) )
+			{
+				menu.SetStylePresets( preset, true );
+				Assert.False( menu.ItemStyle.BackColor.IsEmpty );
+				hovers.Add( menu.HoverItemStyle.BackColor );
+			}
+			Assert.Equal( WebMenuStyle.MSDN, menu.WebMenuStyle );
+			Assert.Equal( 7, hovers.Count );
+			menu.SetStylePresets( WebMenuStylePresets.WinXPBlue, false );
+			Assert.Equal( WebMenuStyle.XPClient, menu.WebMenuStyle );
+			Assert.Equal( ColorTranslator.FromHtml( "#C1D2EE" ), menu.HoverItemStyle.BackColor );
+			menu.IslandStyle.BorderWidth = Unit.Pixel( 3 );
+			menu.ItemSpacingSubMenus = 4;
+			menu.Items.Add( new Item( "File", null ) );
+
+			MemoryStream stream = new MemoryStream();
+			menu.SavePreset( stream, "Blue", "", PresetType.Style );
+			stream.Position = 0;
+			UltraWebMenu loaded = new UltraWebMenu();
+			loaded.LoadPreset( stream, true );
+			Assert.Equal( WebMenuStyle.XPClient, loaded.WebMenuStyle );
+			Assert.Equal( menu.HoverItemStyle.BackColor, loaded.HoverItemStyle.BackColor );
+			Assert.Equal( "Tahoma", loaded.ItemStyle.Font.Name );
+			Assert.Equal( Unit.Pixel( 3 ), loaded.IslandStyle.BorderWidth );
+			Assert.Equal( 4, loaded.ItemSpacingSubMenus );
+			Assert.Empty( loaded.Items );
 		}
 	}
 }

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Tests
 {
+	[Collection( "Current directory" )]
 	public class WebTreeDataTests
 	{
 		static WebTreeDataTests()
