@@ -12,6 +12,24 @@
 		TreeState.Text = "The server saw a change on the node " + e.Node.Text + ".";
 	}
 </script>
+<script runat="server">
+	void Menu_ItemClicked( object sender, Infragistics.WebUI.UltraWebNavigator.WebMenuItemEventArgs e )
+	{
+		MenuState.Text = "The server saw a click on the menu item " + e.Item.Text + ".";
+	}
+	void Menu_ItemChecked( object sender, Infragistics.WebUI.UltraWebNavigator.WebMenuItemCheckedEventArgs e )
+	{
+		MenuState.Text = "The server saw the menu item " + e.Item.Text + ( e.Item.Checked ? " checked." : " unchecked." );
+	}
+	void Menu2_Init( object sender, EventArgs e )
+	{
+		Infragistics.WebUI.UltraWebNavigator.Item colours = new Infragistics.WebUI.UltraWebNavigator.Item( "Colours", null );
+		colours.Items.Add( new Infragistics.WebUI.UltraWebNavigator.Item( "Red", null ) );
+		colours.Items.Add( new Infragistics.WebUI.UltraWebNavigator.Item( "Blue", null ) );
+		Menu2.Items.Add( colours );
+		Menu2.Items.Add( new Infragistics.WebUI.UltraWebNavigator.Item( "About", null ) { TargetUrl = "Default.aspx" } );
+	}
+</script>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Controls example</title></head>
@@ -46,6 +64,27 @@
     </Nodes>
   </ignav:UltraWebTree>
   <p><asp:Label ID="TreeState" runat="server" /></p>
+  <ignav:UltraWebMenu ID="Menu1" runat="server" BrowserTarget="DownLevel"
+    OnMenuItemClicked="Menu_ItemClicked" OnMenuItemChecked="Menu_ItemChecked">
+    <Items>
+      <ignav:Item Text="File">
+        <Items>
+          <ignav:Item Text="New" />
+          <ignav:Item Text="Autosave" CheckBox="true" />
+          <ignav:Item Separator="true" />
+          <ignav:Item Text="Recent">
+            <Items>
+              <ignav:Item Text="Notes" />
+            </Items>
+          </ignav:Item>
+        </Items>
+      </ignav:Item>
+      <ignav:Item Text="Help" TargetUrl="Default.aspx" />
+    </Items>
+  </ignav:UltraWebMenu>
+  <ignav:UltraWebMenu ID="Menu2" runat="server" BrowserTarget="DownLevel" WebMenuTarget="VerticalMenu"
+    OnInit="Menu2_Init" OnMenuItemClicked="Menu_ItemClicked" />
+  <p><asp:Label ID="MenuState" runat="server" /></p>
 </form>
 </body>
 </html>
