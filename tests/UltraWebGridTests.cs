@@ -18,7 +18,7 @@ namespace Tests
 		}
 
 		/// <summary>Customers with their orders, related by CustomerId.</summary>
-		private static DataSet CustomersAndOrders()
+		internal static DataSet CustomersAndOrders()
 		{
 			DataSet set = new DataSet();
 			DataTable customers = set.Tables.Add( "Customers" );

@@ -111,6 +111,34 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 		#endregion Writing
 
+		#region Rows and cells
+		/// <summary>True for a column that has a cell in the markup (hidden ones included, hidden group-by ones not).</summary>
+		internal static bool HasCell( UltraGridColumn column )
+		{
+			return !column.ServerOnly && ( !column.IsGroupByColumn || column.Band.GroupByColumnsHiddenResolved == GroupByColumnsHidden.No );
+		}
+
+		/// <summary>The cell's text for the markup; a space for an empty one.</summary>
+		internal static string CellText( UltraGridRow row, UltraGridColumn column )
+		{
+			string text = column.Index < row.Cells.Count ? row.Cells[column.Index].Text : "";
+			return text.Length == 0 ? nbsp : column.ConvertToBrowserFriendly( text, false );
+		}
+
+		/// <summary>The number of cells in a row of the band: expansion area, row selector and columns.</summary>
+		internal int CellCount( UltraGridBand band, bool expansionArea )
+		{
+			int count = ( expansionArea ? 1 : 0 ) + ( band.RowSelectorsResolved != RowSelectors.No ? 1 : 0 );
+			foreach ( UltraGridColumn column in band.Columns )
+				if ( HasCell( column ) )
+					count++;
+			return count;
+		}
+		#endregion Rows and cells
+
+		/// <summary>Writes the whole grid into output.</summary>
+		internal abstract void RenderGrid();
+
 		#region Written by each renderer
 		/// <summary>The CSS class for the style; name is the class that a style sheet would define.</summary>
 		internal virtual string GetStyleName( GridItemStyle style, string name ) { return style.CssClass; }
@@ -145,12 +173,5 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal virtual void RenderColumnNonSelFooterBandStyleClass( UltraGridBand band ) { }
 		internal virtual void RenderColumnNonSelFooterBandStyleClass( StringBuilder res, UltraGridBand band ) { }
 		#endregion Written by each renderer
-	}
-
-	/// <summary>
-	/// The down-level (plain HTML) renderer: the smallest form that the pager's down-level code compiles against.
-	/// </summary>
-	internal class RenderDnLvlHTML : GridRendererBase
-	{
 	}
 }

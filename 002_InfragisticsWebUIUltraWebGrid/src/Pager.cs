@@ -649,7 +649,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             render.w(this.RenderPagerLabels(render));
             
 			render.siw("");
-			render.swl("");
+			render.swl("</td></tr>");
 		}
         
         /// <summary>

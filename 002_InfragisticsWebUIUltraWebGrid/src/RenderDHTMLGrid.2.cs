@@ -134,7 +134,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					w("<img src='" + lo.ImageUrls.GridCornerImageResolved + "'" 
 						+ ( lo.Section508Compliant ? " alt=''" : String.Empty ) 
-						+ " border='0'" + ( lo.ClientSideEvents.GridCornerImageClickHandler == null ? "" : " onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'" ) + " />" );
+						+ " border='0'" + ( lo.ClientSideEvents.GridCornerImageClickHandler.Length == 0 ? "" : " onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'" ) + " />" );
 				}
 				else
 				{
@@ -187,7 +187,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					w("<img src='" + lo.ImageUrls.GridCornerImageResolved + "'" 
 						+ ( lo.Section508Compliant ? " alt=''" : String.Empty ) 
-						+ " border='0'" + ( lo.ClientSideEvents.GridCornerImageClickHandler == null ? "" : " onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'" ) + " />" );
+						+ " border='0'" + ( lo.ClientSideEvents.GridCornerImageClickHandler.Length == 0 ? "" : " onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'" ) + " />" );
 				}
 				else
 				{

@@ -133,7 +133,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			bool hasIndent = (indent != null && indent.Length > 0);
 
 			// not showing footers in grouped data, runtime or design
-			if (lo.ViewType==ViewType.OutlookGroupBy && currentRows!=null && currentRows[0] is GroupByRow)
+			if (lo.ViewType==ViewType.OutlookGroupBy && currentRows!=null && currentRows.Count > 0 && currentRows[0] is GroupByRow)
 				return;
 
 			// Footers render when visible and either there is no stationary footer or ReadOnly is

@@ -74,7 +74,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 			int columnSpan = currentBand.FooterLayout.GetHeight();
 			
 			// band indentation
-			if (lo.Bands.Count > 1 && lo.ViewType != ViewType.Hierarchical && !lo.Grid.IsDesign)
+			if (lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat && !lo.Grid.IsDesign)
 				siwl("<col width='", lo.Rows.Band.GetIndentationString(true), "'",
 					lo.Rows.Band.IndentationResolved == 0 ? " style='display:none'" : string.Empty,
 					" />");
@@ -150,7 +150,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 			indent();
 			
 			// band's row indendatation column
-			if (lo.Bands.Count > 1 && lo.ViewType != ViewType.Hierarchical && !lo.Grid.IsDesign) {
+			if (lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat && !lo.Grid.IsDesign) {
 				siw("<th");
 				if (lo.Bands[0].HasHeaderStyle)
 					RenderColumnNonSelFooterBandStyleClass(lo.Bands[0]);
@@ -403,7 +403,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 			// sbRender is reused as scratch space and is emptied before each use. It must be
 			// non-null before this is called.
 			sbRender.Remove(0, sbRender.Length);
-			RenderColumnHeaderPreArea(sbRender, column);
+			RenderColumnFooterPreArea(sbRender, column);
 			w(sbRender.ToString());
 		}
 		internal override void RenderColumnFooterPreArea(StringBuilder res, UltraGridColumn column) {
@@ -453,7 +453,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 		/// is returned instead of the loaded count.
 		/// </summary>
 		private static int GetNGRowsCount(RowsCollection rows) {
-			if (rows[0] is GroupByRow) {
+			if (rows.Count > 0 && rows[0] is GroupByRow) {
 				int res = 0;
 				for (int i = 0; i < rows.Count; i++)
 					res += GetNGRowsCount(rows[i].Rows);
@@ -472,7 +472,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 		/// past the last group falls through to rows[rowNo] on the group-by collection.
 		/// </summary>
 		private static UltraGridRow GetNGRow(RowsCollection rows, int rowNo) {
-			if (rows[0] is GroupByRow)
+			if (rows.Count > 0 && rows[0] is GroupByRow)
 				for (int i = 0; i < rows.Count; i++) {
 					int cnt = GetNGRowsCount(rows[i].Rows);
 

@@ -26,6 +26,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// writes only a hidden placeholder header. Every other case builds the full header.
 			if ( lo.ViewType != ViewType.OutlookGroupBy
 				|| null == currentRows
+				|| currentRows.Count == 0
 				|| !( currentRows[0] is GroupByRow) )
 			{
 				#region Render headers columns structure
@@ -248,7 +249,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					res.Append( " height='" + width + "'" );
 					// if its first band, then try to render big image
-					if ( band.Index == 0 &&  null != lo.ClientSideEvents.GridCornerImageClickHandler )
+					if ( band.Index == 0 &&  lo.ClientSideEvents.GridCornerImageClickHandler.Length > 0 )
 					{
 						res.Append( " onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'" );
 					}
@@ -328,7 +329,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						res.Append( "<img src='" + lo.ImageUrls.GridCornerImageResolved + "'"
 							+ ( lo.Section508Compliant? " alt=''": "" )
 							+ " border='0'"
-							+ ( lo.ClientSideEvents.GridCornerImageClickHandler == null ? ""
+							+ ( lo.ClientSideEvents.GridCornerImageClickHandler.Length == 0 ? ""
 							: " onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'" )
 							+ " />" );
 					}

@@ -290,11 +290,33 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 		}
 
-		/// <summary>Prepares the rendering; the renderers build on it.</summary>
+		/// <summary>Picks the renderer for the client; an up-level one gets the grid's scripts.</summary>
 		private void PreRenderGrid( object sender, EventArgs e )
 		{
+			lo.Name = GetGridName();
+			bool upLevel = Browser == BrowserLevel.UpLevel || Browser == BrowserLevel.Xml
+				|| Browser == BrowserLevel.Auto && new Infragistics.Shared.ClientMachine( this ).IsUpLevel;
+			this.renderer = upLevel ? (GridRendererBase)new RenderDHTMLGrid( lo ) : new RenderDnLvlHTML( lo );
+			this.Page.RegisterRequiresPostBack( this );
+			if ( !upLevel )
+				return;
+			ClientScript.ResolveAndRegisterClientScriptInclude( DefJavaScript, string.Empty, DefJavaScript, DefJavaScriptFile, this, "IGGrid" );
+			ClientScript.RegisterCommonScriptResource( this.Page, DefJavaScriptCommon );
 		}
 		#endregion Client state
+
+		#region Rendering
+		internal const string DefJavaScript = "/ig_common/20061/scripts/ig_webgrid.js";
+		internal const string DefJavaScriptCommon = "/ig_common/20061/scripts/ig_shared.js";
+		internal const string DefJavaScriptFile = "ig_webgrid.js";
+
+		/// <summary>Writes the markup of the renderer that PreRender picked.</summary>
+		protected override void Render( HtmlTextWriter writer )
+		{
+			this.renderer.RenderGrid();
+			writer.Write( this.renderer.output.ToString() );
+		}
+		#endregion Rendering
 
 		#region View state
 		protected override void TrackViewState()

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Specialized;
+using System.Text;
+using System.Web.UI.WebControls;
+using Infragistics.WebUI.Shared;
+
+namespace Infragistics.WebUI.UltraWebGrid
+{
+	/// <summary>
+	/// The grid's frame, its bands' tables of rows, the style block, the state field and the init block.
+	/// </summary>
+	internal partial class RenderDHTMLGrid : GridRendererBase
+	{
+		internal const string rowClassStr = "rc";
+		internal const string rowSelectorClassStr = "rs";
+		internal const string frameClassStr = "fs";
+
+		/// <summary>The classes that the markup uses, with their CSS, for the style block.</summary>
+		private readonly ListDictionary styleClasses = new ListDictionary();
+
+		internal RenderDHTMLGrid( UltraGridLayout layout )
+		{
+			this.lo = layout;
+		}
+
+		/// <summary>The page author's class, then the named class that the style block defines from the style's settings.</summary>
+		internal override string GetStyleName( GridItemStyle style, string name )
+		{
+			string css = writeStyles( style, "" );
+			if ( css.Length == 0 )
+				return style.CssClass;
+			this.styleClasses[name] = css;
+			return ( style.CssClass + " " + name ).Trim();
+		}
+
+		internal override string ResolveStyleString( UltraGridColumn column )
+		{
+			return ClassAttribute( column.Band.HeaderStyleMerged, column.Band, headerClassStr );
+		}
+
+		internal override string ResolveColumnFooterStyleString( UltraGridColumn column )
+		{
+			return ClassAttribute( column.Band.FooterStyleMerged, column.Band, footerClassStr );
+		}
+
+		private string ClassAttribute( GridItemStyle style, UltraGridBand band, string suffix )
+		{
+			string name = GetStyleName( style, lo.Name + DASH + band.Index + DASH + suffix );
+			return name.Length > 0 ? " class='" + name + "'" : "";
+		}
+
+		internal override void RenderGrid()
+		{
+			bool paging = lo.Pager.AllowPaging;
+			wl( "<input type=\"hidden\" name=\"" + lo.Name + "\" id=\"" + lo.Name + "\" value=\"\" />" );
+			w( "<table id='" + lo.Name + "_main' border='0' cellpadding='0' cellspacing='0'" + ClassAttribute( lo.FrameStyle, lo.Bands[0], frameClassStr ) );
+			wl( lo.Section508Compliant ? " summary=''>" : ">" );
+			indent();
+			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Bottom )
+				lo.Pager.RenderPager( this, lo, true );
+			this.currentBand = lo.Bands[0];
+			if ( this.currentBand.HasStationaryHeader )
+				RenderHeaderStationary();
+			siwl( "<tr><td><div id='" + lo.Name + "_div' style='overflow:auto;position:relative;width:100%;"
+				+ ( lo.FrameStyle.Height.IsEmpty ? "" : "height:100%;" ) + "'>" );
+			indent();
+			RenderBand( lo.Rows, "" );
+			outdent();
+			siwl( "</div></td></tr>" );
+			this.currentBand = lo.Bands[0];
+			if ( this.currentBand.HasStationaryFooter )
+				RenderFooterStationary();
+			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Top )
+				lo.Pager.RenderPager( this, lo, false );
+			outdent();
+			wl( "</table>" );
+			wl( "<script type='text/javascript'>igtbl_initGrid(\"" + lo.Name + "\"," + InitOptions().ToJavaScript() + ");</script>" );
+
+			StringBuilder styles = new StringBuilder( "<style type='text/css'>" );
+			foreach ( System.Collections.DictionaryEntry entry in this.styleClasses )
+				styles.Append( "." ).Append( entry.Key ).Append( "{" ).Append( entry.Value ).Append( "}" );
+			output.Insert( 0, styles.Append( "</style>" ).Append( newLine ).ToString() );
+		}
+
+		/// <summary>The grid's settings, its images and the page author's client handlers, for the init block.</summary>
+		private OptionSet InitOptions()
+		{
+			OptionSet options = new OptionSet();
+			options.SetOptions( "grid", new { UniqueID = lo.Grid.UniqueID, ViewType = lo.ViewType, ReadOnly = lo.ReadOnly, Bands = lo.Bands.Count },
+				"UniqueID", "ViewType", "ReadOnly", "Bands" );
+			ImageUrls images = lo.ImageUrls;
+			options.SetOptions( "images", new { Expand = images.ExpandImageResolved, Collapse = images.CollapseImageResolved,
+				Blank = images.BlankImageResolved, CurrentRow = images.CurrentRowImageResolved,
+				SortAscending = images.SortAscendingResolved, SortDescending = images.SortDescendingResolved },
+				"Expand", "Collapse", "Blank", "CurrentRow", "SortAscending", "SortDescending" );
+			options.SetOptions( "events", lo.ClientSideEvents, "InitializeLayoutHandler", "ColumnHeaderClickHandler", "DblClickHandler",
+				"BeforeRowExpandedHandler", "AfterRowExpandedHandler", "BeforeRowCollapsedHandler", "AfterRowCollapsedHandler" );
+			return options;
+		}
+
+		/// <summary>The band's table: headers, the rows with their child rows, footers.</summary>
+		private void RenderBand( RowsCollection rows, string parentLevel )
+		{
+			UltraGridBand band = rows.Band;
+			bool expansionArea = lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat && !lo.Grid.IsDesign;
+			this.currentBand = band;
+			this.currentRows = rows;
+			siwl( "<table id='" + lo.Name + "_t" + parentLevel + "' bandNo='" + band.Index + "' border='0' cellpadding='" + band.CellPaddingResolved
+				+ "' cellspacing='" + band.CellSpacingResolved + "'" + ( lo.Section508Compliant ? " summary=''" : "" ) + " style='table-layout:fixed;"
+				+ ( band.CellSpacingResolved > 0 || band.BorderCollapseResolved == BorderCollapse.Separate ? "" : "border-collapse:collapse;" )
+				+ "' ondblclick='igtbl_cellDblClick(event,\"" + lo.Name + "\");'>" );
+			indent();
+			StringBuilder res = new StringBuilder();
+			RenderColumnsHeaders( res, band, "" );
+			w( res.ToString() );
+			siwl( "<tbody>" );
+			indent();
+			string rowClass = ClassAttribute( band.RowStyleMerged, band, rowClassStr );
+			string selectorClass = ClassAttribute( band.RowSelectorStyleMerged, band, rowSelectorClassStr );
+			foreach ( UltraGridRow row in rows )
+			{
+				string level = ( parentLevel.Length > 0 ? parentLevel.Substring( 1 ) + "_" : "" ) + row.Index;
+				string id = lo.Name + "_r_" + level;
+				bool children = expansionArea && row.HasRows;
+				siw( "<tr id='" + id + "' level='" + level + "'>" );
+				if ( expansionArea )
+					w( "<td id='" + id + "_e'>" + ( children ? "<img src='" + lo.ImageUrls.ExpandImageResolved + "' border='0' imgType='expand'"
+						+ ( lo.Section508Compliant ? " alt=''" : "" ) + " onclick='igtbl_toggleRow(event,\"" + lo.Name + "\",\"" + id + "\");' />" : nbsp ) + "</td>" );
+				if ( band.RowSelectorsResolved != RowSelectors.No )
+					w( "<td id='" + lo.Name + "_l_" + level + "'" + selectorClass + "><img src='" + lo.ImageUrls.BlankImageResolved
+						+ "' border='0' imgType='blank' style='visibility:hidden;'" + ( lo.Section508Compliant ? " alt=''" : "" ) + " /></td>" );
+				foreach ( UltraGridColumn column in band.Columns )
+					if ( HasCell( column ) )
+						w( "<td id='" + lo.Name + "_rc_" + level + "_" + column.Index + "'" + rowClass
+							+ ( column.Hidden ? " style='display:none;'" : "" ) + ">" + CellText( row, column ) + "</td>" );
+				wl( "</tr>" );
+				if ( children )
+				{
+					siwl( "<tr id='" + lo.Name + "_cr_" + level + "' style='display:none;'><td>" + nbsp + "</td><td colspan='" + ( CellCount( band, true ) - 1 ) + "'>" );
+					indent();
+					RenderBand( row.Rows, "_" + level );
+					outdent();
+					siwl( "</td></tr>" );
+				}
+			}
+			outdent();
+			siwl( "</tbody>" );
+			this.currentBand = band;
+			RenderColumnsFooters( rows );
+			outdent();
+			siwl( "</table>" );
+		}
+	}
+}

@@ -1,0 +1,80 @@
+using System;
+
+namespace Infragistics.WebUI.UltraWebGrid
+{
+	/// <summary>
+	/// The down-level renderer: plain HTML tables for a browser without DHTML, child rows shown under
+	/// their parent rows, the pager's links posting back.
+	/// </summary>
+	internal class RenderDnLvlHTML : GridRendererBase
+	{
+		internal RenderDnLvlHTML( UltraGridLayout layout )
+		{
+			this.lo = layout;
+		}
+
+		internal override void RenderGrid()
+		{
+			bool paging = lo.Pager.AllowPaging;
+			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Bottom )
+				lo.Pager.RenderPagerDnLvl( this, lo );
+			RenderBand( lo.Rows, lo.Name + "_main", writeStyles( lo.FrameStyle, "" ) );
+			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Top )
+				lo.Pager.RenderPagerDnLvl( this, lo );
+		}
+
+		/// <summary>The band's table: a header row, the rows with their child rows, a footer row.</summary>
+		private void RenderBand( RowsCollection rows, string id, string css )
+		{
+			UltraGridBand band = rows.Band;
+			bool children = lo.ViewType != ViewType.Flat;
+			int count = 0;
+			siwl( "<table" + ( id == null ? "" : " id='" + id + "'" ) + " border='1' cellspacing='" + band.CellSpacingResolved + "' cellpadding='" + band.CellPaddingResolved + "'"
+				+ ( lo.Section508Compliant ? " summary=''" : "" ) + ( css.Length > 0 ? " style='" + css + "'" : "" ) + ">" );
+			indent();
+			if ( band.ColHeadersVisibleResolved != ShowMarginInfo.No )
+				RenderHeaders( band, true );
+			foreach ( UltraGridColumn column in band.Columns )
+				if ( HasCell( column ) && !column.Hidden )
+					count++;
+			string rowStyle = writeStyles( band.RowStyleMerged, "" );
+			foreach ( UltraGridRow row in rows )
+			{
+				siw( "<tr" + ( rowStyle.Length > 0 ? " style='" + rowStyle + "'" : "" ) + ">" );
+				foreach ( UltraGridColumn column in band.Columns )
+					if ( HasCell( column ) && !column.Hidden )
+						w( "<td>" + CellText( row, column ) + "</td>" );
+				wl( "</tr>" );
+				if ( children && row.HasRows )
+				{
+					siwl( "<tr><td colspan='" + count + "' style='padding-left:" + band.GetIndentationString( true ) + ";'>" );
+					indent();
+					RenderBand( row.Rows, null, "" );
+					outdent();
+					siwl( "</td></tr>" );
+				}
+			}
+			if ( band.ColFootersVisibleResolved == ShowMarginInfo.Yes )
+				RenderHeaders( band, false );
+			outdent();
+			siwl( "</table>" );
+		}
+
+		/// <summary>The row of the band's column captions, or of its footers.</summary>
+		private void RenderHeaders( UltraGridBand band, bool headers )
+		{
+			string style = writeStyles( headers ? band.HeaderStyleMerged : band.FooterStyleMerged, "" );
+			siw( "<tr" + ( style.Length > 0 ? " style='" + style + "'" : "" ) + ">" );
+			foreach ( UltraGridColumn column in band.Columns )
+			{
+				if ( !HasCell( column ) || column.Hidden )
+					continue;
+				string caption = headers ? column.Header.Caption : column.Footer.Caption;
+				if ( headers && caption.Length == 0 )
+					caption = column.Key ?? "";
+				w( "<th>" + ( caption.Length > 0 ? column.ConvertToBrowserFriendly( caption, false ) : nbsp ) + "</th>" );
+			}
+			wl( "</tr>" );
+		}
+	}
+}
