@@ -2,6 +2,7 @@
 <%@ Register Assembly="Infragistics.WebUI" Namespace="Infragistics.WebUI.Misc" TagPrefix="ig" %>
 <%@ Register Assembly="Infragistics.WebUI.UltraWebNavigator" Namespace="Infragistics.WebUI.UltraWebNavigator" TagPrefix="ignav" %>
 <%@ Register Assembly="Infragistics.WebUI.WebDataInput" Namespace="Infragistics.WebUI.WebDataInput" TagPrefix="igtxt" %>
+<%@ Register Assembly="Infragistics.WebUI.UltraWebGrid" Namespace="Infragistics.WebUI.UltraWebGrid" TagPrefix="igtbl" %>
 <script runat="server">
 	void Panel1_ExpandedStateChanged( object sender, Infragistics.WebUI.Misc.WebPanel.ExpandedStateChangedEventArgs e )
 	{
@@ -10,6 +11,25 @@
 	void Tree1_NodeEvent( object sender, Infragistics.WebUI.UltraWebNavigator.WebTreeNodeEventArgs e )
 	{
 		TreeState.Text = "The server saw a change on the node " + e.Node.Text + ".";
+	}
+</script>
+<script runat="server">
+	// The grid's data: customers and their orders, related by CustomerId.
+	void Grid1_InitializeDataSource( object sender, Infragistics.WebUI.UltraWebGrid.CancelableEventArgs e )
+	{
+		System.Data.DataSet set = new System.Data.DataSet();
+		System.Data.DataTable customers = set.Tables.Add( "Customers" );
+		customers.Columns.Add( "Id", typeof( int ) );
+		customers.Columns.Add( "Name", typeof( string ) );
+		customers.Rows.Add( 1, "Ann" );
+		customers.Rows.Add( 2, "Bob" );
+		System.Data.DataTable orders = set.Tables.Add( "Orders" );
+		orders.Columns.Add( "OrderId", typeof( int ) );
+		orders.Columns.Add( "CustomerId", typeof( int ) );
+		orders.Rows.Add( 10, 1 );
+		orders.Rows.Add( 11, 2 );
+		set.Relations.Add( "CustomerOrders", customers.Columns["Id"], orders.Columns["CustomerId"] );
+		Grid1.DataSource = set;
 	}
 </script>
 <!DOCTYPE html>
@@ -46,6 +66,11 @@
     </Nodes>
   </ignav:UltraWebTree>
   <p><asp:Label ID="TreeState" runat="server" /></p>
+  <igtbl:UltraWebGrid ID="Grid1" runat="server" OnInitializeDataSource="Grid1_InitializeDataSource">
+    <DisplayLayout>
+      <HeaderStyleDefault BackColor="LightSteelBlue" />
+    </DisplayLayout>
+  </igtbl:UltraWebGrid>
 </form>
 </body>
 </html>
