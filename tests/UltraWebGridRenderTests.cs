@@ -88,5 +88,22 @@ namespace Tests
 			Assert.Contains( "id='G_f_0_0'", html );
 			Assert.Contains( "<tr><th>Id</th></tr>", Render( empty, BrowserLevel.DownLevel ) );
 		}
+
+		[Fact]
+		public void StationaryHeaderAndFooterIndentOnlyTheHierarchicalView()
+		{
+			Func<ViewType, string> footer = view =>
+			{
+				string html = Render( UltraWebGridTests.CustomersAndOrders(), BrowserLevel.UpLevel, g =>
+				{
+					g.DisplayLayout.StationaryMargins = StationaryMargins.HeaderAndFooter;
+					g.DisplayLayout.ViewType = view;
+				} );
+				Assert.Contains( "<div id='G_hdiv'", html );
+				return Regex.Match( html, "G_fdiv(.|\\n)*?</colgroup>" ).Value;
+			};
+			Assert.Equal( 2, Regex.Matches( footer( ViewType.Hierarchical ), "<col width='22px' />" ).Count );
+			Assert.Single( Regex.Matches( footer( ViewType.Flat ), "<col width='22px' />" ) );
+		}
 	}
 }
