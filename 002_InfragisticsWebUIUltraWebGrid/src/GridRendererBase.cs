@@ -125,10 +125,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return text.Length == 0 ? nbsp : column.ConvertToBrowserFriendly( text, false );
 		}
 
-		/// <summary>The number of cells in a row of the band: expansion area, row selector and columns.</summary>
-		internal int CellCount( UltraGridBand band, bool expansionArea )
+		/// <summary>The number of cells in a row of the band after its expansion area: row selector and columns.</summary>
+		internal static int CellCount( UltraGridBand band )
 		{
-			int count = ( expansionArea ? 1 : 0 ) + ( band.RowSelectorsResolved != RowSelectors.No ? 1 : 0 );
+			int count = band.RowSelectorsResolved != RowSelectors.No ? 1 : 0;
 			foreach ( UltraGridColumn column in band.Columns )
 				if ( HasCell( column ) )
 					count++;

@@ -136,7 +136,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				wl( "</tr>" );
 				if ( children )
 				{
-					siwl( "<tr id='" + lo.Name + "_cr_" + level + "' style='display:none;'><td>" + nbsp + "</td><td colspan='" + ( CellCount( band, true ) - 1 ) + "'>" );
+					siwl( "<tr id='" + lo.Name + "_cr_" + level + "' style='display:none;'><td>" + nbsp + "</td><td colspan='" + CellCount( band ) + "'>" );
 					indent();
 					RenderBand( row.Rows, "_" + level );
 					outdent();
