@@ -2,6 +2,7 @@
 <%@ Register Assembly="Infragistics.WebUI" Namespace="Infragistics.WebUI.Misc" TagPrefix="ig" %>
 <%@ Register Assembly="Infragistics.WebUI.UltraWebNavigator" Namespace="Infragistics.WebUI.UltraWebNavigator" TagPrefix="ignav" %>
 <%@ Register Assembly="Infragistics.WebUI.WebDataInput" Namespace="Infragistics.WebUI.WebDataInput" TagPrefix="igtxt" %>
+<%@ Register Assembly="Infragistics.WebUI.UltraWebGrid" Namespace="Infragistics.WebUI.UltraWebGrid" TagPrefix="igtbl" %>
 <script runat="server">
 	void Panel1_ExpandedStateChanged( object sender, Infragistics.WebUI.Misc.WebPanel.ExpandedStateChangedEventArgs e )
 	{
@@ -28,6 +29,25 @@
 		colours.Items.Add( new Infragistics.WebUI.UltraWebNavigator.Item( "Blue", null ) );
 		Menu2.Items.Add( colours );
 		Menu2.Items.Add( new Infragistics.WebUI.UltraWebNavigator.Item( "About", null ) { TargetUrl = "Default.aspx" } );
+	}
+</script>
+<script runat="server">
+	// The grid's data: customers and their orders, related by CustomerId.
+	void Grid1_InitializeDataSource( object sender, Infragistics.WebUI.UltraWebGrid.CancelableEventArgs e )
+	{
+		System.Data.DataSet set = new System.Data.DataSet();
+		System.Data.DataTable customers = set.Tables.Add( "Customers" );
+		customers.Columns.Add( "Id", typeof( int ) );
+		customers.Columns.Add( "Name", typeof( string ) );
+		customers.Rows.Add( 1, "Ann" );
+		customers.Rows.Add( 2, "Bob" );
+		System.Data.DataTable orders = set.Tables.Add( "Orders" );
+		orders.Columns.Add( "OrderId", typeof( int ) );
+		orders.Columns.Add( "CustomerId", typeof( int ) );
+		orders.Rows.Add( 10, 1 );
+		orders.Rows.Add( 11, 2 );
+		set.Relations.Add( "CustomerOrders", customers.Columns["Id"], orders.Columns["CustomerId"] );
+		Grid1.DataSource = set;
 	}
 </script>
 <!DOCTYPE html>
@@ -64,6 +84,11 @@
     </Nodes>
   </ignav:UltraWebTree>
   <p><asp:Label ID="TreeState" runat="server" /></p>
+  <igtbl:UltraWebGrid ID="Grid1" runat="server" OnInitializeDataSource="Grid1_InitializeDataSource">
+    <DisplayLayout>
+      <HeaderStyleDefault BackColor="LightSteelBlue" />
+    </DisplayLayout>
+  </igtbl:UltraWebGrid>
   <ignav:UltraWebMenu ID="Menu1" runat="server" BrowserTarget="DownLevel"
     OnMenuItemClicked="Menu_ItemClicked" OnMenuItemChecked="Menu_ItemChecked">
     <Items>
