@@ -7,10 +7,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 {
 	/// <summary>An item of the menu, with its own sub-menu items.</summary>
 	[ParseChildren(true)]
-	public class Item : KeyedObjectBase
+	public class Item : NavItemBase
 	{
 		private Items items;
-		private Infragistics.WebUI.Shared.Style style;
 		internal Items collection;
 		internal Item parent;
 
@@ -18,36 +17,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 		}
 
-		public Item(string text, object tag)
+		public Item(string text, object tag) : base(text, tag)
 		{
-			Text = text;
-			Tag = tag;
 		}
 
-		public string Text { get; set; }
-		public object Tag { get; set; }
-		public object DataKey { get; set; }
-		public string DataPath { get; set; }
-		public string TargetUrl { get; set; }
-		public string TargetFrame { get; set; }
-		public string ImageUrl { get; set; }
 		public string HoverImageUrl { get; set; }
-		public string ToolTip { get; set; }
-		public string CssClass { get; set; }
-		public bool Checked { get; set; }
 		/// <summary>Shows a check box before the item, as CheckBoxes does for all items.</summary>
 		public bool CheckBox { get; set; }
 		/// <summary>The item is a separator line, not a choice.</summary>
 		public bool Separator { get; set; }
-		[DefaultValue(true)]
-		public bool Enabled { get; set; } = true;
-
-		/// <summary>The item's own style, over the menu's item styles.</summary>
-		[PersistenceMode(PersistenceMode.InnerProperty)]
-		public Infragistics.WebUI.Shared.Style Style
-		{
-			get { return style ?? (style = new Infragistics.WebUI.Shared.Style()); }
-		}
 
 		/// <summary>The items of the item's sub-menu.</summary>
 		[PersistenceMode(PersistenceMode.InnerProperty)]
@@ -103,7 +81,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				children[i] = items[i].SaveState();
 			}
 			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, HoverImageUrl, ToolTip, CssClass,
-				Checked, CheckBox, Separator, Enabled, Key, style == null ? null : ((IStateManager)style).SaveViewState(), children };
+				Checked, CheckBox, Separator, Enabled, Key, SaveStyle(), children };
 		}
 
 		/// <summary>An item made from the view state that SaveState wrote.</summary>
@@ -216,50 +194,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	}
 
 	/// <summary>Walks all items depth first, parents before their sub-items.</summary>
-	public class ItemEnumerator : IEnumerator
+	public class ItemEnumerator : NavEnumerator
 	{
-		private ArrayList list = new ArrayList();
-		private int position = -1;
-
 		public ItemEnumerator(UltraWebMenu menu) : this(menu, null)
 		{
 		}
 
 		/// <summary>Walks the menu's items, from just after startAfter when it is given.</summary>
-		public ItemEnumerator(UltraWebMenu menu, Item startAfter)
+		public ItemEnumerator(UltraWebMenu menu, Item startAfter) : base(menu.Items, item => ((Item)item).HasItems ? ((Item)item).Items : null, startAfter)
 		{
-			Fill(menu.Items);
-			if (startAfter != null)
-			{
-				position = list.IndexOf(startAfter);
-			}
-		}
-
-		private void Fill(Items items)
-		{
-			foreach (Item item in items)
-			{
-				list.Add(item);
-				if (item.HasItems)
-				{
-					Fill(item.Items);
-				}
-			}
-		}
-
-		public object Current
-		{
-			get { return list[position]; }
-		}
-
-		public bool MoveNext()
-		{
-			return ++position < list.Count;
-		}
-
-		public void Reset()
-		{
-			position = -1;
 		}
 	}
 }

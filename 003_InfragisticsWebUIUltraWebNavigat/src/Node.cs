@@ -7,43 +7,21 @@ namespace Infragistics.WebUI.UltraWebNavigator
 {
 	/// <summary>A node of the tree, with its own child nodes.</summary>
 	[ParseChildren(true)]
-	public class Node : KeyedObjectBase
+	public class Node : NavItemBase
 	{
 		private Nodes nodes;
-		private Infragistics.WebUI.Shared.Style style;
 		internal Nodes collection;
 
 		public Node()
 		{
 		}
 
-		public Node(string text, object tag)
+		public Node(string text, object tag) : base(text, tag)
 		{
-			Text = text;
-			Tag = tag;
 		}
 
-		public string Text { get; set; }
-		public object Tag { get; set; }
-		public object DataKey { get; set; }
-		public string DataPath { get; set; }
-		public string TargetUrl { get; set; }
-		public string TargetFrame { get; set; }
-		public string ImageUrl { get; set; }
 		public string SelectedImageUrl { get; set; }
-		public string ToolTip { get; set; }
-		public string CssClass { get; set; }
 		public bool Expanded { get; set; }
-		public bool Checked { get; set; }
-		[DefaultValue(true)]
-		public bool Enabled { get; set; } = true;
-
-		/// <summary>The node's own style, over the tree's node styles.</summary>
-		[PersistenceMode(PersistenceMode.InnerProperty)]
-		public Infragistics.WebUI.Shared.Style Style
-		{
-			get { return style ?? (style = new Infragistics.WebUI.Shared.Style()); }
-		}
 
 		/// <summary>The child nodes.</summary>
 		[PersistenceMode(PersistenceMode.InnerProperty)]
@@ -118,7 +96,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				children[i] = nodes[i].SaveState();
 			}
 			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, SelectedImageUrl,
-				ToolTip, CssClass, Expanded, Checked, Enabled, Key, style == null ? null : ((IStateManager)style).SaveViewState(), children };
+				ToolTip, CssClass, Expanded, Checked, Enabled, Key, SaveStyle(), children };
 		}
 
 		/// <summary>A node made from the view state that SaveState wrote.</summary>
@@ -275,50 +253,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	}
 
 	/// <summary>Walks all nodes depth first, parents before their children.</summary>
-	public class NodeEnumerator : IEnumerator
+	public class NodeEnumerator : NavEnumerator
 	{
-		private ArrayList list = new ArrayList();
-		private int position = -1;
-
 		public NodeEnumerator(UltraWebTree tree) : this(tree.Nodes, null)
 		{
 		}
 
 		/// <summary>Walks the nodes below the level, from just after startAfter when it is given.</summary>
-		public NodeEnumerator(Nodes nodes, Node startAfter)
+		public NodeEnumerator(Nodes nodes, Node startAfter) : base(nodes, node => ((Node)node).HasNodes ? ((Node)node).Nodes : null, startAfter)
 		{
-			Fill(nodes);
-			if (startAfter != null)
-			{
-				position = list.IndexOf(startAfter);
-			}
-		}
-
-		private void Fill(Nodes nodes)
-		{
-			foreach (Node node in nodes)
-			{
-				list.Add(node);
-				if (node.HasNodes)
-				{
-					Fill(node.Nodes);
-				}
-			}
-		}
-
-		public object Current
-		{
-			get { return list[position]; }
-		}
-
-		public bool MoveNext()
-		{
-			return ++position < list.Count;
-		}
-
-		public void Reset()
-		{
-			position = -1;
 		}
 	}
 }
