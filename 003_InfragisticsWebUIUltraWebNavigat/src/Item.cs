@@ -21,7 +21,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 		}
 
-		public string HoverImageUrl { get; set; }
 		/// <summary>Shows a check box before the item, as CheckBoxes does for all items.</summary>
 		public bool CheckBox { get; set; }
 		/// <summary>The item is a separator line, not a choice.</summary>
@@ -80,7 +79,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				children[i] = items[i].SaveState();
 			}
-			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, HoverImageUrl, ToolTip, CssClass,
+			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, ToolTip, CssClass,
 				Checked, CheckBox, Separator, Enabled, Key, SaveStyle(), children };
 		}
 
@@ -94,19 +93,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			item.TargetUrl = (string)s[4];
 			item.TargetFrame = (string)s[5];
 			item.ImageUrl = (string)s[6];
-			item.HoverImageUrl = (string)s[7];
-			item.ToolTip = (string)s[8];
-			item.CssClass = (string)s[9];
-			item.Checked = (bool)s[10];
-			item.CheckBox = (bool)s[11];
-			item.Separator = (bool)s[12];
-			item.Enabled = (bool)s[13];
-			item.Key = (string)s[14];
-			if (s[15] != null)
+			item.ToolTip = (string)s[7];
+			item.CssClass = (string)s[8];
+			item.Checked = (bool)s[9];
+			item.CheckBox = (bool)s[10];
+			item.Separator = (bool)s[11];
+			item.Enabled = (bool)s[12];
+			item.Key = (string)s[13];
+			if (s[14] != null)
 			{
-				((IStateManager)item.Style).LoadViewState(s[15]);
+				((IStateManager)item.Style).LoadViewState(s[14]);
 			}
-			foreach (object child in (object[])s[16])
+			foreach (object child in (object[])s[15])
 			{
 				item.Items.Add(FromState(child));
 			}

@@ -98,7 +98,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		/// <summary>The menu item's settings that the XML form carries.</summary>
 		internal static readonly string[] ItemAttributes = { "Text", "Tag", "DataKey", "DataPath", "TargetUrl", "TargetFrame",
-			"ImageUrl", "HoverImageUrl", "ToolTip", "CssClass", "Checked", "CheckBox", "Separator", "Enabled", "Key" };
+			"ImageUrl", "ToolTip", "CssClass", "Checked", "CheckBox", "Separator", "Enabled", "Key" };
 
 		/// <summary>Writes the tree's root element, with the nodes and the styles that the flags ask for, into the document.</summary>
 		internal void WriteXmlDoc(bool writeData, bool writeStyles, XmlDocument doc, ProjectProps projectProps, RenderProps rp)
