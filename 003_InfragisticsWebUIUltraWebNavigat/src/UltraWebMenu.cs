@@ -2181,7 +2181,7 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 			}
 
 			string arraypath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			// Mono's hosts give the path without its closing separator.
+			// A host may give the path without its closing separator.
 			rp.MenuProps.javaArraysFileName = Path.Combine(arraypath, "HM_Arrays.js");
 			
 			// Registering the control for RaisePostBackEvent is needed even without a form field,
