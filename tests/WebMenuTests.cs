@@ -22,7 +22,7 @@ namespace Tests
 	{
 		static WebMenuTests()
 		{
-			LicenseGrant.For( typeof( UltraWebMenu ), typeof( UltraWebTree ) );
+			LicenseGrant.For( typeof( UltraWebMenu ) );
 		}
 
 		/// <summary>A down-level menu: File (New, a separator, Open (Recent)) and Help, which leads to help.aspx.</summary>
@@ -60,8 +60,8 @@ namespace Tests
 			typeof( HttpRequest ).GetField( "worker_request", BindingFlags.NonPublic | BindingFlags.Instance ).SetValue( page.Request, new HostRequest() );
 		}
 
-		/// <summary>Requests the page, then posts it back once per argument; each handler logs its event. Returns the last page.</summary>
-		private static string Run( Action<UltraWebMenu> setUp, List<string> log, params string[] arguments )
+		/// <summary>Requests the page, then posts it back once per argument, as a click on a link of the menu does. Returns the last page.</summary>
+		private static string Run( Action<UltraWebMenu> setUp, params string[] arguments )
 		{
 			Action<TestPage> build = p =>
 			{
@@ -85,7 +85,7 @@ namespace Tests
 		[Fact]
 		public void RendersTopItemsAsLinksAndSubMenusAsArraysForTheLoader()
 		{
-			string html = Run( menu => { }, new List<string>() );
+			string html = Run( menu => { } );
 			Assert.Contains( "<table id=\"M_menu\" cellspacing=\"1\" cellpadding=\"2\" border=\"0\" style=\"cursor:default;\"><tr><td nowrap=\"nowrap\"><a id=\"menuM_1\" data-hm=\"below\">File</a></td>", html );
 			Assert.Contains( "<td nowrap=\"nowrap\"><a id=\"menuM_2\" href=\"help.aspx\">Help</a></td>", html );
 			Assert.Contains( "<script type=\"text/javascript\" src=\"/ig_common/20061/scripts/HM_Loader.js\"></script>", html );
@@ -95,7 +95,7 @@ namespace Tests
 				+ " [\"menuM_1_2\",null], [\"menuM_1_3\",\"Open\\u003cimg src=\\\"/ig_common/images/ig_menuTri.gif\\\" alt=\\\"\\\" border=\\\"0\\\" /\\u003e\",\"\",\"\",1,", arrays );
 			Assert.Contains( "HM_Arrays[\"menuM_1_3\"] = [[\"menuM_1_3_1\",\"Recent\",", arrays );
 			// A vertical menu puts each top item in its own row; its sub-menus open beside them.
-			string vertical = Run( menu => menu.WebMenuTarget = WebMenuTarget.VerticalMenu, new List<string>() );
+			string vertical = Run( menu => menu.WebMenuTarget = WebMenuTarget.VerticalMenu );
 			Assert.Contains( "<tr><td nowrap=\"nowrap\"><a id=\"menuM_1\">File</a></td></tr>", vertical );
 		}
 
@@ -103,7 +103,7 @@ namespace Tests
 		public void ClickAndCheckPostBackAndRaiseTheirEventsWithTheOldValue()
 		{
 			List<string> log = new List<string>();
-			Run( menu => Log( menu, log ), log, "M_1_3_1:MenuClick", "M_1_1:Check", "M_1_1:Uncheck", "M_2:Check" );
+			Run( menu => Log( menu, log ), "M_1_3_1:MenuClick", "M_1_1:Check", "M_1_1:Uncheck", "M_2:Check" );
 			Assert.Equal( new[] { "Clicked Recent", "Checked New True was False", "Checked New False was True", "Checked Help True was False" }, log );
 		}
 
@@ -112,7 +112,7 @@ namespace Tests
 		{
 			List<string> log = new List<string>();
 			// M_3 and M_1_4 lie just past the end of their levels, M_0 before the start.
-			Run( menu => Log( menu, log ), log, "M_3:MenuClick", "M_1_4:Check", "M_0:MenuClick", "M_1:Open", "M_1", "M_1:MenuClick:x" );
+			Run( menu => Log( menu, log ), "M_3:MenuClick", "M_1_4:Check", "M_0:MenuClick", "M_1:Open", "M_1", "M_1:MenuClick:x" );
 			Assert.Empty( log );
 		}
 
@@ -143,13 +143,13 @@ namespace Tests
 		public void HandlersAndAutoPostBackDecideWhatPostsBack()
 		{
 			string arrays = Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "HM_Arrays.js" );
-			Run( menu => { }, new List<string>() );
+			Run( menu => { } );
 			Assert.Contains( "[\"menuM_1_3_1\",\"Recent\",\"\",", File.ReadAllText( arrays ) );
 			Assert.Contains( "HM_Check(", File.ReadAllText( arrays ) );
-			Run( menu => menu.MenuItemClicked += ( s, e ) => { }, new List<string>() );
+			Run( menu => menu.MenuItemClicked += ( s, e ) => { } );
 			Assert.Contains( "[\"menuM_1_3_1\",\"Recent\",\"javascript:__doPostBack(\\u0027menu\\u0027,\\u0027M_1_3_1:MenuClick\\u0027)\",", File.ReadAllText( arrays ) );
 			Assert.Contains( "HM_Check(", File.ReadAllText( arrays ) );
-			string html = Run( menu => menu.AutoPostBack = true, new List<string>() );
+			string html = Run( menu => menu.AutoPostBack = true );
 			Assert.Contains( "\\u0027M_1_1:Check\\u0027", File.ReadAllText( arrays ) );
 			Assert.DoesNotContain( "HM_Check(", File.ReadAllText( arrays ) );
 			Assert.Contains( "<a id=\"menuM_1\" href=\"javascript:__doPostBack(&#39;menu&#39;,&#39;M_1:MenuClick&#39;)\" data-hm=\"below\">File</a>", html );
