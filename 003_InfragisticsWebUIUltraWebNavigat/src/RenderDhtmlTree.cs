@@ -57,10 +57,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				Node node = nodes[i];
 				string id = parentId + "_" + (i + 1);
 				bool enabled = node.Enabled && rp.Enabled;
-				w("<div id=\"" + id + "\"" + (enabled ? "" : " igd=\"1\"") + ">");
+				w("<div id=\"" + id + "\"" + (enabled ? "" : " igd=\"1\"") + (node.DataPath != null ? " igp=\"" + HttpUtility.HtmlAttributeEncode(node.DataPath) + "\"" : "") + ">");
 				if (rp.Expandable && rp.ExpandImagesVisible)
 				{
-					w("<img igt=\"x\" src=\"" + ImageUrl(node.Expanded ? rp.CollapseImage : rp.ExpandImage) + "\" alt=\"\"" + (node.HasNodes ? "" : " style=\"visibility:hidden\"") + " />");
+					w("<img igt=\"x\" src=\"" + ImageUrl(node.Expanded ? rp.CollapseImage : rp.ExpandImage) + "\" alt=\"\"" + (node.HasNodes || rp.LoadOnDemand != LoadOnDemand.NotSet ? "" : " style=\"visibility:hidden\"") + " />");
 				}
 				if (rp.CheckBoxes)
 				{
@@ -180,7 +180,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				+ P("editClass", Join(rp.NodeEditClass, Class(t.NodeEditStyle, "Edit")))
 				+ P("selected", ClientId(rp.SelectedNode)) + P("scrollNode", ClientId(rp.scrollNode)) + P("singleBranchExpand", rp.SingleBranchExpand)
 				+ P("selectable", rp.Selectable) + P("editable", rp.Editable) + P("checkBoxes", rp.CheckBoxes) + P("allowDrag", t.AllowDrag) + P("allowDrop", t.AllowDrop)
-				+ P("loadOnDemand", (int)rp.LoadOnDemand) + "fire: {" + fire + "}, events: {" + events + "}});</script>\r\n";
+				+ P("loadOnDemand", (int)rp.LoadOnDemand) + P("loadOnDemandPrompt", rp.LoadOnDemandPrompt) + "fire: {" + fire + "}, events: {" + events + "}});</script>\r\n";
 		}
 
 		/// <summary>The node's element id: the tree's name, then its positions.</summary>

@@ -2,8 +2,20 @@ using System.Web.UI;
 
 namespace Infragistics.WebUI.UltraWebNavigator
 {
-	public partial class UltraWebTree
+	public partial class UltraWebTree : ICallbackEventHandler
 	{
+		/// <summary>A smart callback, as the page routes it to the tree named by __CALLBACKID.</summary>
+		void ICallbackEventHandler.RaiseCallbackEvent(string eventArgument)
+		{
+			RaiseCallbackEventHandler(eventArgument);
+		}
+
+		/// <summary>The smart callback's answer: the loaded children.</summary>
+		string ICallbackEventHandler.GetCallbackResult()
+		{
+			return GetCallbackResultHandler();
+		}
+
 		/// <summary>True while the posted client state is applied to the tree.</summary>
 		internal bool IsProcessingClientStateXml { get; set; }
 

@@ -1690,8 +1690,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						parent.Expanded = true;
 					}
 				}
-				// Only manual load-on-demand raises DemandLoad from a postback. The automatic
-				// modes are handled from the posted XML in LoadPostData.
+				// Only manual load-on-demand raises DemandLoad from a postback. The other modes
+				// raise it from the posted XML in RaisePostDataChangedEvent.
 				if (rp.LoadOnDemand == LoadOnDemand.Manual)
 				{
 					OnDemandLoad(node);
@@ -1738,7 +1738,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				return false;
 			}
 			xmlPostDataNode = doc;
-			if (this.LoadOnDemand == LoadOnDemand.Automatic || this.LoadOnDemand == LoadOnDemand.AutomaticSmartCallbacks)
+			if (this.LoadOnDemand == LoadOnDemand.Automatic || this.LoadOnDemand == LoadOnDemand.AutomaticSmartCallbacks || this.LoadOnDemand == LoadOnDemand.ManualSmartCallbacks)
 			{
 				ProcessLoadOnDemandData(xmlPostDataNode);
 			}
@@ -1942,6 +1942,20 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				bDeferPostDataProcessing = false;
 				ProcessPostData(xmlPostDataNode);
+			}
+			// A node that the client expanded and whose children the server does not hold (loaded
+			// by a callback, or dropped when collapsed) gets them again, parents first.
+			if (expandList != null)
+			{
+				foreach (string id in expandList)
+				{
+					Node node = GetNodeFromId(id);
+					if (node != null && !node.HasNodes)
+					{
+						node.Expanded = true;
+						OnDemandLoad(node);
+					}
+				}
 			}
 			// Events fire in the order they were queued while the post data was processed.
 			if (eventList != null)
