@@ -52,8 +52,9 @@ namespace Tests
 			List<string> log = new List<string>();
 			string html = Post( Build( LoadOnDemand.Manual, log ), "<tree_1 Expanded=\"true\"/>", true, "__EVENTTARGET", "tree", "__EVENTARGUMENT", "tree_1:DemandLoad" );
 			Assert.Equal( new[] { "Fruit " }, log );
-			// A node without children shows its plus, for the script to load it.
+			// A node without children shows its plus and an empty children's block, for the script to load it.
 			Assert.Contains( "<div id=\"tree_2\"><img igt=\"x\" src=\"/ig_common/images/ig_treePlus.gif\" alt=\"\" /><span", html );
+			Assert.Contains( ">Empty</span><div igt=\"c\" style=\"padding-left:20px;display:none\"></div></div>", html );
 			Assert.Contains( "<div igt=\"c\" style=\"padding-left:20px\"><div id=\"tree_1_1\">", html );
 			Assert.Contains( ">Fruit/b</span>", html );
 		}
@@ -77,7 +78,7 @@ namespace Tests
 			string answer = Post( Build( LoadOnDemand.ManualSmartCallbacks, log ), "", false, "__CALLBACKID", "tree", "__CALLBACKPARAM", "nodeId~tree_1|dataPath~fruit|displayChain~|level~1" );
 			Assert.Equal( new[] { "Fruit fruit" }, log );
 			Assert.Contains( "111 _ig_start[[[\"tree\"],[\"<div id=^tree_1_1^><img igt=^x^", answer );
-			Assert.Contains( ">Fruit/b</span></div>\"]]]_ig_end", answer );
+			Assert.Contains( ">Fruit/b</span><div igt=^c^ style=^padding-left:20px;display:none^></div></div>\"]]]_ig_end", answer );
 			Assert.DoesNotContain( "<html", answer );
 		}
 

@@ -52,6 +52,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected void WriteNodes(Nodes nodes, string parentId, int level)
 		{
 			TreeProps t = rp.TreeProps;
+			// Under load on demand every node has a children's block, empty until the script loads it.
+			bool onDemand = rp.LoadOnDemand != LoadOnDemand.NotSet;
 			for (int i = 0; i < nodes.Count; i++)
 			{
 				Node node = nodes[i];
@@ -60,7 +62,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				w("<div id=\"" + id + "\"" + (enabled ? "" : " igd=\"1\"") + (node.DataPath != null ? " igp=\"" + HttpUtility.HtmlAttributeEncode(node.DataPath) + "\"" : "") + ">");
 				if (rp.Expandable && rp.ExpandImagesVisible)
 				{
-					w("<img igt=\"x\" src=\"" + ImageUrl(node.Expanded ? rp.CollapseImage : rp.ExpandImage) + "\" alt=\"\"" + (node.HasNodes || rp.LoadOnDemand != LoadOnDemand.NotSet ? "" : " style=\"visibility:hidden\"") + " />");
+					w("<img igt=\"x\" src=\"" + ImageUrl(node.Expanded ? rp.CollapseImage : rp.ExpandImage) + "\" alt=\"\"" + (node.HasNodes || onDemand ? "" : " style=\"visibility:hidden\"") + " />");
 				}
 				if (rp.CheckBoxes)
 				{
@@ -88,7 +90,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					w("<span" + attributes + ">" + text + "</span>");
 				}
-				if (node.HasNodes)
+				if (node.HasNodes || onDemand)
 				{
 					w("<div igt=\"c\" style=\"padding-left:" + rp.Indentation + "px" + (node.Expanded ? "" : ";display:none") + "\">");
 					WriteNodes(node.Nodes, id, level + 1);

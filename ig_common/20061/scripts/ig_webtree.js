@@ -177,8 +177,41 @@ function igtree_toggle(tree, node)
 	if (!expand && tree.selected && children.contains(document.getElementById(tree.selected)))
 		igtree_select(tree, node);
 	igtree_show(tree, node, expand);
-	if (!igtree_post(tree, expand ? "Expand" : "Collapse", node.id))
+	if (tree.loadOnDemand == 2 || tree.loadOnDemand == 4)
+		igtree_set(tree, node.id, "Collapsed", !expand, false);
+	if (expand && tree.loadOnDemand && !children.firstChild)
+		igtree_load(tree, node, children);
+	else if (!igtree_post(tree, expand ? "Expand" : "Collapse", node.id))
 		igtree_set(tree, node.id, "Expanded", expand, !expand);
+}
+
+// Loads the children of a node expanded without them, unless DemandLoad cancels, the prompt showing meanwhile: the smart modes put in those that a callback returns, the others post back.
+function igtree_load(tree, node, children)
+{
+	var smart = tree.loadOnDemand > 2;
+	if (igtree_fire(tree, "DemandLoad", node.id) || !smart && !tree.fire.DemandLoad)
+		return igtree_set(tree, node.id, "Expanded", true, false);
+	children.innerHTML = tree.loadOnDemandPrompt;
+	if (!smart)
+	{
+		igtree_set(tree, node.id, "Expanded", true, false);
+		return igtree_post(tree, "DemandLoad", node.id);
+	}
+	igtree_write(tree);
+	var form = document.getElementById(tree.name + "_hidden").form, data = new FormData(form), request = new XMLHttpRequest();
+	data.set("__CALLBACKID", tree.uniqueId);
+	data.set("__CALLBACKPARAM", "nodeId~" + node.id + "|dataPath~" + (node.getAttribute("igp") || "") + "|displayChain~|level~" + (node.id.split("_").length - 1));
+	request.onload = function ()
+	{
+		var answer = /_ig_start\[\[\["[^"]*"\],\["([^"]*)"\]\]\]_ig_end/.exec(request.responseText);
+		var image = igtree_part(node, "x");
+		children.innerHTML = answer ? answer[1].replace(/\^/g, "\"") : "";
+		if (image && !children.firstChild)
+			image.style.visibility = "hidden";
+		igtree_set(tree, node.id, "Expanded", true, false);
+	};
+	request.open("POST", form.action);
+	request.send(new URLSearchParams(data));
 }
 
 // Selects the node unless BeforeNodeSelectionChange cancels; false when the selection stays where it was.
