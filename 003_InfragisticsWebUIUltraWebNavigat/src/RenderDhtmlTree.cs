@@ -52,15 +52,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected void WriteNodes(Nodes nodes, string parentId, int level)
 		{
 			TreeProps t = rp.TreeProps;
+			// Under load on demand every node has a children's block, empty until the script loads it.
+			bool onDemand = rp.LoadOnDemand != LoadOnDemand.NotSet;
 			for (int i = 0; i < nodes.Count; i++)
 			{
 				Node node = nodes[i];
 				string id = parentId + "_" + (i + 1);
 				bool enabled = node.Enabled && rp.Enabled;
-				w("<div id=\"" + id + "\"" + (enabled ? "" : " igd=\"1\"") + ">");
+				w("<div id=\"" + id + "\"" + (enabled ? "" : " igd=\"1\"") + (node.DataPath != null ? " igp=\"" + HttpUtility.HtmlAttributeEncode(node.DataPath) + "\"" : "") + ">");
 				if (rp.Expandable && rp.ExpandImagesVisible)
 				{
-					w("<img igt=\"x\" src=\"" + ImageUrl(node.Expanded ? rp.CollapseImage : rp.ExpandImage) + "\" alt=\"\"" + (node.HasNodes ? "" : " style=\"visibility:hidden\"") + " />");
+					w("<img igt=\"x\" src=\"" + ImageUrl(node.Expanded ? rp.CollapseImage : rp.ExpandImage) + "\" alt=\"\"" + (node.HasNodes || onDemand ? "" : " style=\"visibility:hidden\"") + " />");
 				}
 				if (rp.CheckBoxes)
 				{
@@ -88,7 +90,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					w("<span" + attributes + ">" + text + "</span>");
 				}
-				if (node.HasNodes)
+				if (node.HasNodes || onDemand)
 				{
 					w("<div igt=\"c\" style=\"padding-left:" + rp.Indentation + "px" + (node.Expanded ? "" : ";display:none") + "\">");
 					WriteNodes(node.Nodes, id, level + 1);
@@ -180,7 +182,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				+ P("editClass", Join(rp.NodeEditClass, Class(t.NodeEditStyle, "Edit")))
 				+ P("selected", ClientId(rp.SelectedNode)) + P("scrollNode", ClientId(rp.scrollNode)) + P("singleBranchExpand", rp.SingleBranchExpand)
 				+ P("selectable", rp.Selectable) + P("editable", rp.Editable) + P("checkBoxes", rp.CheckBoxes) + P("allowDrag", t.AllowDrag) + P("allowDrop", t.AllowDrop)
-				+ P("loadOnDemand", (int)rp.LoadOnDemand) + "fire: {" + fire + "}, events: {" + events + "}});</script>\r\n";
+				+ P("loadOnDemand", (int)rp.LoadOnDemand) + P("loadOnDemandPrompt", rp.LoadOnDemandPrompt) + "fire: {" + fire + "}, events: {" + events + "}});</script>\r\n";
 		}
 
 		/// <summary>The node's element id: the tree's name, then its positions.</summary>
