@@ -40,7 +40,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		#region Writing
 		internal void w( string text ) { this.output.Append( text ); }
-		internal void w( string format, params object[] args ) { this.output.AppendFormat( format, args ); }
 		internal void wf( string format, params object[] args ) { this.output.AppendFormat( format, args ); }
 		internal void wl( string text ) { this.output.Append( text ).Append( this.newLine ); }
 		internal void iw( string text ) { WriteIndent(); this.output.Append( text ); }
@@ -116,6 +115,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal static bool HasCell( UltraGridColumn column )
 		{
 			return !column.ServerOnly && ( !column.IsGroupByColumn || column.Band.GroupByColumnsHiddenResolved == GroupByColumnsHidden.No );
+		}
+
+		/// <summary>True when the grid does not page, or the row's top row is on the current page.</summary>
+		internal bool OnCurrentPage( UltraGridRow row )
+		{
+			return !lo.Pager.AllowPaging || lo.Pager.PageOfRow( row, true ) == lo.Pager.CurrentPageIndex;
 		}
 
 		/// <summary>The cell's text for the markup; a space for an empty one.</summary>

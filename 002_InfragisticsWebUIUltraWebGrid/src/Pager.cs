@@ -635,7 +635,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 else render.w("height:1%");
                 render.w("'");
             }
-			render.w("><td id=\"{0}\" align=", lo.Grid.UniqueID + "_pager");
+			render.wf("><td id=\"{0}\" align=", lo.Grid.UniqueID + "_pager");
 			render.w(Alignment.ToString());
             if ( this.Style.CssClass.Length > 0) render.w(render.concat(" class=\"",this.Style.CssClass,GridRendererBase.QUOTE));
             string pagerstyles = render.writeStyles(this.Style,"");
