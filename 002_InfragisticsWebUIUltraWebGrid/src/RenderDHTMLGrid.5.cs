@@ -119,6 +119,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			string selectorClass = ClassAttribute( band.RowSelectorStyleMerged, band, rowSelectorClassStr );
 			foreach ( UltraGridRow row in rows )
 			{
+				if ( !OnCurrentPage( row ) )
+					continue;
 				string level = ( parentLevel.Length > 0 ? parentLevel.Substring( 1 ) + "_" : "" ) + row.Index;
 				string id = lo.Name + "_r_" + level;
 				bool children = expansionArea && row.HasRows;

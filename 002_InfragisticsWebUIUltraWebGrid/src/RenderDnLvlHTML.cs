@@ -40,6 +40,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			string rowStyle = writeStyles( band.RowStyleMerged, "" );
 			foreach ( UltraGridRow row in rows )
 			{
+				if ( !OnCurrentPage( row ) )
+					continue;
 				siw( "<tr" + ( rowStyle.Length > 0 ? " style='" + rowStyle + "'" : "" ) + ">" );
 				foreach ( UltraGridColumn column in band.Columns )
 					if ( HasCell( column ) && !column.Hidden )

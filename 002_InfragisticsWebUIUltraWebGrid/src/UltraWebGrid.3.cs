@@ -286,14 +286,39 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 		}
 
+		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n.</summary>
 		public void RaisePostBackEvent( string eventArgument )
 		{
+			string[] args = eventArgument.Split( ':' );
+			switch ( args[0] )
+			{
+				case "Page":
+					PageTo( int.Parse( args[1] ) );
+					break;
+			}
 		}
 
-		/// <summary>Picks the renderer for the client; an up-level one gets the grid's scripts.</summary>
+		/// <summary>Turns to the page unless it is out of range or PageIndexChanged cancels; then the data source handler may bind the page's rows.</summary>
+		private void PageTo( int page )
+		{
+			Pager pager = lo.Pager;
+			int old = pager.CurrentPageIndex;
+			if ( page < 1 || page > pager.PageCount )
+				return;
+			pager.CurrentPageIndex = page;
+			if ( OnPageIndexChanged( page, old ) )
+				pager.CurrentPageIndex = old;
+			else
+				OnInitializeDataSource();
+		}
+
+		/// <summary>Counts the pages of rows unless the page author gives the count, and picks the renderer for the client; an up-level one gets the grid's scripts.</summary>
 		private void PreRenderGrid( object sender, EventArgs e )
 		{
 			lo.Name = GetGridName();
+			Pager pager = lo.Pager;
+			if ( pager.AllowPaging && !pager.AllowCustomPaging )
+				pager.PageCount = Math.Max( 1, ( Rows.Count + pager.PageSize - 1 ) / pager.PageSize );
 			bool upLevel = Browser == BrowserLevel.UpLevel || Browser == BrowserLevel.Xml
 				|| Browser == BrowserLevel.Auto && new Infragistics.Shared.ClientMachine( this ).IsUpLevel;
 			this.renderer = upLevel ? (GridRendererBase)new RenderDHTMLGrid( lo ) : new RenderDnLvlHTML( lo );

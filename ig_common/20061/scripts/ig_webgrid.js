@@ -150,3 +150,20 @@ function igtbl_toggleRow(evt, gn, rowId)
 	row.Expanded = expand;
 	igtbl_fireEvent(g, "After" + name, [gn, rowId]);
 }
+
+// Paging: the pager's links and combo post "Page:<n>" to the grid.
+
+function igtbl_pageGrid(gn, page)
+{
+	var g = igtbl_gridState[gn];
+	if (g)
+		ig_postBack(g.UniqueID, "Page:" + page);
+}
+
+// Keeps a click on the pager to the pager: its links and combo do the paging.
+function igtbl_onPagerClick(gn, evt)
+{
+	if (evt.stopPropagation)
+		evt.stopPropagation();
+	evt.cancelBubble = true;
+}
