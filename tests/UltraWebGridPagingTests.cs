@@ -53,6 +53,7 @@ namespace Tests
 			List<string> log = new List<string>();
 			string html = Page( Numbers( 1, 45 ), log ).Run();
 			Assert.Contains( "<td id=\"G_pager\" align=Right", html );
+			Assert.Contains( "id=\"__EVENTTARGET\"", html );
 			Assert.Contains( ">1 <a href=\"javascript:igtbl_pageGrid('G',2)\">2</a> ", html );
 			Assert.Contains( "<a href=\"javascript:igtbl_pageGrid('G',5)\">5</a>", html );
 			Assert.DoesNotContain( "igtbl_pageGrid('G',6)", html );
@@ -121,16 +122,21 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DownLevelPagesThroughPostBackLinks()
+		public void DownLevelPagesThroughPostBackLinksAndItsNextLink()
 		{
 			List<string> log = new List<string>();
-			Action<UltraWebGrid> down = g => g.Browser = BrowserLevel.DownLevel;
+			Action<UltraWebGrid> down = g =>
+			{
+				g.Browser = BrowserLevel.DownLevel;
+				g.DisplayLayout.Pager.Pattern = "[default] [next]";
+			};
 			string html = Page( Numbers( 1, 45 ), log, down ).Run();
 			Assert.Contains( "<a href=\"javascript:__doPostBack('G','Page:2')\">2</a>", html );
 			html = PageTo( html, 2, null, log, down );
 			Assert.Equal( new[] { "1>2" }, log );
 			Assert.Contains( "<tr><td>11</td></tr>", html );
 			Assert.DoesNotContain( "<tr><td>10</td></tr>", html );
+			Assert.Contains( "<a href=\"javascript:__doPostBack('G','Page:3')\">Next</a>", html );
 		}
 	}
 }

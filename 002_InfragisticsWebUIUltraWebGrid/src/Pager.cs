@@ -855,6 +855,14 @@ namespace Infragistics.WebUI.UltraWebGrid
             render.wl("");
         }
 
+        /// <summary>The href to the page: the grid's script up-level, a postback down-level.</summary>
+        private String PageHref(int page)
+        {
+            if (this.lo.Grid.renderer is RenderDnLvlHTML)
+                return this.lo.Grid.Page.GetPostBackClientHyperlink(this.lo.Grid, "Page:" + page);
+            return "javascript:igtbl_pageGrid('" + this.lo.Name + "'," + page + ")";
+        }
+
         /// <summary>
         /// RenderNext: Renders the link to the next page.
         /// </summary>
@@ -871,7 +879,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             if (this.CurrentPageIndex != nextPageIndex)
             {
                 sb.Append("<a href=\"");
-                sb.Append("javascript:igtbl_pageGrid('" + this.lo.Name + "'," + nextPageIndex.ToString() + ")");
+                sb.Append(PageHref(nextPageIndex));
                 sb.Append("\"");
                 if (ChangeLinksColor)
 					sb2.Append(" style='color:#" + GridRendererBase.tohex(this.lo.Pager.PagerStyleMerged.ForeColor.ToArgb(), null) + "'");
@@ -903,7 +911,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (this.CurrentPageIndex != prevPageIndex)
             {
                 sb.Append("<a href=\"");
-                sb.Append("javascript:igtbl_pageGrid('" + this.lo.Name + "'," + prevPageIndex.ToString() + ")");
+                sb.Append(PageHref(prevPageIndex));
                 sb.Append("\"");
                 if (ChangeLinksColor)
 					sb2.Append(" style='color:#" + GridRendererBase.tohex(this.lo.Pager.PagerStyleMerged.ForeColor.ToArgb(), null) + "'");
@@ -964,7 +972,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 if (this.CurrentPageIndex != pageIndex)
                 {
                     sb.Append("<a href=\"");
-                    sb.Append("javascript:igtbl_pageGrid('" + this.lo.Name + "'," + pageIndex.ToString() + ")");
+                    sb.Append(PageHref(pageIndex));
                     sb.Append("\"");
                     if (ChangeLinksColor)
                         sb2.Append(" style='color:#" + GridRendererBase.tohex(this.lo.Pager.PagerStyleMerged.ForeColor.ToArgb(), null) + "'");

@@ -327,6 +327,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return;
 			ClientScript.ResolveAndRegisterClientScriptInclude( DefJavaScript, string.Empty, DefJavaScript, DefJavaScriptFile, this, "IGGrid" );
 			ClientScript.RegisterCommonScriptResource( this.Page, DefJavaScriptCommon );
+			// The script posts back through __doPostBack.
+			this.Page.ClientScript.GetPostBackEventReference( this, "" );
 		}
 		#endregion Client state
 

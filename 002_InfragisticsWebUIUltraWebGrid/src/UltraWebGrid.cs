@@ -1075,7 +1075,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		private bool renderStarted = false;
 
-        private GridRendererBase renderer = null;
+        internal GridRendererBase renderer = null;
 
 		private bool firstTimeInit = true;
 		internal string _value = "";
