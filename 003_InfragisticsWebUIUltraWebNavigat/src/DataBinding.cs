@@ -6,7 +6,7 @@ using System.Web.UI;
 
 namespace Infragistics.WebUI.UltraWebNavigator
 {
-	/// <summary>Builds nodes from a data source, one level of nodes a level of the data.</summary>
+	/// <summary>Builds nodes or menu items from a data source, one level of them a level of the data.</summary>
 	internal class DataBinding
 	{
 		internal RenderProps rp;
@@ -15,10 +15,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		internal DataBinding(Control control)
 		{
 			this.control = control;
-			if (control is UltraWebTree)
-			{
-				rp = ((UltraWebTree)control).rp;
-			}
+			rp = control is UltraWebTree ? ((UltraWebTree)control).rp : ((UltraWebMenu)control).rp;
 		}
 
 		/// <summary>Binds the source's items as nodes and expands those whose ids ("_1_2") the list holds.</summary>
@@ -42,19 +39,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			Level level = rp.Levels.Find(depth) ?? parentLevel;
 			foreach (object item in source)
 			{
-				Node node = new Node();
-				if (level.ColumnName != null && level.ColumnName.Length > 0)
-				{
-					node.Text = Convert.ToString(DataBinder.GetPropertyValue(item, level.ColumnName));
-				}
-				else
-				{
-					node.Text = Convert.ToString(item is DataRowView ? ((DataRowView)item)[0] : item);
-				}
-				if (level.DataKeyField != null && level.DataKeyField.Length > 0)
-				{
-					node.DataKey = DataBinder.GetPropertyValue(item, level.DataKeyField);
-				}
+				Node node = new Node(Text(item, level), null);
+				node.DataKey = Key(item, level);
 				nodes.Add(node);
 				IEnumerable children = Children(item, level.RelationName);
 				if (children != null)
@@ -70,6 +56,50 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					((UltraWebTree)control).OnNodeBound(node);
 				}
 			}
+		}
+
+		/// <summary>Binds the source's items as menu items, raising MenuItemBound for each.</summary>
+		internal void DataBind(IEnumerable source, string dataMember, Items items)
+		{
+			Bind(source, items, 0, new Level());
+		}
+
+		/// <summary>Binds the items at the depth as menu items, then their children, as the nodes' Bind does.</summary>
+		private void Bind(IEnumerable source, Items items, int depth, Level parentLevel)
+		{
+			if (rp.MaxDataBindDepth >= 0 && depth > rp.MaxDataBindDepth)
+			{
+				return;
+			}
+			Level level = rp.Levels.Find(depth) ?? parentLevel;
+			foreach (object data in source)
+			{
+				Item item = new Item(Text(data, level), null);
+				item.DataKey = Key(data, level);
+				items.Add(item);
+				IEnumerable children = Children(data, level.RelationName);
+				if (children != null)
+				{
+					Bind(children, item.Items, depth + 1, level);
+				}
+				((UltraWebMenu)control).OnMenuItemBound(item);
+			}
+		}
+
+		/// <summary>The level's column of the item, or its first column or the item itself.</summary>
+		private static string Text(object item, Level level)
+		{
+			if (level.ColumnName != null && level.ColumnName.Length > 0)
+			{
+				return Convert.ToString(DataBinder.GetPropertyValue(item, level.ColumnName));
+			}
+			return Convert.ToString(item is DataRowView ? ((DataRowView)item)[0] : item);
+		}
+
+		/// <summary>The level's key field of the item, or null.</summary>
+		private static object Key(object item, Level level)
+		{
+			return level.DataKeyField != null && level.DataKeyField.Length > 0 ? DataBinder.GetPropertyValue(item, level.DataKeyField) : null;
 		}
 
 		/// <summary>The item's member (a DataRelation's name for a row) that holds its children; unnamed, the first that is a collection.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
@@ -12,7 +13,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	/// <summary>
 	/// Reads the tree from its XML form: a root element (its Name and BrowserTarget as attributes), a
 	/// Styles element whose children are named after the tree's node styles, and a Node element a
-	/// node, nested for its children, with the node's settings as attributes.
+	/// node, nested for its children, with the node's settings as attributes. The menu's form is the
+	/// same, with an UltraWebMenu root, the menu's item styles and an Item element an item.
 	/// </summary>
 	internal class XmlRead
 	{
@@ -23,18 +25,19 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			int count = 0;
 			foreach (XmlNode child in root.ChildNodes)
 			{
-				if (readData && child.Name == "Node")
+				if (readData && (child.Name == "Node" || child.Name == "Item"))
 				{
-					count += ReadNode((XmlElement)child, rp.Nodes);
+					count += ReadNode((XmlElement)child, child.Name == "Item" ? (IList)rp.Items : rp.Nodes);
 				}
 				else if (readStyles && child.Name == "Styles")
 				{
 					foreach (XmlNode styleElement in child.ChildNodes)
 					{
-						FieldInfo field = typeof(TreeProps).GetField(styleElement.Name);
+						object props = root.Name == "UltraWebMenu" ? (object)rp.MenuProps : rp.TreeProps;
+						FieldInfo field = props.GetType().GetField(styleElement.Name);
 						if (field != null)
 						{
-							Serializer.LoadPreset(field.GetValue(rp.TreeProps), new StringReader(styleElement.OuterXml), false);
+							Serializer.LoadPreset(field.GetValue(props), new StringReader(styleElement.OuterXml), false);
 						}
 					}
 				}
@@ -46,12 +49,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return count;
 		}
 
-		/// <summary>Adds the element's node, with its children, to the nodes; returns how many were added.</summary>
-		private static int ReadNode(XmlElement element, Nodes nodes)
+		/// <summary>Adds the element's node (or the menu's item), with its children, to the nodes; returns how many were added.</summary>
+		private static int ReadNode(XmlElement element, IList nodes)
 		{
-			Node node = new Node();
+			object node = element.Name == "Item" ? (object)new Item() : new Node();
 			PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(node);
-			foreach (string name in XmlWrite.NodeAttributes)
+			foreach (string name in node is Item ? XmlWrite.ItemAttributes : XmlWrite.NodeAttributes)
 			{
 				if (element.HasAttribute(name))
 				{
@@ -64,9 +67,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			int count = 1;
 			foreach (XmlNode child in element.ChildNodes)
 			{
-				if (child.Name == "Node")
+				if (child.Name == element.Name)
 				{
-					count += ReadNode((XmlElement)child, node.Nodes);
+					count += ReadNode((XmlElement)child, node is Item ? (IList)((Item)node).Items : ((Node)node).Nodes);
 				}
 			}
 			return count;
@@ -92,6 +95,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <summary>The node's settings that the XML form carries, as attributes of the same names.</summary>
 		internal static readonly string[] NodeAttributes = { "Text", "Tag", "DataKey", "DataPath", "TargetUrl", "TargetFrame",
 			"ImageUrl", "SelectedImageUrl", "ToolTip", "CssClass", "Expanded", "Checked", "Enabled", "Key" };
+
+		/// <summary>The menu item's settings that the XML form carries.</summary>
+		internal static readonly string[] ItemAttributes = { "Text", "Tag", "DataKey", "DataPath", "TargetUrl", "TargetFrame",
+			"ImageUrl", "ToolTip", "CssClass", "Checked", "CheckBox", "Separator", "Enabled", "Key" };
 
 		/// <summary>Writes the tree's root element, with the nodes and the styles that the flags ask for, into the document.</summary>
 		internal void WriteXmlDoc(bool writeData, bool writeStyles, XmlDocument doc, ProjectProps projectProps, RenderProps rp)
