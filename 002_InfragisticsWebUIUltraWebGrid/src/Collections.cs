@@ -93,6 +93,27 @@ namespace Infragistics.WebUI.UltraWebGrid
 				RemoveAt( Count - 1 );
 		}
 
+		/// <summary>Moves the column to the index, and its cells in the band's rows with it.</summary>
+		internal void Move( UltraGridColumn column, int index, RowsCollection rows )
+		{
+			int from = column.Index;
+			RemoveAt( from );
+			InternalInsert( index, column );
+			column.setPrimaryCollection( this );
+			MoveCells( rows, from, index );
+		}
+
+		private void MoveCells( RowsCollection rows, int from, int index )
+		{
+			foreach ( UltraGridRow row in rows )
+			{
+				if ( row.Band == this.band && from < row.Cells.Count && index < row.Cells.Count )
+					row.Cells.Move( row.Cells[from], index );
+				if ( row.HasRows )
+					MoveCells( row.Rows, from, index );
+			}
+		}
+
 		/// <summary>Links each column to this collection as the grid starts.</summary>
 		internal void OnInit()
 		{
@@ -191,6 +212,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 				grid.RowsDeleted = true;
 		}
 
+		/// <summary>Moves the row to the index among these rows.</summary>
+		internal void Move( UltraGridRow row, int index )
+		{
+			this.list.Remove( row );
+			this.list.Insert( index, row );
+		}
+
 		public void Clear()
 		{
 			this.list.Clear();
@@ -269,6 +297,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			cell.row = this.row;
 			return this.list.Add( cell );
+		}
+
+		/// <summary>Moves the cell to the index among the row's cells.</summary>
+		internal void Move( UltraGridCell cell, int index )
+		{
+			this.list.Remove( cell );
+			this.list.Insert( index, cell );
 		}
 
 		public UltraGridCell Add()

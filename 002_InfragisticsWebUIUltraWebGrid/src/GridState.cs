@@ -4,11 +4,15 @@ using System.ComponentModel;
 namespace Infragistics.WebUI.UltraWebGrid
 {
 	/// <summary>
-	/// A change that the client reports on postback, of the kind that Type names.
+	/// A change that the client reports on postback, of the kind that Type names, with the row or cell level, band, column and value it concerns.
 	/// </summary>
 	public class StateChange
 	{
-		public string Type;
+		public string Type { get; set; }
+		public string Level { get; set; }
+		public int Band { get; set; }
+		public int Column { get; set; }
+		public string Value { get; set; }
 	}
 
 	/// <summary>
@@ -25,6 +29,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private readonly UltraGridLayout layout;
 
 		public SelectedRowsCollection( UltraGridLayout layout ) { this.layout = layout; }
+
+		public UltraGridRow this[int index] { get { return (UltraGridRow)List[index]; } }
+
+		public int Add( UltraGridRow row ) { return List.Add( row ); }
+
+		public bool Contains( UltraGridRow row ) { return List.Contains( row ); }
 	}
 
 	/// <summary>The selected cells of a grid.</summary>
@@ -33,6 +43,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private readonly UltraGridLayout layout;
 
 		public SelectedCellsCollection( UltraGridLayout layout ) { this.layout = layout; }
+
+		public UltraGridCell this[int index] { get { return (UltraGridCell)List[index]; } }
+
+		public int Add( UltraGridCell cell ) { return List.Add( cell ); }
+
+		public bool Contains( UltraGridCell cell ) { return List.Contains( cell ); }
 	}
 
 	/// <summary>The selected columns of a grid.</summary>
@@ -41,6 +57,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private readonly UltraGridLayout layout;
 
 		public SelectedColsCollection( UltraGridLayout layout ) { this.layout = layout; }
+
+		public UltraGridColumn this[int index] { get { return (UltraGridColumn)List[index]; } }
+
+		public int Add( UltraGridColumn column ) { return List.Add( column ); }
+
+		public bool Contains( UltraGridColumn column ) { return List.Contains( column ); }
 	}
 
 	/// <summary>The columns that a band's rows are sorted or grouped by, in order.</summary>

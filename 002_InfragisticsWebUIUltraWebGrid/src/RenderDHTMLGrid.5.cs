@@ -95,7 +95,23 @@ namespace Infragistics.WebUI.UltraWebGrid
 				"Expand", "Collapse", "Blank", "CurrentRow", "SortAscending", "SortDescending" );
 			options.SetOptions( "events", lo.ClientSideEvents, "InitializeLayoutHandler", "ColumnHeaderClickHandler", "DblClickHandler",
 				"BeforeRowExpandedHandler", "AfterRowExpandedHandler", "BeforeRowCollapsedHandler", "AfterRowCollapsedHandler" );
+			string[] state = lo.Grid.SaveClientState();
+			options.SetOptions( "state", new { SelectedRows = state[0], SelectedCells = state[1], SelectedColumns = state[2], ActiveRow = state[3], ActiveCell = state[4],
+				Sizable = ClientColumns( AllowSizing.Free, null ), Movable = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnClient ),
+				MovableOnServer = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnServer ), PostBack = lo.Grid.HandledClicks() },
+				"SelectedRows", "SelectedCells", "SelectedColumns", "ActiveRow", "ActiveCell", "Sizable", "Movable", "MovableOnServer", "PostBack" );
 			return options;
+		}
+
+		/// <summary>The header ids ("band_column") of the columns that may be sized freely, or moved as the setting says.</summary>
+		private string ClientColumns( AllowSizing sizing, AllowColumnMoving? moving )
+		{
+			StringBuilder ids = new StringBuilder();
+			foreach ( UltraGridBand band in lo.Bands )
+				foreach ( UltraGridColumn column in band.Columns )
+					if ( moving == null ? column.AllowResizeResolved == sizing : lo.Grid.MovingResolved( band ) == moving )
+						ids.Append( band.Index + "_" + column.Index + ";" );
+			return ids.ToString();
 		}
 
 		/// <summary>The band's table: headers, the rows with their child rows, footers.</summary>
@@ -121,10 +137,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				string level = ( parentLevel.Length > 0 ? parentLevel.Substring( 1 ) + "_" : "" ) + row.Index;
 				string id = lo.Name + "_r_" + level;
-				bool children = expansionArea && row.HasRows;
+				bool children = expansionArea && row.HasRows, open = children && row.Expanded;
 				siw( "<tr id='" + id + "' level='" + level + "'>" );
 				if ( expansionArea )
-					w( "<td id='" + id + "_e'>" + ( children ? "<img src='" + lo.ImageUrls.ExpandImageResolved + "' border='0' imgType='expand'"
+					w( "<td id='" + id + "_e'>" + ( children ? "<img src='" + ( open ? lo.ImageUrls.CollapseImageResolved : lo.ImageUrls.ExpandImageResolved ) + "' border='0' imgType='expand'"
 						+ ( lo.Section508Compliant ? " alt=''" : "" ) + " onclick='igtbl_toggleRow(event,\"" + lo.Name + "\",\"" + id + "\");' />" : nbsp ) + "</td>" );
 				if ( band.RowSelectorsResolved != RowSelectors.No )
 					w( "<td id='" + lo.Name + "_l_" + level + "'" + selectorClass + "><img src='" + lo.ImageUrls.BlankImageResolved
@@ -136,7 +152,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				wl( "</tr>" );
 				if ( children )
 				{
-					siwl( "<tr id='" + lo.Name + "_cr_" + level + "' style='display:none;'><td>" + nbsp + "</td><td colspan='" + CellCount( band ) + "'>" );
+					siwl( "<tr id='" + lo.Name + "_cr_" + level + "'" + ( open ? "" : " style='display:none;'" ) + "><td>" + nbsp + "</td><td colspan='" + CellCount( band ) + "'>" );
 					indent();
 					RenderBand( row.Rows, "_" + level );
 					outdent();

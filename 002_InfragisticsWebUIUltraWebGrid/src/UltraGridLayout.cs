@@ -298,6 +298,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public SelectedColsCollection SelectedColumns { get { return this.selectedColumns; } }
+
+		/// <summary>The row that the user activated on the client.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public UltraGridRow ActiveRow { get; set; }
+
+		/// <summary>The cell that the user activated on the client.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public UltraGridCell ActiveCell { get; set; }
 		#endregion Sub-objects
 
 		#region Browser
@@ -359,7 +367,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			for ( int i = 0; i < this.styles.Length; i++ )
 				styleStates[i] = Save( this.styles[i] );
 			return new object[] { base.SaveViewState(), styleStates, Save( this.pager ), Save( this.imageUrls ), Save( this.clientSideEvents ),
-				Save( this.addNewBox ), Save( this.groupByBox ), Save( this.addNewRowDefault ), this.bands.SaveViewState(), this.rows.SaveViewState() };
+				Save( this.addNewBox ), Save( this.groupByBox ), Save( this.addNewRowDefault ), this.bands.SaveViewState(), this.rows.SaveViewState(),
+				this.grid == null ? null : this.grid.SaveClientState() };
 		}
 
 		public override void LoadViewState( object savedState )
@@ -380,6 +389,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( state[7] != null ) AddNewRowDefault.LoadViewState( state[7] );
 			this.bands.LoadViewState( state[8] );
 			this.rows.LoadViewState( state[9], this.bands.Count > 0 ? this.bands[0] : null );
+			if ( state[10] != null && this.grid != null )
+				this.grid.LoadClientState( (string[])state[10] );
 		}
 		#endregion View state
 

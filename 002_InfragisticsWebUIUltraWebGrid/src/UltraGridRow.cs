@@ -40,6 +40,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>The key of the row's data: the values of its band's DataKeyField.</summary>
 		public object DataKey { get; set; }
 
+		/// <summary>True when the row shows its child rows.</summary>
+		public bool Expanded { get; set; }
+
+		/// <summary>The row's level on the client: the row indexes from the top, '_'-separated.</summary>
+		internal string Level { get { return ( ParentRow == null ? "" : ParentRow.Level + "_" ) + Index; } }
+
 		/// <summary>How the row changed on the client.</summary>
 		public DataChanged DataChanged { get; set; }
 
@@ -67,7 +73,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			object[] values = new object[this.cells.Count];
 			for ( int i = 0; i < values.Length; i++ )
 				values[i] = this.cells[i].Value;
-			return new object[] { Band == null ? 0 : Band.Index, values, DataKey, DataChanged, this.rows == null ? null : this.rows.SaveViewState() };
+			return new object[] { Band == null ? 0 : Band.Index, values, DataKey, DataChanged, this.rows == null ? null : this.rows.SaveViewState(), Expanded };
 		}
 
 		internal void LoadViewState( object savedState, BandsCollection bands )
@@ -82,6 +88,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			DataChanged = (DataChanged)state[3];
 			if ( state[4] != null )
 				Rows.LoadViewState( state[4], null );
+			Expanded = (bool)state[5];
 		}
 	}
 

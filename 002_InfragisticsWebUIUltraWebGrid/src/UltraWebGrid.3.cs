@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
+using System.Web.UI.WebControls;
 using System.Web.UI;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.Shared.Util;
@@ -254,9 +255,151 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#endregion Data binding
 
 		#region Client state (the client-state work builds on these)
-		/// <summary>Applies the changes that the client reported.</summary>
+		/// <summary>Applies the changes that the client reported, in order, raising each one's event; a handler that cancels keeps the old state.</summary>
 		internal void ProcessChanges( StateChanges changes, bool afterLoad )
 		{
+			// the client names columns by their indexes as rendered, before any move
+			ArrayList rendered = new ArrayList();
+			foreach ( UltraGridBand band in Bands )
+				rendered.Add( new ArrayList( band.Columns ) );
+			foreach ( StateChange change in changes )
+			{
+				UltraGridRow row = ResolveRowLevel( change.Level );
+				UltraGridCell cell = ResolveCellLevel( change.Level );
+				ArrayList columns = change.Band >= 0 && change.Band < rendered.Count ? (ArrayList)rendered[change.Band] : null;
+				UltraGridColumn column = columns != null && change.Column >= 0 && change.Column < columns.Count ? (UltraGridColumn)columns[change.Column] : null;
+				switch ( change.Type )
+				{
+					case "SelectedRows":
+						if ( row != null ) lo.SelectedRows.Add( row );
+						break;
+					case "SelectedCells":
+						if ( cell != null ) lo.SelectedCells.Add( cell );
+						break;
+					case "SelectedColumns":
+						if ( column != null ) lo.SelectedColumns.Add( column );
+						break;
+					case "ActiveRow":
+						UltraGridRow oldRow = lo.ActiveRow;
+						if ( row != null && row != oldRow && Raise( ActiveRowChangeHandler, new RowEventArgs( lo.ActiveRow = row, null ) ) )
+							lo.ActiveRow = oldRow;
+						break;
+					case "ActiveCell":
+						UltraGridCell oldCell = lo.ActiveCell;
+						if ( cell != null && cell != oldCell && Raise( ActiveCellChangeHandler, new CellEventArgs( lo.ActiveCell = cell, null ) ) )
+							lo.ActiveCell = oldCell;
+						break;
+					case "ExpandRow":
+					case "CollapseRow":
+						bool expand = change.Type == "ExpandRow";
+						if ( row != null && row.Expanded != expand )
+						{
+							row.Expanded = expand;
+							if ( Raise( expand ? (Delegate)ExpandRowHandler : CollapseRowHandler, new RowEventArgs( row, null ) ) )
+								row.Expanded = !expand;
+						}
+						break;
+					case "ColumnSize":
+						if ( column == null ) break;
+						Unit oldWidth = column.Width;
+						column.Width = Unit.Parse( change.Value, CultureInfo.InvariantCulture );
+						if ( Raise( ColumnSizeChangeHandler, new ColumnEventArgs( column ) ) )
+							column.Width = oldWidth;
+						break;
+					case "RowSize":
+						if ( row != null ) Raise( RowSizeChangeHandler, new RowEventArgs( row, change.Value ) );
+						break;
+					case "ColumnMove":
+						if ( column == null || MovingResolved( column.Band ) == AllowColumnMoving.None ) break;
+						int oldIndex = column.Index;
+						column.Band.Columns.Move( column, int.Parse( change.Value ), Rows );
+						if ( Raise( ColumnMoveHandler, new ColumnEventArgs( column ) ) )
+							column.Band.Columns.Move( column, oldIndex, Rows );
+						break;
+					case "MoveRow":
+						if ( row == null ) break;
+						int oldRowIndex = row.Index;
+						row.ParentCollection.Move( row, int.Parse( change.Value ) );
+						if ( Raise( MoveRowHandler, new RowEventArgs( row, oldRowIndex ) ) )
+							row.ParentCollection.Move( row, oldRowIndex );
+						break;
+					case "ClickHeader":
+						if ( column != null ) Raise( ClickHeaderHandler, new ClickEventArgs( null, null, column ) );
+						break;
+					case "DbClick":
+						if ( row != null || cell != null ) Raise( DbClickHandler, new ClickEventArgs( cell, cell != null ? cell.Row : row, cell != null ? cell.Column : null ) );
+						break;
+					case "ClickCellButton":
+						if ( cell != null ) Raise( ClickCellButtonHandler, new CellEventArgs( cell, null ) );
+						break;
+				}
+			}
+			if ( oldSelRows == null )
+				return;
+			if ( !Same( oldSelRows, lo.SelectedRows ) && Raise( SelectedRowsChangeHandler, new SelectedRowsEventArgs( lo.SelectedRows ) ) )
+				lo.selectedRows = oldSelRows;
+			if ( !Same( oldSelCells, lo.SelectedCells ) && Raise( SelectedCellsChangeHandler, new SelectedCellsEventArgs( lo.SelectedCells ) ) )
+				lo.selectedCells = oldSelCells;
+			if ( !Same( oldSelCols, lo.SelectedColumns ) && Raise( SelectedColumnsChangeHandler, new SelectedColumnsEventArgs( lo.SelectedColumns ) ) )
+				lo.selectedColumns = oldSelCols;
+		}
+
+		/// <summary>Raises the event through the handler, if any; true when a handler cancels.</summary>
+		private bool Raise( Delegate handler, CancelableEventArgs e )
+		{
+			if ( handler != null )
+				handler.DynamicInvoke( this, e );
+			return e.Cancel;
+		}
+
+		private static bool Same( CollectionBase before, CollectionBase after )
+		{
+			if ( before.Count != after.Count )
+				return false;
+			foreach ( object item in after )
+				if ( !( (IList)before ).Contains( item ) )
+					return false;
+			return true;
+		}
+
+		/// <summary>Where the band's columns may be moved: its own setting, else the layout's; None when neither is set.</summary>
+		internal AllowColumnMoving MovingResolved( UltraGridBand band )
+		{
+			AllowColumnMoving moving = band.AllowColumnMoving != AllowColumnMoving.NotSet ? band.AllowColumnMoving : lo.AllowColumnMovingDefault;
+			return moving == AllowColumnMoving.NotSet ? AllowColumnMoving.None : moving;
+		}
+
+		/// <summary>The clicks with a server handler, which post back at once.</summary>
+		internal string HandledClicks()
+		{
+			return ( ClickHeaderHandler != null ? "ClickHeader;" : "" ) + ( DbClickHandler != null ? "DbClick;" : "" ) + ( ClickCellButtonHandler != null ? "ClickCellButton;" : "" );
+		}
+
+		/// <summary>The selection and the active row and cell by their levels, for the view state and the client.</summary>
+		internal string[] SaveClientState()
+		{
+			ArrayList rows = new ArrayList(), cells = new ArrayList(), columns = new ArrayList();
+			foreach ( UltraGridRow row in lo.SelectedRows ) rows.Add( row.Level );
+			foreach ( UltraGridCell cell in lo.SelectedCells ) cells.Add( cell.Row.Level + "_" + cell.Index );
+			foreach ( UltraGridColumn column in lo.SelectedColumns ) columns.Add( column.Band.Index + "_" + column.Index );
+			return new string[] { string.Join( ";", (string[])rows.ToArray( typeof( string ) ) ), string.Join( ";", (string[])cells.ToArray( typeof( string ) ) ),
+				string.Join( ";", (string[])columns.ToArray( typeof( string ) ) ), lo.ActiveRow == null ? "" : lo.ActiveRow.Level,
+				lo.ActiveCell == null ? "" : lo.ActiveCell.Row.Level + "_" + lo.ActiveCell.Index };
+		}
+
+		internal void LoadClientState( string[] state )
+		{
+			foreach ( string level in state[0].Split( ';' ) )
+				if ( ResolveRowLevel( level ) != null ) lo.SelectedRows.Add( ResolveRowLevel( level ) );
+			foreach ( string level in state[1].Split( ';' ) )
+				if ( ResolveCellLevel( level ) != null ) lo.SelectedCells.Add( ResolveCellLevel( level ) );
+			foreach ( string level in state[2].Split( ';' ) )
+			{
+				string[] parts = level.Split( '_' );
+				if ( parts.Length == 2 ) lo.SelectedColumns.Add( Bands[int.Parse( parts[0] )].Columns[int.Parse( parts[1] )] );
+			}
+			lo.ActiveRow = ResolveRowLevel( state[3] );
+			lo.ActiveCell = ResolveCellLevel( state[4] );
 		}
 
 		/// <summary>The column's next changed cell after the given one (the first for null), with its value; null when there are no more.</summary>
@@ -298,6 +441,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				|| Browser == BrowserLevel.Auto && new Infragistics.Shared.ClientMachine( this ).IsUpLevel;
 			this.renderer = upLevel ? (GridRendererBase)new RenderDHTMLGrid( lo ) : new RenderDnLvlHTML( lo );
 			this.Page.RegisterRequiresPostBack( this );
+			this.Page.ClientScript.GetPostBackEventReference( this, "" );
 			if ( !upLevel )
 				return;
 			ClientScript.ResolveAndRegisterClientScriptInclude( DefJavaScript, string.Empty, DefJavaScript, DefJavaScriptFile, this, "IGGrid" );

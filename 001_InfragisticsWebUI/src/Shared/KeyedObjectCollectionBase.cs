@@ -78,6 +78,15 @@ namespace Infragistics.WebUI.Shared
 			return index;
 		}
 
+		/// <summary>Puts the item at the index.</summary>
+		protected void InternalInsert( int index, IKeyedObject item )
+		{
+			if ( this.IsReadOnly )
+				throw new NotSupportedException();
+			this.list.Insert( index, item );
+			item.OnAddedToCollection( this );
+		}
+
 		public void RemoveAt( int index )
 		{
 			if ( this.IsReadOnly )

@@ -183,11 +183,41 @@ namespace Infragistics.WebUI.Util.Serialization
 		#endregion LoadPreset
 
 		/// <summary>
-		/// Applies the client's state, written as XML, to the control. This is the smallest form that
-		/// the grid's postback compiles against; the grid's client-state work fills it.
+		/// Applies the client's state, written as XML under a prefixed root, to the control: attributes set the
+		/// properties they name, child elements the sub-objects they name, and an element inside a collection adds an item.
 		/// </summary>
 		public static void LoadFromXml( object target, string xml, bool reset )
 		{
+			XmlNamespaceManager names = new XmlNamespaceManager( new NameTable() );
+			names.AddNamespace( xml.Substring( 1, Math.Max( 0, xml.IndexOf( ':' ) - 1 ) ), "urn:client-state" );
+			XmlDocument doc = new XmlDocument();
+			doc.Load( XmlReader.Create( new StringReader( xml ), null, new XmlParserContext( null, names, null, XmlSpace.None ) ) );
+			if ( reset )
+				Reset( target, Mask( target ) );
+			LoadState( target as System.Web.UI.WebControls.WebControl, doc.DocumentElement, target );
+		}
+
+		private static void LoadState( System.Web.UI.WebControls.WebControl control, XmlElement data, object target )
+		{
+			if ( target == null )
+				return;
+			Infragistics.WebUI.Misc.Util.ClientStateXmlParser.ProcessXmlData( control, data.CloneNode( false ), target );
+			foreach ( XmlNode node in data.ChildNodes )
+			{
+				XmlElement element = node as XmlElement;
+				if ( element == null )
+					continue;
+				PropertyDescriptor property = TypeDescriptor.GetProperties( target ).Find( element.LocalName, false );
+				System.Collections.IList list = target as System.Collections.IList;
+				if ( property != null )
+					LoadState( control, element, property.GetValue( target ) );
+				else if ( list != null )
+				{
+					object item = Activator.CreateInstance( target.GetType().GetProperty( "Item", new Type[] { typeof( int ) } ).PropertyType );
+					LoadState( control, element, item );
+					list.Add( item );
+				}
+			}
 		}
 
 		#region Mask
