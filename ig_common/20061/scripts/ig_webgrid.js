@@ -16,8 +16,11 @@ function igtbl_initGrid(gn, options)
 	{
 		var tr = rows[i];
 		if (tr.id.indexOf(gn + "_r_") == 0)
-			g.Rows[tr.id] = {Id: tr.id, Element: tr, Level: tr.getAttribute("level"), Expanded: false,
-				ChildRowsElement: document.getElementById(gn + "_cr_" + tr.getAttribute("level"))};
+		{
+			var cr = document.getElementById(gn + "_cr_" + tr.getAttribute("level"));
+			g.Rows[tr.id] = {Id: tr.id, Element: tr, Level: tr.getAttribute("level"), Expanded: cr != null && cr.style.display != "none",
+				ChildRowsElement: cr};
+		}
 	}
 	var headers = g.Element.getElementsByTagName("th");
 	for (var i = 0; i < headers.length; i++)
@@ -26,6 +29,7 @@ function igtbl_initGrid(gn, options)
 		if (m && th.id.indexOf(gn + "_c_") == 0)
 			g.Columns[th.id] = {Id: th.id, Element: th, Band: parseInt(m[1]), Index: parseInt(m[2])};
 	}
+	igtbl_initState(g, options.state);
 	igtbl_fireEvent(g, "InitializeLayoutHandler", [gn]);
 	return g;
 }
@@ -84,22 +88,33 @@ var igtbl_pressedHeader = null;
 function igtbl_headerClickDown(evt, gn)
 {
 	igtbl_pressedHeader = igtbl_headerFromEvent(evt);
+	igtbl_startHeaderDrag(evt, igtbl_gridState[gn], igtbl_pressedHeader);
 }
 
 function igtbl_headerClickUp(evt, gn)
 {
 	var th = igtbl_headerFromEvent(evt), g = igtbl_gridState[gn];
-	if (g && th && th == igtbl_pressedHeader)
+	if (g && th && th == igtbl_pressedHeader && !(igtbl_drag && igtbl_drag.Sizing))
+	{
 		igtbl_fireEvent(g, "ColumnHeaderClickHandler", [gn, th.id, evt.button]);
+		igtbl_clickHeader(evt, g, th);
+	}
 	igtbl_pressedHeader = null;
 }
 
 function igtbl_headerMouseOut(evt, gn)
 {
+	var th = igtbl_headerFromEvent(evt);
+	if (th && !igtbl_drag)
+		th.style.cursor = "";
 }
 
+// Over a sizable column's right border the cursor shows that dragging sizes the column.
 function igtbl_headerMouseMove(evt, gn)
 {
+	var th = igtbl_headerFromEvent(evt), g = igtbl_gridState[gn];
+	if (g && th && !igtbl_drag)
+		th.style.cursor = igtbl_onBorder(evt, g, th) ? "e-resize" : "";
 }
 
 function igtbl_headerMouseOver(evt, gn)
@@ -148,5 +163,268 @@ function igtbl_toggleRow(evt, gn, rowId)
 	if (img)
 		img.src = expand ? g.Images.Collapse : g.Images.Expand;
 	row.Expanded = expand;
+	igtbl_addChange(g, {Type: expand ? "ExpandRow" : "CollapseRow", Level: row.Level});
 	igtbl_fireEvent(g, "After" + name, [gn, rowId]);
+}
+
+// The client state: selection, activation and the changes, kept in the hidden field as the server reads it.
+
+// Reads the state that the server rendered; cells, row selectors and headers select and activate on a press.
+function igtbl_initState(g, state)
+{
+	g.Changes = [];
+	g.Selected = {SelectedRows: {}, SelectedCells: {}, SelectedColumns: {}};
+	for (var type in g.Selected)
+	{
+		var levels = state[type] ? state[type].split(";") : [];
+		for (var i = 0; i < levels.length; i++)
+			igtbl_select(g, type, levels[i], true);
+	}
+	g.ActiveRow = state.ActiveRow;
+	g.ActiveCell = state.ActiveCell;
+	igtbl_showActive(g, true);
+	g.Sizable = state.Sizable;
+	g.Movable = state.Movable;
+	g.MovableOnServer = state.MovableOnServer;
+	g.PostBack = state.PostBack;
+	g.Element.addEventListener("mousedown", function (evt) { igtbl_cellMouseDown(evt, g); });
+}
+
+// The elements that show a row ("<level>"), cell ("<level>_<column>") or column ("<band>_<column>").
+function igtbl_elementsOf(g, type, level)
+{
+	if (type == "SelectedRows")
+	{
+		var tr = document.getElementById(g.Id + "_r_" + level);
+		return tr ? tr.cells : [];
+	}
+	if (type == "SelectedCells")
+		return [document.getElementById(g.Id + "_rc_" + level)];
+	var parts = level.split("_"), found = [document.getElementById(g.Id + "_c_" + level)];
+	var cells = g.Element.getElementsByTagName("td");
+	for (var i = 0; i < cells.length; i++)
+	{
+		var m = new RegExp("^" + g.Id + "_rc_[\\d_]+_" + parts[1] + "$").exec(cells[i].id);
+		if (m && cells[i].parentNode.parentNode.parentNode.getAttribute("bandNo") == parts[0])
+			found.push(cells[i]);
+	}
+	return found;
+}
+
+function igtbl_select(g, type, level, on)
+{
+	var elements = igtbl_elementsOf(g, type, level);
+	for (var i = 0; i < elements.length; i++)
+		if (elements[i])
+		{
+			elements[i].style.backgroundColor = on ? "Highlight" : "";
+			elements[i].style.color = on ? "HighlightText" : "";
+		}
+	if (on)
+		g.Selected[type][level] = true;
+	else
+		delete g.Selected[type][level];
+}
+
+// Selects the row, cell or column; a press without Ctrl clears the other selections first.
+function igtbl_selectOnly(g, evt, type, level)
+{
+	var on = !(evt.ctrlKey && g.Selected[type][level]);
+	if (!evt.ctrlKey)
+		for (var t in g.Selected)
+			for (var l in g.Selected[t])
+				igtbl_select(g, t, l, false);
+	igtbl_select(g, type, level, on);
+}
+
+function igtbl_showActive(g, on)
+{
+	var cell = g.ActiveCell ? document.getElementById(g.Id + "_rc_" + g.ActiveCell) : null;
+	if (cell)
+		cell.style.outline = on ? "1px dotted" : "";
+}
+
+// A press on a cell activates it and its row and selects it; one on a row selector selects the row.
+function igtbl_cellMouseDown(evt, g)
+{
+	var td = igtbl_srcElement(evt, "TD", /_(rc|l)_[\d_]+$/);
+	if (!td || td.id.indexOf(g.Id + "_") != 0 || evt.button != 0)
+		return;
+	var m = /_(rc|l)_([\d_]+)$/.exec(td.id), level = m[2];
+	if (m[1] == "l")
+	{
+		igtbl_selectOnly(g, evt, "SelectedRows", level);
+		g.ActiveRow = level;
+	}
+	else
+	{
+		igtbl_selectOnly(g, evt, "SelectedCells", level);
+		igtbl_showActive(g, false);
+		g.ActiveCell = level;
+		g.ActiveRow = level.substring(0, level.lastIndexOf("_"));
+		igtbl_showActive(g, true);
+	}
+	igtbl_writeState(g);
+}
+
+// A click on a header selects its column, and posts back at once when the server handles header clicks.
+function igtbl_clickHeader(evt, g, th)
+{
+	var m = /_c_(\d+)_(\d+)$/.exec(th.id);
+	igtbl_selectOnly(g, evt, "SelectedColumns", m[1] + "_" + m[2]);
+	if (g.PostBack.indexOf("ClickHeader;") >= 0)
+		igtbl_addChange(g, {Type: "ClickHeader", Band: m[1], Column: m[2]}, true);
+	else
+		igtbl_writeState(g);
+}
+
+// Records a change and rewrites the field; posts back at once when asked to.
+function igtbl_addChange(g, change, postBack)
+{
+	g.Changes.push(change);
+	igtbl_writeState(g);
+	if (postBack)
+		ig_postBack(g.UniqueID, "");
+}
+
+// The changes in order, then the whole selection and the active row and cell, escaped as the server decodes them.
+function igtbl_writeState(g)
+{
+	var xml = "";
+	var changes = g.Changes.slice(0);
+	for (var type in g.Selected)
+		for (var level in g.Selected[type])
+			changes.push(type == "SelectedColumns" ? {Type: type, Band: level.split("_")[0], Column: level.split("_")[1]} : {Type: type, Level: level});
+	if (g.ActiveRow)
+		changes.push({Type: "ActiveRow", Level: g.ActiveRow});
+	if (g.ActiveCell)
+		changes.push({Type: "ActiveCell", Level: g.ActiveCell});
+	for (var i = 0; i < changes.length; i++)
+	{
+		xml += "<StateChange";
+		for (var name in changes[i])
+			xml += " " + name + "=\"" + encodeURIComponent(changes[i][name]) + "\"";
+		xml += "/>";
+	}
+	g.StateField.value = escape("<DisplayLayout><StateChanges>" + xml + "</StateChanges></DisplayLayout>");
+}
+
+// The header's column as "<band>_<column>;", as the server lists sizable and movable columns.
+function igtbl_columnKey(th)
+{
+	var m = /_c_(\d+)_(\d+)$/.exec(th.id);
+	return m[1] + "_" + m[2] + ";";
+}
+
+function igtbl_onBorder(evt, g, th)
+{
+	var box = th.getBoundingClientRect();
+	return (";" + g.Sizable).indexOf(";" + igtbl_columnKey(th)) >= 0 && box.right - evt.clientX <= 4;
+}
+
+// The header or column being dragged: sized from its right border, or moved.
+var igtbl_drag = null;
+
+function igtbl_startHeaderDrag(evt, g, th)
+{
+	if (!g || !th || evt.button != 0)
+		return;
+	var key = ";" + igtbl_columnKey(th);
+	if (igtbl_onBorder(evt, g, th))
+		igtbl_drag = {Grid: g, Header: th, Sizing: true, X: evt.clientX, Width: th.offsetWidth};
+	else if ((";" + g.Movable).indexOf(key) >= 0 || (";" + g.MovableOnServer).indexOf(key) >= 0)
+		igtbl_drag = {Grid: g, Header: th, Sizing: false};
+	if (!igtbl_drag)
+		return;
+	document.addEventListener("mousemove", igtbl_dragMove);
+	document.addEventListener("mouseup", igtbl_dragEnd);
+	evt.preventDefault();
+}
+
+function igtbl_dragMove(evt)
+{
+	if (igtbl_drag.Sizing)
+		igtbl_setWidth(igtbl_drag.Header, Math.max(4, igtbl_drag.Width + evt.clientX - igtbl_drag.X));
+}
+
+// Ends a drag: a sized column records its width; a header dropped on another of its band moves there.
+function igtbl_dragEnd(evt)
+{
+	var d = igtbl_drag, g = d.Grid, m = /_c_(\d+)_(\d+)$/.exec(d.Header.id);
+	document.removeEventListener("mousemove", igtbl_dragMove);
+	document.removeEventListener("mouseup", igtbl_dragEnd);
+	igtbl_drag = null;
+	if (d.Sizing)
+	{
+		igtbl_addChange(g, {Type: "ColumnSize", Band: m[1], Column: m[2], Value: d.Header.offsetWidth + "px"});
+		return;
+	}
+	var target = igtbl_headerFromEvent(evt);
+	if (!target || target == d.Header || target.parentNode != d.Header.parentNode)
+		return;
+	var headers = igtbl_bandHeaders(d.Header), to = headers.indexOf(target);
+	if ((";" + g.MovableOnServer).indexOf(";" + igtbl_columnKey(d.Header)) >= 0)
+	{
+		igtbl_addChange(g, {Type: "ColumnMove", Band: m[1], Column: m[2], Value: to}, true);
+		return;
+	}
+	igtbl_moveColumn(g, m[1], headers.indexOf(d.Header), to);
+	igtbl_addChange(g, {Type: "ColumnMove", Band: m[1], Column: m[2], Value: to});
+}
+
+// The column headers in the header's row, in order.
+function igtbl_bandHeaders(th)
+{
+	var headers = [], cells = th.parentNode.cells;
+	for (var i = 0; i < cells.length; i++)
+		if (/_c_\d+_\d+$/.test(cells[i].id))
+			headers.push(cells[i]);
+	return headers;
+}
+
+// Sets the column's width on its header and on its col in the table's colgroup.
+function igtbl_setWidth(th, width)
+{
+	var table = th.parentNode.parentNode.parentNode, cols = table.getElementsByTagName("col"), shown = 0;
+	for (var i = 0; i < th.cellIndex; i++)
+		if (th.parentNode.cells[i].style.display != "none")
+			shown++;
+	th.style.width = width + "px";
+	if (cols[shown])
+		cols[shown].width = width;
+}
+
+// Moves the column from one position to another among its band's headers, in every table of the band.
+function igtbl_moveColumn(g, band, from, to)
+{
+	var tables = g.Element.getElementsByTagName("table");
+	for (var t = 0; t < tables.length; t++)
+	{
+		if (tables[t].getAttribute("bandNo") != band)
+			continue;
+		var rows = tables[t].rows;
+		for (var r = 0; r < rows.length; r++)
+		{
+			var cells = [], all = rows[r].cells;
+			for (var i = 0; i < all.length; i++)
+				if (/_(c|rc|f)_[\d_]+$/.test(all[i].id))
+					cells.push(all[i]);
+			if (cells.length > Math.max(from, to))
+				igtbl_moveBefore(cells, from, to);
+		}
+		var cols = [], all = tables[t].getElementsByTagName("col"), offset = 0;
+		for (var i = 0; i < all.length; i++)
+			if (all[i].parentNode.parentNode == tables[t])
+				cols.push(all[i]);
+		while (offset < rows[0].cells.length && !/_c_\d+_\d+$/.test(rows[0].cells[offset].id))
+			offset++;
+		if (cols.length > offset + Math.max(from, to))
+			igtbl_moveBefore(cols.slice(offset), from, to);
+	}
+}
+
+// Puts the element at from where the element at to stands, shifting those between.
+function igtbl_moveBefore(elements, from, to)
+{
+	elements[from].parentNode.insertBefore(elements[from], to > from ? elements[to].nextSibling : elements[to]);
 }
