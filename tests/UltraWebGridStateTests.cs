@@ -40,9 +40,10 @@ namespace Tests
 			return new TestPage( build ).Run( TestPage.PostBackOf( html, "G", Uri.EscapeDataString( xml ) ) );
 		}
 
+		/// <summary>The client names cells as rendered, so the active cell after the move is still Bob's name.</summary>
 		private const string Changes = "<StateChange Type='SelectedRows' Level='0'/><StateChange Type='SelectedRows' Level='1'/>"
-			+ "<StateChange Type='ActiveCell' Level='1_1'/><StateChange Type='ExpandRow' Level='0'/>"
-			+ "<StateChange Type='ColumnSize' Band='0' Column='1' Value='150px'/><StateChange Type='ColumnMove' Band='0' Column='1' Value='0'/>";
+			+ "<StateChange Type='ExpandRow' Level='0'/><StateChange Type='ColumnSize' Band='0' Column='1' Value='150px'/>"
+			+ "<StateChange Type='ColumnMove' Band='0' Column='1' Value='0'/><StateChange Type='ActiveCell' Level='1_1'/>";
 
 		[Fact]
 		public void PostedSelectionActivationExpansionSizeAndMoveRaiseTheirEventsAndRenderTheNewState()
@@ -50,7 +51,7 @@ namespace Tests
 			List<string> log = new List<string>();
 			string html = Post( Build( log, false ), Changes );
 
-			Assert.Equal( new[] { "cell Bob", "expand Ann", "size Name 150px", "move Name 0", "rows 2 Bob" }, log );
+			Assert.Equal( new[] { "expand Ann", "size Name 150px", "move Name 0", "cell Bob", "rows 2 Bob" }, log );
 			Assert.Contains( "\"SelectedRows\":\"0;1\"", html );
 			Assert.Contains( "\"ActiveCell\":\"1_0\"", html );
 			Assert.Contains( "<tr id='G_cr_0'><td>", html );

@@ -94,7 +94,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				SortAscending = images.SortAscendingResolved, SortDescending = images.SortDescendingResolved },
 				"Expand", "Collapse", "Blank", "CurrentRow", "SortAscending", "SortDescending" );
 			options.SetOptions( "events", lo.ClientSideEvents, "InitializeLayoutHandler", "ColumnHeaderClickHandler", "DblClickHandler",
-				"BeforeRowExpandedHandler", "AfterRowExpandedHandler", "BeforeRowCollapsedHandler", "AfterRowCollapsedHandler" );
+				"BeforeRowExpandedHandler", "AfterRowExpandedHandler", "BeforeRowCollapsedHandler", "AfterRowCollapsedHandler",
+				"BeforeSelectChangeHandler", "AfterSelectChangeHandler", "BeforeRowActivateHandler", "AfterRowActivateHandler",
+				"BeforeColumnSizeChangeHandler", "AfterColumnSizeChangeHandler", "BeforeColumnMoveHandler", "AfterColumnMoveHandler" );
 			string[] state = lo.Grid.SaveClientState();
 			options.SetOptions( "state", new { SelectedRows = state[0], SelectedCells = state[1], SelectedColumns = state[2], ActiveRow = state[3], ActiveCell = state[4],
 				Sizable = ClientColumns( AllowSizing.Free, null ), Movable = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnClient ),

@@ -258,16 +258,22 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>Applies the changes that the client reported, in order, raising each one's event; a handler that cancels keeps the old state.</summary>
 		internal void ProcessChanges( StateChanges changes, bool afterLoad )
 		{
-			// the client names columns by their indexes as rendered, before any move
-			ArrayList rendered = new ArrayList();
-			foreach ( UltraGridBand band in Bands )
-				rendered.Add( new ArrayList( band.Columns ) );
-			foreach ( StateChange change in changes )
+			// the client names rows, cells and columns as rendered, before any move: resolve them all first
+			object[,] resolved = new object[changes.Count, 3];
+			for ( int i = 0; i < changes.Count; i++ )
 			{
-				UltraGridRow row = ResolveRowLevel( change.Level );
-				UltraGridCell cell = ResolveCellLevel( change.Level );
-				ArrayList columns = change.Band >= 0 && change.Band < rendered.Count ? (ArrayList)rendered[change.Band] : null;
-				UltraGridColumn column = columns != null && change.Column >= 0 && change.Column < columns.Count ? (UltraGridColumn)columns[change.Column] : null;
+				StateChange change = changes[i];
+				resolved[i, 0] = ResolveRowLevel( change.Level );
+				resolved[i, 1] = ResolveCellLevel( change.Level );
+				resolved[i, 2] = change.Band >= 0 && change.Band < Bands.Count && change.Column >= 0 && change.Column < Bands[change.Band].Columns.Count
+					? Bands[change.Band].Columns[change.Column] : null;
+			}
+			for ( int i = 0; i < changes.Count; i++ )
+			{
+				StateChange change = changes[i];
+				UltraGridRow row = (UltraGridRow)resolved[i, 0];
+				UltraGridCell cell = (UltraGridCell)resolved[i, 1];
+				UltraGridColumn column = (UltraGridColumn)resolved[i, 2];
 				switch ( change.Type )
 				{
 					case "SelectedRows":

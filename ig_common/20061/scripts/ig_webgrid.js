@@ -145,8 +145,8 @@ function igtblro_headerMouseMove(evt)
 function igtbl_cellDblClick(evt, gn)
 {
 	var g = igtbl_gridState[gn], td = igtbl_srcElement(evt, "TD", /_rc_[\d_]+$/);
-	if (g && td && td.id.indexOf(gn + "_rc_") == 0)
-		igtbl_fireEvent(g, "DblClickHandler", [gn, td.id]);
+	if (g && td && td.id.indexOf(gn + "_rc_") == 0 && !igtbl_fireEvent(g, "DblClickHandler", [gn, td.id]) && g.PostBack.indexOf("DbClick;") >= 0)
+		igtbl_addChange(g, {Type: "DbClick", Level: td.id.substring(td.id.indexOf("_rc_") + 4)}, true);
 }
 
 // Shows or hides the row's child rows and turns its plus into a minus or back; the Before handler may cancel.
@@ -250,19 +250,20 @@ function igtbl_cellMouseDown(evt, g)
 	var td = igtbl_srcElement(evt, "TD", /_(rc|l)_[\d_]+$/);
 	if (!td || td.id.indexOf(g.Id + "_") != 0 || evt.button != 0)
 		return;
-	var m = /_(rc|l)_([\d_]+)$/.exec(td.id), level = m[2];
-	if (m[1] == "l")
+	var m = /_(rc|l)_([\d_]+)$/.exec(td.id), level = m[2], row = m[1] == "l" ? level : level.substring(0, level.lastIndexOf("_"));
+	if (!igtbl_fireEvent(g, "BeforeSelectChangeHandler", [g.Id, td.id]))
 	{
-		igtbl_selectOnly(g, evt, "SelectedRows", level);
-		g.ActiveRow = level;
+		igtbl_selectOnly(g, evt, m[1] == "l" ? "SelectedRows" : "SelectedCells", level);
+		igtbl_fireEvent(g, "AfterSelectChangeHandler", [g.Id, td.id]);
 	}
-	else
+	if (!igtbl_fireEvent(g, "BeforeRowActivateHandler", [g.Id, g.Id + "_r_" + row]))
 	{
-		igtbl_selectOnly(g, evt, "SelectedCells", level);
 		igtbl_showActive(g, false);
-		g.ActiveCell = level;
-		g.ActiveRow = level.substring(0, level.lastIndexOf("_"));
+		g.ActiveRow = row;
+		if (m[1] == "rc")
+			g.ActiveCell = level;
 		igtbl_showActive(g, true);
+		igtbl_fireEvent(g, "AfterRowActivateHandler", [g.Id, g.Id + "_r_" + row]);
 	}
 	igtbl_writeState(g);
 }
@@ -331,7 +332,10 @@ function igtbl_startHeaderDrag(evt, g, th)
 		return;
 	var key = ";" + igtbl_columnKey(th);
 	if (igtbl_onBorder(evt, g, th))
-		igtbl_drag = {Grid: g, Header: th, Sizing: true, X: evt.clientX, Width: th.offsetWidth};
+	{
+		if (!igtbl_fireEvent(g, "BeforeColumnSizeChangeHandler", [g.Id, th.id]))
+			igtbl_drag = {Grid: g, Header: th, Sizing: true, X: evt.clientX, Width: th.offsetWidth};
+	}
 	else if ((";" + g.Movable).indexOf(key) >= 0 || (";" + g.MovableOnServer).indexOf(key) >= 0)
 		igtbl_drag = {Grid: g, Header: th, Sizing: false};
 	if (!igtbl_drag)
@@ -357,10 +361,11 @@ function igtbl_dragEnd(evt)
 	if (d.Sizing)
 	{
 		igtbl_addChange(g, {Type: "ColumnSize", Band: m[1], Column: m[2], Value: d.Header.offsetWidth + "px"});
+		igtbl_fireEvent(g, "AfterColumnSizeChangeHandler", [g.Id, d.Header.id]);
 		return;
 	}
 	var target = igtbl_headerFromEvent(evt);
-	if (!target || target == d.Header || target.parentNode != d.Header.parentNode)
+	if (!target || target == d.Header || target.parentNode != d.Header.parentNode || igtbl_fireEvent(g, "BeforeColumnMoveHandler", [g.Id, d.Header.id]))
 		return;
 	var headers = igtbl_bandHeaders(d.Header), to = headers.indexOf(target);
 	if ((";" + g.MovableOnServer).indexOf(";" + igtbl_columnKey(d.Header)) >= 0)
@@ -370,6 +375,7 @@ function igtbl_dragEnd(evt)
 	}
 	igtbl_moveColumn(g, m[1], headers.indexOf(d.Header), to);
 	igtbl_addChange(g, {Type: "ColumnMove", Band: m[1], Column: m[2], Value: to});
+	igtbl_fireEvent(g, "AfterColumnMoveHandler", [g.Id, d.Header.id]);
 }
 
 // The column headers in the header's row, in order.
