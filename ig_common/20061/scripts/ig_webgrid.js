@@ -1,4 +1,4 @@
-// The grid's client script: the client grid object, its header handlers, expanding and collapsing child rows.
+// The grid's client script: the client grid object, its header handlers, expanding and collapsing child rows, and the client state (selection, activation, column sizing and moving) in the hidden field.
 
 // The client grids by name.
 var igtbl_gridState = {};
