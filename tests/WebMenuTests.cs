@@ -156,6 +156,49 @@ namespace Tests
 		}
 
 		[Fact]
+		public void UpLevelRendersTheBarHiddenIslandsClassesHiddenFieldAndInitBlock()
+		{
+			string html = Run( menu =>
+			{
+				menu.BrowserTarget = BrowserTarget.UpLevel;
+				menu.HoverItemStyle.BackColor = Color.Navy;
+				menu.ItemStyle.CssClass = "item";
+				menu.CheckedImage = "on.gif";
+				menu.Items[0].Items[0].Checked = true;
+				menu.MenuClientSideEvents.ItemClick = "clicked";
+				menu.ExpandEffects.Delay = 200;
+				menu.MenuItemClicked += ( s, e ) => { };
+			} );
+			Assert.DoesNotContain( "HM_Loader.js", html );
+			Assert.Contains( "<input type=\"hidden\" name=\"menu\" id=\"menu\" value=\"\" />", html );
+			Assert.Contains( "<table id=\"M_menu\" cellspacing=\"1\" cellpadding=\"2\" border=\"0\" style=\"cursor:default;\"><tr><td id=\"menuM_1\" igt=\"i\" nowrap=\"nowrap\" class=\"item\">File</td>"
+				+ "<td id=\"menuM_2\" igt=\"i\" nowrap=\"nowrap\" igu=\"help.aspx\" class=\"item\">Help</td></tr></table>", html );
+			Assert.Contains( "<div id=\"menuM_1_s\" style=\"position:absolute;display:none;z-index:1000\"><table cellspacing=\"0\" cellpadding=\"2\" border=\"0\">\r\n<tr><td id=\"menuM_1_1\" igt=\"i\" nowrap=\"nowrap\" class=\"item\">"
+				+ "<span igt=\"k\" igc=\"1\"><img src=\"/ig_common/images/on.gif\" alt=\"\" border=\"0\" /></span>New</td></tr>\r\n<tr><td><hr /></td></tr>", html );
+			Assert.Contains( ">Open<img src=\"/ig_common/images/ig_menuTri.gif\" alt=\"\" border=\"0\" /></td>", html );
+			Assert.Contains( "<div id=\"menuM_1_3_s\"", html );
+			Assert.Contains( ".menuHover {background-color:Navy;}", html );
+			Assert.Contains( "igmenu_init(\"menu\", {uniqueId: \"menu\", target: 0, hoverClass: \"menuHover\", topSelectedClass: \"\", ", html );
+			Assert.Contains( "leftHand: false, delay: 200, fire: {Click: true, Check: false, }, events: {ItemClick: \"clicked\", }});", html );
+			// A vertical menu puts each top item in its row; a popup menu puts them in a hidden island that a page script opens.
+			Assert.Contains( "<tr><td id=\"menuM_1\" igt=\"i\"", Run( menu => { menu.BrowserTarget = BrowserTarget.UpLevel; menu.WebMenuTarget = WebMenuTarget.VerticalMenu; } ) );
+			string popup = Run( menu => { menu.BrowserTarget = BrowserTarget.UpLevel; menu.WebMenuTarget = WebMenuTarget.PopupMenu; } );
+			Assert.Contains( "<div id=\"M_menu\" style=\"position:absolute;display:none;z-index:1000\"><table cellspacing=\"1\"", popup );
+			Assert.Contains( "target: 2, ", popup );
+		}
+
+		[Fact]
+		public void BrowserTargetChoosesTheRenderer()
+		{
+			Assert.DoesNotContain( "igmenu_init", Run( menu => { } ) );
+			Assert.Contains( "igmenu_init", Run( menu => menu.BrowserTarget = BrowserTarget.UpLevel ) );
+			// The harness's request names no browser that the menu knows: it gets the down-level menu.
+			string auto = Run( menu => menu.BrowserTarget = BrowserTarget.Auto );
+			Assert.Contains( "HM_Loader.js", auto );
+			Assert.DoesNotContain( "igmenu_init", auto );
+		}
+
+		[Fact]
 		public void FindFindNextAndGetItemFromId()
 		{
 			UltraWebMenu menu = Menu();

@@ -1,6 +1,4 @@
 using System.Collections;
-using System.ComponentModel;
-using System.Text;
 using System.Web;
 using System.Web.UI;
 
@@ -103,19 +101,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <summary>The named classes, then a class per tree style that sets anything and names no class of its own.</summary>
 		public override string RenderStyleClasses()
 		{
-			StringBuilder css = new StringBuilder();
-			ArrayList styles = TreeStyles();
-			for (int i = 0; i < styles.Count; i += 2)
-			{
-				Infragistics.WebUI.Shared.Style style = (Infragistics.WebUI.Shared.Style)styles[i];
-				string rule = writeStyles(style, "", null);
-				if (style.CssClass.Length == 0 && rule.Length > 0)
-				{
-					css.Append(".").Append(rp.Name).Append(styles[i + 1]).Append(" {").Append(rule).Append("}\r\n");
-				}
-			}
-			string named = base.RenderStyleClasses();
-			return css.Length == 0 ? named : named + "<style type=\"text/css\">\r\n" + css + "</style>\r\n";
+			return StyleClasses(TreeStyles());
 		}
 
 		/// <summary>The tree's styles with their class suffixes, from general to particular, as the cascade takes them.</summary>
@@ -132,47 +118,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return styles;
 		}
 
-		/// <summary>The style's class: its own CssClass, else the tree's name and the suffix when it sets anything, else none.</summary>
-		private string Class(Infragistics.WebUI.Shared.Style style, string suffix)
-		{
-			if (style.CssClass.Length > 0)
-			{
-				return style.CssClass;
-			}
-			return writeStyles(style, "", null).Length > 0 ? rp.Name + suffix : null;
-		}
-
 		private string SelectedClass
 		{
 			get { return Join(rp.HiliteClass, Class(rp.TreeProps.SelectedNodeStyle, "Selected")); }
-		}
-
-		private static string Join(params string[] classes)
-		{
-			string joined = "";
-			foreach (string cssClass in classes)
-			{
-				if (cssClass != null && cssClass.Length > 0)
-				{
-					joined += (joined.Length > 0 ? " " : "") + cssClass;
-				}
-			}
-			return joined;
 		}
 
 		/// <summary>The init block: the settings, Fire flags and client event handlers that ig_webtree.js reads.</summary>
 		public override string RenderSpecificJavaScript()
 		{
 			TreeProps t = rp.TreeProps;
-			string events = "";
-			foreach (PropertyDescriptor handler in TypeDescriptor.GetProperties(rp.TreeClientSideEvents))
-			{
-				string value = handler.PropertyType == typeof(string) ? (string)handler.GetValue(rp.TreeClientSideEvents) : null;
-				if (value != null && value.Length > 0)
-				{
-					events += P(handler.Name, value);
-				}
-			}
 			string fire = P("Expand", rp.FireNodeExpandedEvent) + P("Collapse", rp.FireNodeCollapsedEvent) + P("Clicked", rp.FireNodeClickedEvent)
 				+ P("Selection", rp.FireNodeSelectionChangedEvent) + P("Checked", rp.FireNodeCheckedEvent) + P("Unchecked", rp.FireNodeCheckedEvent)
 				+ P("Edit", rp.FireNodeChangedEvent) + P("Dropped", rp.FireNodeDroppedEvent) + P("DemandLoad", rp.FireDemandLoadEvent);
@@ -182,7 +136,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				+ P("editClass", Join(rp.NodeEditClass, Class(t.NodeEditStyle, "Edit")))
 				+ P("selected", ClientId(rp.SelectedNode)) + P("scrollNode", ClientId(rp.scrollNode)) + P("singleBranchExpand", rp.SingleBranchExpand)
 				+ P("selectable", rp.Selectable) + P("editable", rp.Editable) + P("checkBoxes", rp.CheckBoxes) + P("allowDrag", t.AllowDrag) + P("allowDrop", t.AllowDrop)
-				+ P("loadOnDemand", (int)rp.LoadOnDemand) + P("loadOnDemandPrompt", rp.LoadOnDemandPrompt) + "fire: {" + fire + "}, events: {" + events + "}});</script>\r\n";
+				+ P("loadOnDemand", (int)rp.LoadOnDemand) + P("loadOnDemandPrompt", rp.LoadOnDemandPrompt) + "fire: {" + fire + "}, events: {" + Events(rp.TreeClientSideEvents) + "}});</script>\r\n";
 		}
 
 		/// <summary>The node's element id: the tree's name, then its positions.</summary>
@@ -191,11 +145,5 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return node == null ? "" : rp.Name + node.GetIdString().Substring(1);
 		}
 
-		/// <summary>One member of a script object literal.</summary>
-		private static string P(string name, object value)
-		{
-			string literal = value is bool ? ((bool)value ? "true" : "false") : value is int ? value.ToString() : "\"" + HttpUtility.JavaScriptStringEncode((string)value) + "\"";
-			return name + ": " + literal + ", ";
-		}
 	}
 }

@@ -102,13 +102,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		}
 
 		/// <summary>The item's id in the page: the menu's name, then the id that GetItemFromId resolves.</summary>
-		private string DomId(Item item)
+		protected string DomId(Item item)
 		{
 			return rp.Name + item.GetIdString();
 		}
 
 		/// <summary>The item's image and text.</summary>
-		private string Content(Item item)
+		protected string Content(Item item)
 		{
 			string image = item.ImageUrl;
 			if (image == null || image.Length == 0)
@@ -118,7 +118,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return (image != null && image.Length > 0 ? Image(image) : "") + HttpUtility.HtmlEncode(item.Text);
 		}
 
-		private string Image(string image)
+		protected string Image(string image)
 		{
 			if (image.IndexOf('/') < 0 && rp.ImageDirectory != null)
 			{
@@ -146,7 +146,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return rp.FireMenuItemClickedEvent ? PostBack(item.GetIdString() + ":MenuClick") : "";
 		}
 
-		private bool HasCheck(Item item)
+		protected bool HasCheck(Item item)
 		{
 			return (item.CheckBox || rp.CheckBoxes) && item.Enabled && rp.Enabled;
 		}
@@ -194,7 +194,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return style;
 		}
 
-		private static string Attribute(string name, string value)
+		protected static string Attribute(string name, string value)
 		{
 			return value != null && value.Length > 0 ? " " + name + "=\"" + HttpUtility.HtmlAttributeEncode(value) + "\"" : "";
 		}
