@@ -89,8 +89,10 @@
       <HeaderStyleDefault BackColor="LightSteelBlue" />
     </DisplayLayout>
   </igtbl:UltraWebGrid>
-  <ignav:UltraWebMenu ID="Menu1" runat="server" BrowserTarget="DownLevel"
+  <ignav:UltraWebMenu ID="Menu1" runat="server" BrowserTarget="UpLevel"
     OnMenuItemClicked="Menu_ItemClicked" OnMenuItemChecked="Menu_ItemChecked">
+    <HoverItemStyle BackColor="Navy" ForeColor="White" />
+    <IslandStyle BackColor="White" BorderStyle="Solid" BorderWidth="1px" BorderColor="Gray" />
     <Items>
       <ignav:Item Text="File">
         <Items>
@@ -109,6 +111,14 @@
   </ignav:UltraWebMenu>
   <ignav:UltraWebMenu ID="Menu2" runat="server" BrowserTarget="DownLevel" WebMenuTarget="VerticalMenu"
     OnInit="Menu2_Init" OnMenuItemClicked="Menu_ItemClicked" />
+  <ignav:UltraWebMenu ID="Menu3" runat="server" BrowserTarget="UpLevel" WebMenuTarget="PopupMenu" OnMenuItemClicked="Menu_ItemClicked">
+    <IslandStyle BackColor="White" BorderStyle="Solid" BorderWidth="1px" BorderColor="Gray" />
+    <Items>
+      <ignav:Item Text="Cut" />
+      <ignav:Item Text="Copy" />
+    </Items>
+  </ignav:UltraWebMenu>
+  <input type="button" value="Open the popup menu" onclick="igmenu_showMenu('Menu3', 200, 400)" />
   <p><asp:Label ID="MenuState" runat="server" /></p>
 </form>
 </body>
