@@ -259,7 +259,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			BandsCollection bands = band != null ? band.Layout.Bands : this.owner.Band.Layout.Bands;
 			foreach ( object rowState in state )
 			{
-				UltraGridRow row = new UltraGridRow();
+				UltraGridRow row = rowState is Pair ? new GroupByRow() : new UltraGridRow();
 				Add( row );
 				row.LoadViewState( rowState, bands );
 			}

@@ -43,6 +43,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			foreach ( object item in items )
 				AddRow( layout.Rows, band, item );
+			this.grid.SortRows( layout.Rows );
 		}
 
 		/// <summary>The rows of the table that the source names, or null for a source that holds no table.</summary>

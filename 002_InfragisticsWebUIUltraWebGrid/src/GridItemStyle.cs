@@ -209,6 +209,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	public class GroupByBox : SpecialBoxBase
 	{
+		internal const string promptDefault = "Drag a column header here to group by that column";
+
+		/// <summary>The text shown in the box while no column is grouped.</summary>
+		[DefaultValue(promptDefault), Localizable(true), NotifyParentProperty(true)]
+		public string Prompt { get { return (string)ViewState["Prompt"] ?? promptDefault; } set { ViewState["Prompt"] = value; } }
+
 		public override string ToString()
 		{
 			return string.Empty;

@@ -71,6 +71,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public UltraGridColumn this[int index] { get { return (UltraGridColumn)List[index]; } }
 
 		public int Add( UltraGridColumn column ) { return List.Add( column ); }
+
+		public void Insert( int index, UltraGridColumn column ) { List.Insert( index, column ); }
+
+		public void Remove( UltraGridColumn column ) { if ( List.Contains( column ) ) List.Remove( column ); }
+
+		public bool Contains( UltraGridColumn column ) { return List.Contains( column ); }
 	}
 
 	/// <summary>A changed cell and the value posted for it.</summary>

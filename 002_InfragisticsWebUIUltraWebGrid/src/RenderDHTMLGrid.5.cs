@@ -56,6 +56,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			w( "<table id='" + lo.Name + "_main' border='0' cellpadding='0' cellspacing='0'" + ClassAttribute( lo.FrameStyle, lo.Bands[0], frameClassStr ) );
 			wl( lo.Section508Compliant ? " summary=''>" : ">" );
 			indent();
+			if ( lo.ViewType == ViewType.OutlookGroupBy )
+				RenderGroupByBox();
 			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Bottom )
 				lo.Pager.RenderPager( this, lo, true );
 			this.currentBand = lo.Bands[0];
@@ -140,6 +142,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( !OnCurrentPage( row ) )
 					continue;
 				string level = ( parentLevel.Length > 0 ? parentLevel.Substring( 1 ) + "_" : "" ) + row.Index;
+				if ( row is GroupByRow )
+				{
+					RenderGroupByRow( (GroupByRow)row, level );
+					continue;
+				}
 				string id = lo.Name + "_r_" + level;
 				bool children = expansionArea && row.HasRows, open = children && row.Expanded;
 				siw( "<tr id='" + id + "' level='" + level + "'>" );

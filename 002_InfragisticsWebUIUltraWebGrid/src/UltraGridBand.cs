@@ -258,13 +258,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 		}
 
-		/// <summary>The settings, the styles, the AddNew row and the columns.</summary>
+		/// <summary>The settings, the styles, the AddNew row, the columns and the sorted columns' indexes.</summary>
 		internal object SaveViewState()
 		{
 			object[] styleStates = new object[this.styles.Length];
 			for ( int i = 0; i < this.styles.Length; i++ )
 				styleStates[i] = this.styles[i] == null ? null : ((IStateManager)this.styles[i]).SaveViewState();
-			return new object[] { ((IStateManager)this.viewState).SaveViewState(), styleStates, this.addNewRow == null ? null : this.addNewRow.SaveViewState(), this.columns.SaveViewState() };
+			int[] sorted = new int[this.sortedColumns.Count];
+			for ( int i = 0; i < sorted.Length; i++ )
+				sorted[i] = this.sortedColumns[i].Index;
+			return new object[] { ((IStateManager)this.viewState).SaveViewState(), styleStates, this.addNewRow == null ? null : this.addNewRow.SaveViewState(), this.columns.SaveViewState(), sorted };
 		}
 
 		internal void LoadViewState( object savedState )
@@ -277,6 +280,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 					((IStateManager)GetStyle( i )).LoadViewState( styleStates[i] );
 			if ( state[2] != null ) AddNewRow.LoadViewState( state[2] );
 			this.columns.LoadViewState( state[3] );
+			this.sortedColumns.Clear();
+			foreach ( int index in (int[])state[4] )
+				this.sortedColumns.Add( this.columns[index] );
 		}
 
 		object IStateManager.SaveViewState() { return SaveViewState(); }

@@ -254,6 +254,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			res.Append( ">" );
 			renderer.RenderColumnHeaderBeforeText( res, this.Column );
 			res.Append( this.Column.ConvertToBrowserFriendly( Caption.Length > 0 ? Caption : this.Column.Key ?? "", false ) );
+			SortIndicator sort = this.Column.SortIndicator;
+			if ( ( sort == SortIndicator.Ascending || sort == SortIndicator.Descending ) && this.Column.Band != null && this.Column.Band.Layout != null )
+				res.Append( "<img src='" + ( sort == SortIndicator.Ascending ? this.Column.Band.Layout.ImageUrls.SortAscendingResolved
+					: this.Column.Band.Layout.ImageUrls.SortDescendingResolved ) + "' border='0' imgType='sort' />" );
 			res.Append( "</th>" );
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Web.UI;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {
@@ -68,7 +69,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public int Index { get { return this.parentCollection == null ? -1 : this.parentCollection.IndexOf( this ); } }
 
 		/// <summary>The row's state for the view state: its band, cell values, key, change and child rows.</summary>
-		internal object SaveViewState()
+		internal virtual object SaveViewState()
 		{
 			object[] values = new object[this.cells.Count];
 			for ( int i = 0; i < values.Length; i++ )
@@ -76,7 +77,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return new object[] { Band == null ? 0 : Band.Index, values, DataKey, DataChanged, this.rows == null ? null : this.rows.SaveViewState(), Expanded };
 		}
 
-		internal void LoadViewState( object savedState, BandsCollection bands )
+		internal virtual void LoadViewState( object savedState, BandsCollection bands )
 		{
 			object[] state = (object[])savedState;
 			int bandIndex = (int)state[0];
@@ -97,6 +98,31 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	public class GroupByRow : UltraGridRow
 	{
+		/// <summary>The column that the rows are grouped by.</summary>
+		public UltraGridColumn Column { get; internal set; }
+
+		/// <summary>The value that the group's rows share.</summary>
+		public object Value { get; set; }
+
+		/// <summary>The shown text: the column's caption, the value and the number of rows.</summary>
+		public string Text { get; set; }
+
+		/// <summary>The row's state, then its column's index, value and text.</summary>
+		internal override object SaveViewState()
+		{
+			return new Pair( base.SaveViewState(), new object[] { Column.Index, Value, Text } );
+		}
+
+		internal override void LoadViewState( object savedState, BandsCollection bands )
+		{
+			Pair state = (Pair)savedState;
+			base.LoadViewState( state.First, bands );
+			object[] group = (object[])state.Second;
+			Column = Band.Columns[(int)group[0]];
+			Value = group[1];
+			Text = (string)group[2];
+			Rows.Band = Band;
+		}
 	}
 
 	/// <summary>

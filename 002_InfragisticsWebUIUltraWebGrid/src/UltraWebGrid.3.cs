@@ -338,6 +338,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 					case "ClickCellButton":
 						if ( cell != null ) Raise( ClickCellButtonHandler, new CellEventArgs( cell, null ) );
 						break;
+					case "SortedColumns":
+						if ( column != null ) SortByHeader( column, change.Value == "ctrl" && column.HeaderClickActionResolved == HeaderClickAction.SortMulti );
+						break;
+					case "ColumnGroup":
+						if ( column != null ) GroupBy( column, change.Value != "false" );
+						break;
 				}
 			}
 			if ( oldSelRows == null )
@@ -435,7 +441,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 		}
 
-		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n.</summary>
+		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n; "GroupByDrop:group:&lt;band&gt;:&lt;column&gt;:…" groups by the column (ungroup for another word).</summary>
 		public void RaisePostBackEvent( string eventArgument )
 		{
 			string[] args = eventArgument.Split( ':' );
@@ -443,6 +449,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				case "Page":
 					PageTo( int.Parse( args[1] ) );
+					break;
+				case "GroupByDrop":
+					GroupBy( Bands[int.Parse( args[2] )].Columns[int.Parse( args[3] )], args[1] == "group" );
 					break;
 			}
 		}
