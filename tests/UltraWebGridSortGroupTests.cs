@@ -71,6 +71,7 @@ namespace Tests
 			List<string> log = new List<string>();
 			string html = Page( log, false ).Run();
 			Assert.Contains( "sortable='0_0'", html );
+			Assert.Contains( "\"Sortable\":\"0_0;0_1;0_2;\"", html );
 
 			html = Click( html, log, 0, false );
 			Assert.Equal( "Ann Bob Cid Dan", Names( html ) );

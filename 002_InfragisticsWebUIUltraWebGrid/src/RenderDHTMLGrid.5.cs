@@ -102,8 +102,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			string[] state = lo.Grid.SaveClientState();
 			options.SetOptions( "state", new { SelectedRows = state[0], SelectedCells = state[1], SelectedColumns = state[2], ActiveRow = state[3], ActiveCell = state[4],
 				Sizable = ClientColumns( AllowSizing.Free, null ), Movable = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnClient ),
-				MovableOnServer = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnServer ), PostBack = lo.Grid.HandledClicks() },
-				"SelectedRows", "SelectedCells", "SelectedColumns", "ActiveRow", "ActiveCell", "Sizable", "Movable", "MovableOnServer", "PostBack" );
+				MovableOnServer = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnServer ), PostBack = lo.Grid.HandledClicks(), Sortable = SortableColumns() },
+				"SelectedRows", "SelectedCells", "SelectedColumns", "ActiveRow", "ActiveCell", "Sizable", "Movable", "MovableOnServer", "PostBack", "Sortable" );
 			return options;
 		}
 

@@ -159,6 +159,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 	internal partial class RenderDHTMLGrid
 	{
+		/// <summary>The header ids ("band_column") of the columns whose header click sorts.</summary>
+		private string SortableColumns()
+		{
+			StringBuilder ids = new StringBuilder();
+			foreach ( UltraGridBand band in lo.Bands )
+				foreach ( UltraGridColumn column in band.Columns )
+					if ( column.HeaderClickActionResolved == HeaderClickAction.SortSingle || column.HeaderClickActionResolved == HeaderClickAction.SortMulti )
+						ids.Append( band.Index + "_" + column.Index + ";" );
+			return ids.ToString();
+		}
+
 		/// <summary>The box above the grid where headers are dropped to group by their columns: a button for each group-by column, else its prompt.</summary>
 		private void RenderGroupByBox()
 		{

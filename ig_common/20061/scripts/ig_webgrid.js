@@ -129,6 +129,8 @@ function igtbl_headerContextMenu(evt, gn)
 function igtblro_headerClickDown(evt)
 {
 	igtbl_pressedHeader = igtbl_headerFromEvent(evt);
+	if (igtbl_pressedHeader)
+		igtbl_startHeaderDrag(evt, igtbl_gridState[igtbl_pressedHeader.id.replace(/_c_\d+_\d+$/, "")], igtbl_pressedHeader);
 }
 
 function igtblro_headerClickUp(evt, uniqueID)
@@ -204,6 +206,7 @@ function igtbl_initState(g, state)
 	g.Movable = state.Movable;
 	g.MovableOnServer = state.MovableOnServer;
 	g.PostBack = state.PostBack;
+	g.Sortable = state.Sortable;
 	g.Element.addEventListener("mousedown", function (evt) { igtbl_cellMouseDown(evt, g); });
 }
 
@@ -288,6 +291,8 @@ function igtbl_cellMouseDown(evt, g)
 // A click on a header selects its column, and posts back at once when the server handles header clicks.
 function igtbl_clickHeader(evt, g, th)
 {
+	if (igtbl_sortHeader(evt, g, th))
+		return;
 	var m = /_c_(\d+)_(\d+)$/.exec(th.id);
 	igtbl_selectOnly(g, evt, "SelectedColumns", m[1] + "_" + m[2]);
 	if (g.PostBack.indexOf("ClickHeader;") >= 0)
@@ -355,6 +360,8 @@ function igtbl_startHeaderDrag(evt, g, th)
 	}
 	else if ((";" + g.Movable).indexOf(key) >= 0 || (";" + g.MovableOnServer).indexOf(key) >= 0)
 		igtbl_drag = {Grid: g, Header: th, Sizing: false};
+	else if (document.getElementById(g.Id + "_groupBox"))
+		igtbl_drag = {Grid: g, Header: th, Sizing: false, GroupOnly: true};
 	if (!igtbl_drag)
 		return;
 	document.addEventListener("mousemove", igtbl_dragMove);
@@ -375,6 +382,8 @@ function igtbl_dragEnd(evt)
 	document.removeEventListener("mousemove", igtbl_dragMove);
 	document.removeEventListener("mouseup", igtbl_dragEnd);
 	igtbl_drag = null;
+	if (!d.Sizing && igtbl_dropOnGroupBox(evt, d))
+		return;
 	if (d.Sizing)
 	{
 		igtbl_addChange(g, {Type: "ColumnSize", Band: m[1], Column: m[2], Value: d.Header.offsetWidth + "px"});
@@ -450,4 +459,56 @@ function igtbl_moveColumn(g, band, from, to)
 function igtbl_moveBefore(elements, from, to)
 {
 	elements[from].parentNode.insertBefore(elements[from], to > from ? elements[to].nextSibling : elements[to]);
+}
+
+// Sorting and grouping: a sortable header's click is recorded and posted back; headers dropped on the group-by box group, its buttons dragged out ungroup.
+
+// Posts the argument to the grid, as the group-by links in the headers do.
+function igtbl_doPostBack(uniqueID, argument)
+{
+	ig_postBack(uniqueID, argument);
+}
+
+// Keeps the event from the elements around; false so that the handler cancels it.
+function igtbl_cancelEvent(evt)
+{
+	if (evt.stopPropagation)
+		evt.stopPropagation();
+	evt.cancelBubble = true;
+	return false;
+}
+
+// A header that the markup marks sortable, or that the server lists, sorts: the click is recorded with Ctrl and posted back; true when it sorted.
+function igtbl_sortHeader(evt, g, th)
+{
+	if (!th.getAttribute("sortable") && (";" + g.Sortable).indexOf(";" + igtbl_columnKey(th)) < 0)
+		return false;
+	var m = /_c_(\d+)_(\d+)$/.exec(th.id);
+	igtbl_addChange(g, {Type: "SortedColumns", Band: m[1], Column: m[2], Value: evt.ctrlKey ? "ctrl" : ""}, true);
+	return true;
+}
+
+// A header dragged onto the group-by box posts the group-by drop; true when the drag ends here.
+function igtbl_dropOnGroupBox(evt, d)
+{
+	var box = document.getElementById(d.Grid.Id + "_groupBox"), m = /_c_(\d+)_(\d+)$/.exec(d.Header.id);
+	if (!box || !box.contains(evt.target))
+		return !!d.GroupOnly;
+	igtbl_doPostBack(d.Grid.UniqueID, "GroupByDrop:group:" + m[1] + ":" + m[2] + ":true:band:" + m[1]);
+	return true;
+}
+
+// A group-by button pressed in the box: released outside the box, it ungroups its column.
+function igtbl_groupButtonDown(evt, gn)
+{
+	var g = igtbl_gridState[gn], button = evt.target, m = /_gb_(\d+)_(\d+)$/.exec(button.id);
+	if (!g || !m || evt.button != 0)
+		return;
+	evt.preventDefault();
+	document.addEventListener("mouseup", function up(e)
+	{
+		document.removeEventListener("mouseup", up);
+		if (!document.getElementById(gn + "_groupBox").contains(e.target))
+			igtbl_addChange(g, {Type: "ColumnGroup", Band: m[1], Column: m[2], Value: "false"}, true);
+	});
 }
