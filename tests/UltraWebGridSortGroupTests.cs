@@ -128,12 +128,18 @@ namespace Tests
 			Assert.Contains( "<tr id='G_cr_0'><td colspan='4'>", html );
 			Assert.Equal( "Cid Ann Dan Bob", Names( html ) );
 
+			// sorting within the groups keeps the open group open
+			html = Click( html, log, 0, false );
+			Assert.Equal( "Ann Cid Bob Dan", Names( html ) );
+			Assert.Contains( "<tr id='G_cr_0'><td colspan='4'>", html );
+			Assert.Contains( "<tr id='G_cr_1' style='display:none;'>", html );
+
 			log.Clear();
 			xml = "<DisplayLayout><StateChanges><StateChange Type='ColumnGroup' Band='0' Column='1' Value='false'/></StateChanges></DisplayLayout>";
 			html = Page( log, false ).Run( TestPage.PostBackOf( html, "G", Uri.EscapeDataString( xml ) ) );
 			Assert.Equal( new[] { "ungroup City" }, log );
 			Assert.DoesNotContain( "groupRow", html );
-			Assert.Contains( "<td id='G_rc_0_0'>Cid</td>", html );
+			Assert.Equal( "Ann Bob Cid Dan", Names( html ) );
 		}
 
 		[Fact]

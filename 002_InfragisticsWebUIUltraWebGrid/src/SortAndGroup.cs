@@ -94,8 +94,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 					order[data[i]] = i;
 				data.Sort( ( a, b ) => { int c = Compare( band, a, b ); return c != 0 ? c : order[a] - order[b]; } );
 			}
+			ArrayList old = new ArrayList();
+			foreach ( UltraGridRow row in rows )
+				old.Add( row );
 			rows.Clear();
-			Group( rows, data, band, 0 );
+			Group( rows, data, band, 0, old );
 			foreach ( UltraGridRow row in data )
 				if ( row.HasRows )
 					SortRows( row.Rows );
@@ -127,8 +130,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return value is DBNull ? null : value;
 		}
 
-		/// <summary>Adds the sorted rows, under a group row for each run of one value of the band's group-by column at the depth, raising InitializeGroupByRow.</summary>
-		private void Group( RowsCollection rows, List<UltraGridRow> data, UltraGridBand band, int depth )
+		/// <summary>Adds the sorted rows, under a group row for each run of one value of the band's group-by column at the depth, raising InitializeGroupByRow; a group keeps the expansion of the old one of its value.</summary>
+		private void Group( RowsCollection rows, List<UltraGridRow> data, UltraGridBand band, int depth, ArrayList old )
 		{
 			if ( band == null || depth >= band.SortedColumns.Count || !band.SortedColumns[depth].IsGroupByColumn )
 			{
@@ -149,7 +152,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 				group.Value = value;
 				group.Rows.Band = band;
 				rows.Add( group );
-				Group( group.Rows, data.GetRange( start, end - start ), band, depth + 1 );
+				ArrayList oldRows = new ArrayList();
+				foreach ( object row in old )
+					if ( row is GroupByRow && ((GroupByRow)row).Column == column && Comparer.Default.Compare( ((GroupByRow)row).Value, value ) == 0 )
+					{
+						group.Expanded = ((GroupByRow)row).Expanded;
+						foreach ( UltraGridRow child in ((GroupByRow)row).Rows )
+							oldRows.Add( child );
+					}
+				Group( group.Rows, data.GetRange( start, end - start ), band, depth + 1, oldRows );
 				group.Text = ( column.Header.Caption.Length > 0 ? column.Header.Caption : column.Key ) + ": "
 					+ data[start].Cells[column.Index].Text + " (" + ( end - start ) + ( end - start == 1 ? " item)" : " items)" );
 				Raise( InitializeGroupByRowHandler, new RowEventArgs( group, null ) );
