@@ -27,13 +27,13 @@ namespace Tests
 		}
 
 		/// <summary>A grid "G" of people whose headers sort several columns and whose columns may be grouped, logging the events; bound on the first request, or on each through InitializeDataSource.</summary>
-		private static TestPage Page( List<string> log, bool cancel, bool rebind = false )
+		private static TestPage Page( List<string> log, bool cancel, bool rebind = false, BrowserLevel browser = BrowserLevel.UpLevel )
 		{
 			return new TestPage( p =>
 			{
 				UltraWebGrid grid = new UltraWebGrid();
 				grid.ID = "G";
-				grid.Browser = BrowserLevel.UpLevel;
+				grid.Browser = browser;
 				grid.DisplayLayout.ViewType = ViewType.OutlookGroupBy;
 				grid.DisplayLayout.HeaderClickActionDefault = HeaderClickAction.SortMulti;
 				grid.DisplayLayout.ReadOnly = ReadOnly.LevelOne;
@@ -117,7 +117,7 @@ namespace Tests
 			html = Page( log, false ).Run( TestPage.PostBackOf( html, "__EVENTTARGET", "G", "__EVENTARGUMENT", "GroupByDrop:group:0:1:true:band:0" ) );
 			Assert.Equal( new[] { "group City", "City: Oslo (2 items)", "City: Rome (2 items)" }, log );
 			Assert.Contains( "<span id='G_gb_0_1'", html );
-			Assert.Contains( "<tr id='G_r_0' level='0' groupRow='true'><td colspan='4'><img src='/ig_common/Images/ig_tblPlus.gif'", html );
+			Assert.Contains( "<tr id='G_r_0' level='0' groupRow='true'><td colspan='3'><img src='/ig_common/Images/ig_tblPlus.gif'", html );
 			Assert.Contains( " /> City: Oslo (2 items)</td></tr>", html );
 			Assert.Contains( "<tr id='G_cr_1' style='display:none;'>", html );
 			Assert.Contains( "<td id='G_rc_1_0_0'>Dan</td>", html );
@@ -125,13 +125,13 @@ namespace Tests
 			// the group survives a postback that expands it, and the expanded group shows its rows
 			string xml = "<DisplayLayout><StateChanges><StateChange Type='ExpandRow' Level='0'/></StateChanges></DisplayLayout>";
 			html = Page( log, false ).Run( TestPage.PostBackOf( html, "G", Uri.EscapeDataString( xml ) ) );
-			Assert.Contains( "<tr id='G_cr_0'><td colspan='4'>", html );
+			Assert.Contains( "<tr id='G_cr_0'><td colspan='3'>", html );
 			Assert.Equal( "Cid Ann Dan Bob", Names( html ) );
 
 			// sorting within the groups keeps the open group open
 			html = Click( html, log, 0, false );
 			Assert.Equal( "Ann Cid Bob Dan", Names( html ) );
-			Assert.Contains( "<tr id='G_cr_0'><td colspan='4'>", html );
+			Assert.Contains( "<tr id='G_cr_0'><td colspan='3'>", html );
 			Assert.Contains( "<tr id='G_cr_1' style='display:none;'>", html );
 
 			log.Clear();
@@ -150,6 +150,7 @@ namespace Tests
 			string grouped = Page( log, false ).Run( TestPage.PostBackOf( html, "__EVENTTARGET", "G", "__EVENTARGUMENT", "GroupByDrop:group:0:2:true:band:0" ) );
 			Assert.Equal( new[] { "group Country", "Country: NO (4 items)" }, log );
 			Assert.Single( System.Text.RegularExpressions.Regex.Matches( grouped, "groupRow='true'" ) );
+			Assert.Contains( "<tr><td colspan='2'>Country: NO (4 items)</td></tr>", Page( log, false, false, BrowserLevel.DownLevel ).Run( TestPage.PostBackOf( grouped ) ) );
 
 			html = Page( log, true ).Run( TestPage.PostBackOf( html, "__EVENTTARGET", "G", "__EVENTARGUMENT", "GroupByDrop:group:0:2:true:band:0" ) );
 			Assert.DoesNotContain( "groupRow", html );

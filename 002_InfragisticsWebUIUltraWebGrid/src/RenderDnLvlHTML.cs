@@ -43,9 +43,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( !OnCurrentPage( row ) )
 					continue;
 				siw( "<tr" + ( rowStyle.Length > 0 ? " style='" + rowStyle + "'" : "" ) + ">" );
-				foreach ( UltraGridColumn column in band.Columns )
-					if ( HasCell( column ) && !column.Hidden )
-						w( "<td>" + CellText( row, column ) + "</td>" );
+				if ( row is GroupByRow )
+					w( "<td colspan='" + count + "'>" + System.Web.HttpUtility.HtmlEncode( ((GroupByRow)row).Text ) + "</td>" );
+				else
+					foreach ( UltraGridColumn column in band.Columns )
+						if ( HasCell( column ) && !column.Hidden )
+							w( "<td>" + CellText( row, column ) + "</td>" );
 				wl( "</tr>" );
 				if ( children && row.HasRows )
 				{

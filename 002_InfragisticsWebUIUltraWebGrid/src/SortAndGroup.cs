@@ -201,7 +201,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			UltraGridBand band = row.Band;
 			string id = lo.Name + "_r_" + level;
-			int span = CellCount( band ) + ( lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat ? 1 : 0 ) + ( band.RowSelectorsResolved != RowSelectors.No ? 1 : 0 );
+			int span = CellCount( band ) + ( lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat ? 1 : 0 );
 			siwl( "<tr id='" + id + "' level='" + level + "' groupRow='true'><td colspan='" + span + "'><img src='"
 				+ ( row.Expanded ? lo.ImageUrls.CollapseImageResolved : lo.ImageUrls.ExpandImageResolved ) + "' border='0' imgType='expand'"
 				+ ( lo.Section508Compliant ? " alt=''" : "" ) + " onclick='igtbl_toggleRow(event,\"" + lo.Name + "\",\"" + id + "\");' /> "
