@@ -56,6 +56,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			w( "<table id='" + lo.Name + "_main' border='0' cellpadding='0' cellspacing='0'" + ClassAttribute( lo.FrameStyle, lo.Bands[0], frameClassStr ) );
 			wl( lo.Section508Compliant ? " summary=''>" : ">" );
 			indent();
+			if ( lo.ViewType == ViewType.OutlookGroupBy )
+				RenderGroupByBox();
 			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Bottom )
 				lo.Pager.RenderPager( this, lo, true );
 			this.currentBand = lo.Bands[0];
@@ -100,8 +102,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			string[] state = lo.Grid.SaveClientState();
 			options.SetOptions( "state", new { SelectedRows = state[0], SelectedCells = state[1], SelectedColumns = state[2], ActiveRow = state[3], ActiveCell = state[4],
 				Sizable = ClientColumns( AllowSizing.Free, null ), Movable = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnClient ),
-				MovableOnServer = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnServer ), PostBack = lo.Grid.HandledClicks() },
-				"SelectedRows", "SelectedCells", "SelectedColumns", "ActiveRow", "ActiveCell", "Sizable", "Movable", "MovableOnServer", "PostBack" );
+				MovableOnServer = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnServer ), PostBack = lo.Grid.HandledClicks(), Sortable = SortableColumns() },
+				"SelectedRows", "SelectedCells", "SelectedColumns", "ActiveRow", "ActiveCell", "Sizable", "Movable", "MovableOnServer", "PostBack", "Sortable" );
 			return options;
 		}
 
@@ -140,6 +142,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( !OnCurrentPage( row ) )
 					continue;
 				string level = ( parentLevel.Length > 0 ? parentLevel.Substring( 1 ) + "_" : "" ) + row.Index;
+				if ( row is GroupByRow )
+				{
+					RenderGroupByRow( (GroupByRow)row, level );
+					continue;
+				}
 				string id = lo.Name + "_r_" + level;
 				bool children = expansionArea && row.HasRows, open = children && row.Expanded;
 				siw( "<tr id='" + id + "' level='" + level + "'>" );
