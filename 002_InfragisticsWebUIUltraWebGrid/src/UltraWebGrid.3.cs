@@ -338,6 +338,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 					case "ClickCellButton":
 						if ( cell != null ) Raise( ClickCellButtonHandler, new CellEventArgs( cell, null ) );
 						break;
+					case "UpdateCell":
+						UpdateCellChange( cell ?? ResolveCellLevel( change.Level ), change.Value );
+						break;
+					case "AddNewRow":
+						AddRowChange( row ?? ResolveRowLevel( change.Level ), change.Band );
+						break;
+					case "DeleteRow":
+						DeleteRowChange( row );
+						break;
 				}
 			}
 			if ( oldSelRows == null )
@@ -408,34 +417,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 			lo.ActiveCell = ResolveCellLevel( state[4] );
 		}
 
-		/// <summary>The column's next changed cell after the given one (the first for null), with its value; null when there are no more.</summary>
-		private ChangedCellPair GetChangedPostBackValue( UltraGridColumn column, UltraGridCell after )
-		{
-			ArrayList changed = new ArrayList();
-			CollectChangedCells( Rows, column, changed );
-			int next = after == null ? 0 : changed.IndexOf( after ) + 1;
-			if ( next <= 0 && after != null || next >= changed.Count )
-				return null;
-			UltraGridCell cell = (UltraGridCell)changed[next];
-			return new ChangedCellPair( cell, cell.Value );
-		}
-
-		private static void CollectChangedCells( RowsCollection rows, UltraGridColumn column, ArrayList changed )
-		{
-			foreach ( UltraGridRow row in rows )
-			{
-				if ( row.Band == column.Band && column.Index < row.Cells.Count && row.Cells[column.Index].DataChanged )
-					changed.Add( row.Cells[column.Index] );
-				if ( row.HasRows )
-					CollectChangedCells( row.Rows, column, changed );
-			}
-		}
-
 		public void RaisePostDataChangedEvent()
 		{
+			RaiseEditEvents();
 		}
 
-		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n.</summary>
+		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n; "AddNewRow:&lt;band&gt;" adds a row to the band, under the active row below the first band.</summary>
 		public void RaisePostBackEvent( string eventArgument )
 		{
 			string[] args = eventArgument.Split( ':' );
@@ -443,6 +430,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				case "Page":
 					PageTo( int.Parse( args[1] ) );
+					break;
+				case "AddNewRow":
+					AddRowChange( args[1] == "0" ? null : lo.ActiveRow, int.Parse( args[1] ) );
+					RaiseEditEvents();
 					break;
 			}
 		}
