@@ -107,5 +107,39 @@ namespace Tests
 			Assert.Contains( "<td id='G_rc_0_1'>Ann</td>", html );
 			Assert.Contains( "G_r_1_1", html );
 		}
+
+		[Fact]
+		public void TheAddNewBoxAndAddNewRowRenderFromTheirSettingsAndTheDownLevelButtonAddsARow()
+		{
+			List<string> log = new List<string>();
+			Action<UltraWebGrid, TestPage> box = ( g, p ) =>
+			{
+				g.DisplayLayout.AddNewBox.Hidden = false;
+				g.DisplayLayout.AddNewBox.Prompt = "New:";
+				g.DisplayLayout.AddNewRowDefault.Visible = AddNewRowVisible.Yes;
+				g.AddRowBatch += ( s, e ) => log.Add( "batch add" );
+			};
+			string html = new TestPage( Build( log, box ) ).Run();
+			Assert.Matches( "<tr><td><table id='G_addBox'[^>]*><tr><td>New:</td><td><input type='button' value=\"Customers\"[^>]*onclick='igtbl_addNew\\(\"G\",0\\);' /><br /><input type='button' value=\"CustomerOrders\"", html );
+			Assert.True( html.IndexOf( "G_addBox" ) > html.IndexOf( "G_r_1" ) );
+			Assert.Matches( "<tr id='G_anr' bandNo='0'><td>&nbsp;</td><td>&nbsp;</td><td id='G_anc_0'[^>]*>&nbsp;</td>", html );
+			Assert.True( html.IndexOf( "<tr id='G_anr_0' bandNo='1'>" ) > html.IndexOf( "G_r_0_1" ) );
+
+			Action<UltraWebGrid, TestPage> downLevel = ( g, p ) =>
+			{
+				box( g, p );
+				g.Browser = BrowserLevel.DownLevel;
+				g.DisplayLayout.AddNewBox.Location = BoxLocation.Top;
+				g.DisplayLayout.AddNewBox.View = AddNewBoxView.Compact;
+			};
+			html = new TestPage( Build( log, downLevel ) ).Run();
+			Assert.Contains( "<td>New:</td><td><a href=\"javascript:__doPostBack('G','AddNewRow:0')\" style=''>Customers</a> <a", html );
+			Assert.True( html.IndexOf( "G_addBox" ) < html.IndexOf( "Ann" ) );
+			Assert.DoesNotContain( "G_anr", html );
+
+			html = new TestPage( Build( log, downLevel ) ).Run( TestPage.PostBackOf( html, "__EVENTTARGET", "G", "__EVENTARGUMENT", "AddNewRow:0" ) );
+			Assert.Equal( new[] { "batch add", "add ,", "grid" }, log );
+			Assert.Equal( 3, System.Text.RegularExpressions.Regex.Matches( html, "<tr><td>[^<]*</td><td>[^<]*</td></tr>" ).Count );
+		}
 	}
 }

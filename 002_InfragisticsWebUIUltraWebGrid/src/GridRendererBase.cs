@@ -139,6 +139,32 @@ namespace Infragistics.WebUI.UltraWebGrid
 					count++;
 			return count;
 		}
+
+		/// <summary>True when the grid shows its AddNewBox at the location.</summary>
+		internal bool ShowsAddNewBox( BoxLocation location )
+		{
+			return lo.HasAddNewBox && !lo.AddNewBox.Hidden && lo.AddNewBox.Location == location;
+		}
+
+		/// <summary>The AddNewBox: its prompt and a button a band, on its own line in the full view; up-level a button calls the script, down-level a link posts back.</summary>
+		internal string AddNewBoxMarkup( bool upLevel )
+		{
+			AddNewBox box = lo.AddNewBox;
+			string buttonStyle = writeStyles( box.ButtonStyleMerged, "" );
+			StringBuilder sb = new StringBuilder( "<table id='" + lo.Name + "_addBox' border='0' cellspacing='0' cellpadding='2' style='" + writeStyles( box.Style, "" )
+				+ "'><tr><td>" + HttpUtility.HtmlEncode( box.Prompt ) + "</td><td>" );
+			foreach ( UltraGridBand band in lo.Bands )
+			{
+				string caption = HttpUtility.HtmlAttributeEncode( band.Key ?? "Band " + band.Index );
+				if ( band.Index > 0 )
+					sb.Append( box.View == AddNewBoxView.Full ? "<br />" : " " );
+				if ( upLevel )
+					sb.Append( "<input type='button' value=\"" + caption + "\" style='" + buttonStyle + "' onclick='igtbl_addNew(\"" + lo.Name + "\"," + band.Index + ");' />" );
+				else
+					sb.Append( "<a href=\"" + lo.Grid.Page.ClientScript.GetPostBackClientHyperlink( lo.Grid, "AddNewRow:" + band.Index ) + "\" style='" + buttonStyle + "'>" + caption + "</a>" );
+			}
+			return sb.Append( "</td></tr></table>" ).ToString();
+		}
 		#endregion Rows and cells
 
 		/// <summary>Writes the whole grid into output.</summary>

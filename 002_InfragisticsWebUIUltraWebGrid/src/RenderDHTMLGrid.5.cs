@@ -58,6 +58,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			indent();
 			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Bottom )
 				lo.Pager.RenderPager( this, lo, true );
+			if ( ShowsAddNewBox( BoxLocation.Top ) )
+				siwl( "<tr><td>" + AddNewBoxMarkup( true ) + "</td></tr>" );
 			this.currentBand = lo.Bands[0];
 			if ( this.currentBand.HasStationaryHeader )
 				RenderHeaderStationary();
@@ -70,6 +72,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.currentBand = lo.Bands[0];
 			if ( this.currentBand.HasStationaryFooter )
 				RenderFooterStationary();
+			if ( ShowsAddNewBox( BoxLocation.Bottom ) )
+				siwl( "<tr><td>" + AddNewBoxMarkup( true ) + "</td></tr>" );
 			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Top )
 				lo.Pager.RenderPager( this, lo, false );
 			outdent();
@@ -116,6 +120,33 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return ids.ToString();
 		}
 
+		/// <summary>True when the band's AddNewRow shows at the place among its rows; the first band's goes into a stationary header or footer where there is one.</summary>
+		private static bool ShowsAddNewRow( UltraGridBand band, AddNewRowView view )
+		{
+			return band.AddNewRow.VisibleResolved == AddNewRowVisible.Yes && band.AddNewRow.ViewResolved == view
+				&& !( view == AddNewRowView.Top ? band.HasStationaryHeader : band.HasStationaryFooter );
+		}
+
+		internal override void RenderAddNewRowStationary( AddNewRowView view )
+		{
+			siwl( AddNewRowMarkup( lo.Bands[0], "" ) );
+		}
+
+		/// <summary>The band's AddNewRow under the parent level ("" or "_&lt;level&gt;"): an empty cell a column, in its style, that the script edits.</summary>
+		private string AddNewRowMarkup( UltraGridBand band, string parentLevel )
+		{
+			string id = lo.Name + "_anr" + parentLevel, style = writeStyles( band.AddNewRow.StyleMerged, "" );
+			StringBuilder sb = new StringBuilder( "<tr id='" + id + "' bandNo='" + band.Index + "'>" );
+			if ( lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat && !lo.Grid.IsDesign )
+				sb.Append( "<td>" + nbsp + "</td>" );
+			if ( band.RowSelectorsResolved != RowSelectors.No )
+				sb.Append( "<td>" + nbsp + "</td>" );
+			foreach ( UltraGridColumn column in band.Columns )
+				if ( HasCell( column ) )
+					sb.Append( "<td id='" + lo.Name + "_anc" + parentLevel + "_" + column.Index + "' style='" + style + ( column.Hidden ? "display:none;" : "" ) + "'>" + nbsp + "</td>" );
+			return sb.Append( "</tr>" ).ToString();
+		}
+
 		/// <summary>The band's table: headers, the rows with their child rows, footers.</summary>
 		private void RenderBand( RowsCollection rows, string parentLevel )
 		{
@@ -135,6 +166,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			indent();
 			string rowClass = ClassAttribute( band.RowStyleMerged, band, rowClassStr );
 			string selectorClass = ClassAttribute( band.RowSelectorStyleMerged, band, rowSelectorClassStr );
+			if ( ShowsAddNewRow( band, AddNewRowView.Top ) )
+				siwl( AddNewRowMarkup( band, parentLevel ) );
 			foreach ( UltraGridRow row in rows )
 			{
 				if ( !OnCurrentPage( row ) )
@@ -163,6 +196,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					siwl( "</td></tr>" );
 				}
 			}
+			if ( ShowsAddNewRow( band, AddNewRowView.Bottom ) )
+				siwl( AddNewRowMarkup( band, parentLevel ) );
 			outdent();
 			siwl( "</tbody>" );
 			this.currentBand = band;

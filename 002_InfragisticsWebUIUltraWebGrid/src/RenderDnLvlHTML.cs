@@ -18,7 +18,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 			bool paging = lo.Pager.AllowPaging;
 			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Bottom )
 				lo.Pager.RenderPagerDnLvl( this, lo );
+			if ( ShowsAddNewBox( BoxLocation.Top ) )
+				wl( AddNewBoxMarkup( false ) );
 			RenderBand( lo.Rows, lo.Name + "_main", writeStyles( lo.FrameStyle, "" ) );
+			if ( ShowsAddNewBox( BoxLocation.Bottom ) )
+				wl( AddNewBoxMarkup( false ) );
 			if ( paging && lo.Pager.PagerAppearance != PagerAppearance.Top )
 				lo.Pager.RenderPagerDnLvl( this, lo );
 		}
