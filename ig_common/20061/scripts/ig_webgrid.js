@@ -1,4 +1,4 @@
-// The grid's client script: the client grid object, its header handlers, expanding and collapsing child rows, and the client state (selection, activation, column sizing and moving) in the hidden field.
+// The grid's client script: the client grid object, its header handlers, expanding and collapsing child rows, the client state (selection, activation, column sizing and moving) in the hidden field, and the edits.
 
 // The client grids by name.
 var igtbl_gridState = {};
@@ -30,6 +30,7 @@ function igtbl_initGrid(gn, options)
 			g.Columns[th.id] = {Id: th.id, Element: th, Band: parseInt(m[1]), Index: parseInt(m[2])};
 	}
 	igtbl_initState(g, options.state);
+	igtbl_initEdits(g, options);
 	igtbl_fireEvent(g, "InitializeLayoutHandler", [gn]);
 	return g;
 }
@@ -450,4 +451,175 @@ function igtbl_moveColumn(g, band, from, to)
 function igtbl_moveBefore(elements, from, to)
 {
 	elements[from].parentNode.insertBefore(elements[from], to > from ? elements[to].nextSibling : elements[to]);
+}
+
+// Edits: cells edited in place, rows added through the AddNewBox and the AddNewRow, the selected rows deleted with the Delete key,
+// each recorded as a change; the page author's Before handlers may cancel.
+
+// The grid that the user pressed last, which takes the keys.
+var igtbl_keyGrid = null;
+
+function igtbl_initEdits(g, options)
+{
+	for (var name in options.editEvents)
+		g.Events[name] = options.editEvents[name];
+	if (options.edits.Editable != "True")
+		return;
+	g.Element.addEventListener("mousedown", function () { igtbl_keyGrid = g; });
+	g.Element.addEventListener("click", function (evt) { igtbl_editClick(evt, g); });
+	if (!igtbl_keyGrid)
+		document.addEventListener("keydown", igtbl_editKeyDown);
+}
+
+// A click on a cell or on a cell of an AddNewRow edits it.
+function igtbl_editClick(evt, g)
+{
+	var td = igtbl_srcElement(evt, "TD", /_(rc|anc)[\d_]+$/);
+	if (td && td.id.indexOf(g.Id + "_") == 0 && !g.Editor)
+		igtbl_editCell(g, td);
+}
+
+// Typing or F2 edits the active cell; Delete deletes the selected rows.
+function igtbl_editKeyDown(evt)
+{
+	var g = igtbl_keyGrid;
+	if (!g || g.Editor || evt.ctrlKey || evt.altKey || /^(INPUT|TEXTAREA|SELECT)$/.test(evt.target.tagName))
+		return;
+	var td = g.ActiveCell ? document.getElementById(g.Id + "_rc_" + g.ActiveCell) : null;
+	if (evt.keyCode == 46)
+		igtbl_deleteSelectedRows(g);
+	else if (td && (evt.keyCode == 113 || evt.key && evt.key.length == 1))
+		igtbl_editCell(g, td, evt.keyCode != 113);
+}
+
+// The cell's text; a space alone is empty.
+function igtbl_cellText(td)
+{
+	return td.textContent.replace(/^\u00a0$/, "");
+}
+
+function igtbl_setCellText(td, text)
+{
+	td.textContent = text;
+	if (text == "")
+		td.innerHTML = "&nbsp;";
+}
+
+// Puts a text box in the cell, its text selected; Enter, Tab or leaving it ends the edit, Escape cancels it. Typing into it starts empty.
+function igtbl_editCell(g, td, typing)
+{
+	if (igtbl_fireEvent(g, "BeforeEnterEditModeHandler", [g.Id, td.id]))
+		return;
+	var input = document.createElement("input"), old = igtbl_cellText(td);
+	input.value = typing ? "" : old;
+	input.style.width = Math.max(20, td.clientWidth - 6) + "px";
+	g.Editor = {Cell: td, Input: input, Old: old};
+	td.innerHTML = "";
+	td.appendChild(input);
+	input.focus();
+	input.select();
+	input.addEventListener("keydown", function (evt)
+	{
+		evt.stopPropagation();
+		if (evt.keyCode == 13 || evt.keyCode == 9 || evt.keyCode == 27)
+		{
+			if (evt.keyCode != 9)
+				evt.preventDefault();
+			igtbl_endEdit(g, evt.keyCode != 27);
+		}
+	});
+	input.addEventListener("blur", function () { igtbl_endEdit(g, true); });
+	igtbl_fireEvent(g, "AfterEnterEditModeHandler", [g.Id, td.id]);
+}
+
+// Ends the edit: a new value records an UpdateCell change, unless the Before handler cancels; typed into an AddNewRow, it adds a row that holds it.
+function igtbl_endEdit(g, save)
+{
+	var ed = g.Editor;
+	if (!ed || save && igtbl_fireEvent(g, "BeforeExitEditModeHandler", [g.Id, ed.Cell.id]))
+		return;
+	g.Editor = null;
+	var td = ed.Cell, value = ed.Input.value, addNew = /_anc((?:_\d+)*)_(\d+)$/.exec(td.id);
+	var update = save && value != ed.Old && !igtbl_fireEvent(g, "BeforeCellUpdateHandler", [g.Id, td.id, value]);
+	igtbl_setCellText(td, update && !addNew ? value : ed.Old);
+	igtbl_fireEvent(g, "AfterExitEditModeHandler", [g.Id, td.id]);
+	if (!update)
+		return;
+	if (addNew)
+	{
+		var level = igtbl_addRow(g, parseInt(td.parentNode.getAttribute("bandNo")), addNew[1].substring(1));
+		td = level == null ? null : document.getElementById(g.Id + "_rc_" + level + "_" + addNew[2]);
+		if (!td)
+			return;
+		igtbl_setCellText(td, value);
+	}
+	igtbl_addChange(g, {Type: "UpdateCell", Level: td.id.substring(td.id.indexOf("_rc_") + 4), Value: value});
+	igtbl_fireEvent(g, "AfterCellUpdateHandler", [g.Id, td.id]);
+}
+
+// The AddNewBox's band button: adds a row to the band, under the active row (or its ancestor) of the band above.
+function igtbl_addNew(gn, band)
+{
+	var g = igtbl_gridState[gn], parts = g && g.ActiveRow ? g.ActiveRow.split("_") : [];
+	if (g && parts.length >= band)
+		igtbl_addRow(g, band, parts.slice(0, band).join("_"));
+}
+
+// Adds an empty row after the last of the band's rows under the parent level and records it; returns its level, or null when
+// the Before handler cancels. Where no row shows to copy, the server adds it at once.
+function igtbl_addRow(g, band, parent)
+{
+	if (igtbl_fireEvent(g, "BeforeRowInsertHandler", [g.Id, band]))
+		return null;
+	var table = document.getElementById(g.Id + "_t" + (parent ? "_" + parent : "")), last = null;
+	var rows = table ? table.tBodies[0].rows : [];
+	for (var i = 0; i < rows.length; i++)
+		if (rows[i].id.indexOf(g.Id + "_r_") == 0)
+			last = rows[i];
+	if (!last)
+	{
+		igtbl_addChange(g, {Type: "AddNewRow", Band: band, Level: parent}, true);
+		return null;
+	}
+	var index = parseInt(last.getAttribute("level").split("_").pop()) + 1, level = (parent ? parent + "_" : "") + index;
+	var tr = last.cloneNode(true), after = document.getElementById(g.Id + "_cr_" + last.getAttribute("level")) || last;
+	tr.id = g.Id + "_r_" + level;
+	tr.setAttribute("level", level);
+	tr.style.display = "";
+	for (var i = 0; i < tr.cells.length; i++)
+	{
+		var td = tr.cells[i], m = /_(rc|l)_[\d_]+?(_\d+)?$/.exec(td.id);
+		td.style.backgroundColor = td.style.color = td.style.outline = "";
+		if (/_e$/.test(td.id))
+			td.id = tr.id + "_e";
+		else if (m)
+			td.id = g.Id + "_" + m[1] + "_" + level + (m[1] == "rc" ? m[2] : "");
+		if (!m || m[1] == "rc")
+			td.innerHTML = "&nbsp;";
+	}
+	after.parentNode.insertBefore(tr, after.nextSibling);
+	g.Rows[tr.id] = {Id: tr.id, Element: tr, Level: level, Expanded: false, ChildRowsElement: null};
+	var owner = g.Rows[g.Id + "_r_" + parent];
+	if (owner && !owner.Expanded)
+		igtbl_toggleRow(null, g.Id, owner.Id);
+	igtbl_addChange(g, {Type: "AddNewRow", Band: band, Level: parent});
+	igtbl_fireEvent(g, "AfterRowInsertHandler", [g.Id, tr.id]);
+	return level;
+}
+
+// Hides each selected row with its child rows and records its deletion, unless the Before handler cancels.
+function igtbl_deleteSelectedRows(g)
+{
+	for (var level in g.Selected.SelectedRows)
+	{
+		var id = g.Id + "_r_" + level, cr = document.getElementById(g.Id + "_cr_" + level);
+		if (igtbl_fireEvent(g, "BeforeRowDeletedHandler", [g.Id, id]))
+			continue;
+		igtbl_select(g, "SelectedRows", level, false);
+		document.getElementById(id).style.display = "none";
+		if (cr)
+			cr.style.display = "none";
+		igtbl_addChange(g, {Type: "DeleteRow", Level: level});
+		igtbl_fireEvent(g, "AfterRowDeletedHandler", [g.Id, id]);
+	}
 }
