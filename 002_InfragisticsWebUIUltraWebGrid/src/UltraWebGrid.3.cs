@@ -344,6 +344,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 					case "ColumnGroup":
 						if ( column != null ) GroupBy( column, change.Value != "false" );
 						break;
+					case "UpdateCell":
+						UpdateCellChange( cell ?? ResolveCellLevel( change.Level ), change.Value );
+						break;
+					case "AddNewRow":
+						AddRowChange( row ?? ResolveRowLevel( change.Level ), change.Band );
+						break;
+					case "DeleteRow":
+						DeleteRowChange( row );
+						break;
 				}
 			}
 			if ( oldSelRows == null )
@@ -414,34 +423,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 			lo.ActiveCell = ResolveCellLevel( state[4] );
 		}
 
-		/// <summary>The column's next changed cell after the given one (the first for null), with its value; null when there are no more.</summary>
-		private ChangedCellPair GetChangedPostBackValue( UltraGridColumn column, UltraGridCell after )
-		{
-			ArrayList changed = new ArrayList();
-			CollectChangedCells( Rows, column, changed );
-			int next = after == null ? 0 : changed.IndexOf( after ) + 1;
-			if ( next <= 0 && after != null || next >= changed.Count )
-				return null;
-			UltraGridCell cell = (UltraGridCell)changed[next];
-			return new ChangedCellPair( cell, cell.Value );
-		}
-
-		private static void CollectChangedCells( RowsCollection rows, UltraGridColumn column, ArrayList changed )
-		{
-			foreach ( UltraGridRow row in rows )
-			{
-				if ( row.Band == column.Band && column.Index < row.Cells.Count && row.Cells[column.Index].DataChanged )
-					changed.Add( row.Cells[column.Index] );
-				if ( row.HasRows )
-					CollectChangedCells( row.Rows, column, changed );
-			}
-		}
-
 		public void RaisePostDataChangedEvent()
 		{
+			RaiseEditEvents();
 		}
 
-		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n; "GroupByDrop:group:&lt;band&gt;:&lt;column&gt;:…" groups by the column (ungroup for another word).</summary>
+		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n; "GroupByDrop:group:&lt;band&gt;:&lt;column&gt;:…" groups by the column (ungroup for another word); "AddNewRow:&lt;band&gt;" adds a row to the band, under the active row below the first band.</summary>
 		public void RaisePostBackEvent( string eventArgument )
 		{
 			string[] args = eventArgument.Split( ':' );
@@ -452,6 +439,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 					break;
 				case "GroupByDrop":
 					GroupBy( Bands[int.Parse( args[2] )].Columns[int.Parse( args[3] )], args[1] == "group" );
+					break;
+				case "AddNewRow":
+					AddRowChange( args[1] == "0" ? null : lo.ActiveRow, int.Parse( args[1] ) );
+					RaiseEditEvents();
 					break;
 			}
 		}
