@@ -92,8 +92,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private OptionSet InitOptions()
 		{
 			OptionSet options = new OptionSet();
-			options.SetOptions( "grid", new { UniqueID = lo.Grid.UniqueID, ViewType = lo.ViewType, ReadOnly = lo.ReadOnly, Bands = lo.Bands.Count },
-				"UniqueID", "ViewType", "ReadOnly", "Bands" );
+			options.SetOptions( "grid", new { UniqueID = lo.Grid.UniqueID, ViewType = lo.ViewType, ReadOnly = lo.ReadOnly, Bands = lo.Bands.Count,
+				Xml = lo.LoadOnDemand == LoadOnDemand.Xml, RowCount = lo.Rows.Count, Page = lo.Pager.CurrentPageIndex },
+				"UniqueID", "ViewType", "ReadOnly", "Bands", "Xml", "RowCount", "Page" );
 			ImageUrls images = lo.ImageUrls;
 			options.SetOptions( "images", new { Expand = images.ExpandImageResolved, Collapse = images.CollapseImageResolved,
 				Blank = images.BlankImageResolved, CurrentRow = images.CurrentRowImageResolved,
@@ -102,7 +103,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			options.SetOptions( "events", lo.ClientSideEvents, "InitializeLayoutHandler", "ColumnHeaderClickHandler", "DblClickHandler",
 				"BeforeRowExpandedHandler", "AfterRowExpandedHandler", "BeforeRowCollapsedHandler", "AfterRowCollapsedHandler",
 				"BeforeSelectChangeHandler", "AfterSelectChangeHandler", "BeforeRowActivateHandler", "AfterRowActivateHandler",
-				"BeforeColumnSizeChangeHandler", "AfterColumnSizeChangeHandler", "BeforeColumnMoveHandler", "AfterColumnMoveHandler" );
+				"BeforeColumnSizeChangeHandler", "AfterColumnSizeChangeHandler", "BeforeColumnMoveHandler", "AfterColumnMoveHandler",
+				"BeforeXmlHttpRequest", "AfterXmlHttpResponseProcessed" );
 			options.SetOptions( "edits", new { Editable = lo.ReadOnly == ReadOnly.NotSet }, "Editable" );
 			options.SetOptions( "editEvents", lo.ClientSideEvents, "BeforeEnterEditModeHandler", "AfterEnterEditModeHandler", "BeforeExitEditModeHandler",
 				"AfterExitEditModeHandler", "BeforeCellUpdateHandler", "AfterCellUpdateHandler", "BeforeRowInsertHandler", "AfterRowInsertHandler",
@@ -153,6 +155,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return sb.Append( "</tr>" ).ToString();
 		}
 
+		/// <summary>Under XmlHTTP load on demand with a range, the first band shows only the range's rows from the row asked for.</summary>
+		private bool InRowsRange( UltraGridRow row )
+		{
+			int start = lo.Grid.rowToStart;
+			return lo.LoadOnDemand != LoadOnDemand.Xml || lo.RowsRange <= 0 || row.Band.Index > 0 || row.Index >= start && row.Index < start + lo.RowsRange;
+		}
+
 		/// <summary>The band's table: headers, the rows with their child rows, footers.</summary>
 		private void RenderBand( RowsCollection rows, string parentLevel )
 		{
@@ -176,7 +185,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				siwl( AddNewRowMarkup( band, parentLevel ) );
 			foreach ( UltraGridRow row in rows )
 			{
-				if ( !OnCurrentPage( row ) )
+				if ( !OnCurrentPage( row ) || !InRowsRange( row ) )
 					continue;
 				string level = ( parentLevel.Length > 0 ? parentLevel.Substring( 1 ) + "_" : "" ) + row.Index;
 				if ( row is GroupByRow )
@@ -186,6 +195,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 				string id = lo.Name + "_r_" + level;
 				bool children = expansionArea && row.HasRows, open = children && row.Expanded;
+				bool rendersChildren = open || children && lo.LoadOnDemand != LoadOnDemand.Xml;
 				siw( "<tr id='" + id + "' level='" + level + "'>" );
 				if ( expansionArea )
 					w( "<td id='" + id + "_e'>" + ( children ? "<img src='" + ( open ? lo.ImageUrls.CollapseImageResolved : lo.ImageUrls.ExpandImageResolved ) + "' border='0' imgType='expand'"
@@ -198,7 +208,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						w( "<td id='" + lo.Name + "_rc_" + level + "_" + column.Index + "'" + rowClass
 							+ ( column.Hidden ? " style='display:none;'" : "" ) + ">" + CellText( row, column ) + "</td>" );
 				wl( "</tr>" );
-				if ( children )
+				if ( rendersChildren )
 				{
 					siwl( "<tr id='" + lo.Name + "_cr_" + level + "'" + ( open ? "" : " style='display:none;'" ) + "><td>" + nbsp + "</td><td colspan='" + CellCount( band ) + "'>" );
 					indent();

@@ -76,6 +76,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 									string[] bands	= parts[ 4 ].Split( '|' );
 
 									band = this.Bands[ Int32.Parse( bands[ 0 ] ) ];
+									band.SortedColumns.Clear(); // the request lists all of the band's sorted columns
 								
 									for ( int b = 1; b < bands.Length; b++)
 									{
@@ -83,7 +84,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 										UltraGridColumn col = band.Columns[ Int32.Parse( sortCols[ 0 ] ) ];
 
 										if (sortCols[ 1 ] == "true") col.IsGroupByColumn = true;
-										else band.SortedColumns.Add( col );
+										band.SortedColumns.Add( col );
 
 										switch (sortCols[ 2 ])
 										{
@@ -135,6 +136,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 						}
 
 						if (!this.OnInitializeDataSource()) DataBind();
+
+						// the row whose child rows were asked for renders them
+						UltraGridRow expanded = requestType == XmlHTTPRequestType.LoadChildRows && this.rowToExpand != null ? ResolveRowLevel( string.Join( "_", this.rowToExpand ) ) : null;
+						if (expanded != null) expanded.Expanded = true;
 					}
 					break;
 
@@ -227,9 +232,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 								parent = new UltraGridRow();
                                 rows.Add(parent, false, false);
 								parent.setParentCollection(rows);
-								parent.DataKey = firstpart[3];
-
 								key = this.CreateDataKeyArray(band, firstpart[ 3 ].Split('\a'));
+								parent.DataKey = key.Length == 1 ? key[0] : key;
 							}
 
 							parent.DataChanged = DataChanged.Modified;
@@ -417,7 +421,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						if (nextPage >= 0)
 						{
 							this.lo.Pager.CurrentPageIndex = nextPage;
-							this.rowToStart = (nextPage - 1) * this.lo.Pager.PageSize;
+							this.rowToStart = Math.Max( 0, nextPage - 1 ) * this.lo.Pager.PageSize;
 						}
 
 						// always execute DataBind before delete
