@@ -1,4 +1,4 @@
-// The grid's client script: the client grid object, its header handlers, expanding and collapsing child rows, the client state (selection, activation, column sizing and moving) in the hidden field, and the edits.
+// The grid's client script: the client grid object, its header handlers, expanding and collapsing child rows, the client state (selection, activation, column sizing and moving) in the hidden field, the edits, and the XmlHTTP requests of load on demand.
 
 // The client grids by name.
 var igtbl_gridState = {};
@@ -9,19 +9,10 @@ function igtbl_initGrid(gn, options)
 {
 	var g = {Id: gn, UniqueID: options.grid.UniqueID, ViewType: options.grid.ViewType, ReadOnly: options.grid.ReadOnly,
 		Images: options.images, Events: options.events, Element: document.getElementById(gn + "_main"),
-		StateField: document.getElementById(gn), Rows: {}, Columns: {}};
+		StateField: document.getElementById(gn), Rows: {}, Columns: {}, Xml: options.grid.Xml == "True",
+		RowCount: parseInt(options.grid.RowCount), Page: options.grid.Page};
 	igtbl_gridState[gn] = g;
-	var rows = g.Element.getElementsByTagName("tr");
-	for (var i = 0; i < rows.length; i++)
-	{
-		var tr = rows[i];
-		if (tr.id.indexOf(gn + "_r_") == 0)
-		{
-			var cr = document.getElementById(gn + "_cr_" + tr.getAttribute("level"));
-			g.Rows[tr.id] = {Id: tr.id, Element: tr, Level: tr.getAttribute("level"), Expanded: cr != null && cr.style.display != "none",
-				ChildRowsElement: cr};
-		}
-	}
+	igtbl_addRows(g);
 	var headers = g.Element.getElementsByTagName("th");
 	for (var i = 0; i < headers.length; i++)
 	{
@@ -30,9 +21,26 @@ function igtbl_initGrid(gn, options)
 			g.Columns[th.id] = {Id: th.id, Element: th, Band: parseInt(m[1]), Index: parseInt(m[2])};
 	}
 	igtbl_initState(g, options.state);
+	igtbl_initXml(g);
 	igtbl_initEdits(g, options);
 	igtbl_fireEvent(g, "InitializeLayoutHandler", [gn]);
 	return g;
+}
+
+// Reads the rows that the grid shows (rows "<grid>_r_<level>", their child rows "<grid>_cr_<level>").
+function igtbl_addRows(g)
+{
+	var rows = g.Element.getElementsByTagName("tr");
+	for (var i = 0; i < rows.length; i++)
+	{
+		var tr = rows[i];
+		if (tr.id.indexOf(g.Id + "_r_") == 0)
+		{
+			var cr = document.getElementById(g.Id + "_cr_" + tr.getAttribute("level"));
+			g.Rows[tr.id] = {Id: tr.id, Element: tr, Level: tr.getAttribute("level"), Expanded: cr != null && cr.style.display != "none",
+				ChildRowsElement: cr};
+		}
+	}
 }
 
 function igtbl_getGridById(gn)
@@ -152,10 +160,13 @@ function igtbl_cellDblClick(evt, gn)
 		igtbl_addChange(g, {Type: "DbClick", Level: td.id.substring(td.id.indexOf("_rc_") + 4)}, true);
 }
 
-// Shows or hides the row's child rows and turns its plus into a minus or back; the Before handler may cancel.
+// Shows or hides the row's child rows and turns its plus into a minus or back; the Before handler may cancel. Under load on demand
+// child rows not yet shown are asked for first.
 function igtbl_toggleRow(evt, gn, rowId)
 {
 	var g = igtbl_gridState[gn], row = g ? g.Rows[rowId] : null;
+	if (row && !row.ChildRowsElement && g.Xml)
+		igtbl_loadChildRows(g, row);
 	if (!row || !row.ChildRowsElement)
 		return;
 	var expand = !row.Expanded, name = expand ? "RowExpandedHandler" : "RowCollapsedHandler";
@@ -175,7 +186,9 @@ function igtbl_toggleRow(evt, gn, rowId)
 function igtbl_pageGrid(gn, page)
 {
 	var g = igtbl_gridState[gn];
-	if (g)
+	if (g && g.Xml)
+		igtbl_xmlRequest(g, "Page", [page, g.Page], igtbl_replaceGrid);
+	else if (g)
 		ig_postBack(g.UniqueID, "Page:" + page);
 }
 
@@ -485,7 +498,10 @@ function igtbl_sortHeader(evt, g, th)
 	if (!th.getAttribute("sortable") && (";" + g.Sortable).indexOf(";" + igtbl_columnKey(th)) < 0)
 		return false;
 	var m = /_c_(\d+)_(\d+)$/.exec(th.id);
-	igtbl_addChange(g, {Type: "SortedColumns", Band: m[1], Column: m[2], Value: evt.ctrlKey ? "ctrl" : ""}, true);
+	if (g.Xml)
+		igtbl_xmlSort(g, th, m[1], m[2]);
+	else
+		igtbl_addChange(g, {Type: "SortedColumns", Band: m[1], Column: m[2], Value: evt.ctrlKey ? "ctrl" : ""}, true);
 	return true;
 }
 
@@ -614,7 +630,11 @@ function igtbl_endEdit(g, save)
 			return;
 		igtbl_setCellText(td, value);
 	}
-	igtbl_addChange(g, {Type: "UpdateCell", Level: td.id.substring(td.id.indexOf("_rc_") + 4), Value: value});
+	var level = td.id.substring(td.id.indexOf("_rc_") + 4);
+	if (g.Xml)
+		igtbl_xmlRequest(g, "UpdateCell", [igtbl_bandOf(td), level.split("_").pop(), level.split("_").slice(-2)[0], "", value, level, value].join("\x02"));
+	else
+		igtbl_addChange(g, {Type: "UpdateCell", Level: level, Value: value});
 	igtbl_fireEvent(g, "AfterCellUpdateHandler", [g.Id, td.id]);
 }
 
@@ -663,7 +683,10 @@ function igtbl_addRow(g, band, parent)
 	var owner = g.Rows[g.Id + "_r_" + parent];
 	if (owner && !owner.Expanded)
 		igtbl_toggleRow(null, g.Id, owner.Id);
-	igtbl_addChange(g, {Type: "AddNewRow", Band: band, Level: parent});
+	if (g.Xml)
+		igtbl_xmlRequest(g, "AddNewRow", [band + "\x02" + index]);
+	else
+		igtbl_addChange(g, {Type: "AddNewRow", Band: band, Level: parent});
 	igtbl_fireEvent(g, "AfterRowInsertHandler", [g.Id, tr.id]);
 	return level;
 }
@@ -677,10 +700,163 @@ function igtbl_deleteSelectedRows(g)
 		if (igtbl_fireEvent(g, "BeforeRowDeletedHandler", [g.Id, id]))
 			continue;
 		igtbl_select(g, "SelectedRows", level, false);
-		document.getElementById(id).style.display = "none";
+		var tr = document.getElementById(id);
+		tr.style.display = "none";
 		if (cr)
 			cr.style.display = "none";
-		igtbl_addChange(g, {Type: "DeleteRow", Level: level});
+		if (g.Xml)
+			igtbl_xmlRequest(g, "DeleteRow", [[igtbl_bandOf(tr.cells[0]), level.split("_").pop(), "", level].join("\x02")]);
+		else
+			igtbl_addChange(g, {Type: "DeleteRow", Level: level});
 		igtbl_fireEvent(g, "AfterRowDeletedHandler", [g.Id, id]);
 	}
+}
+
+// XmlHTTP requests (load on demand): child rows, more rows, sorting, paging and edits go to the server without reloading the page.
+// The server answers with the grid rendered alone, from which the rows are put in place.
+
+// Scrolling the rows' frame or the page until the rows' end shows asks for the next rows while the server has more.
+function igtbl_initXml(g)
+{
+	var div = document.getElementById(g.Id + "_div");
+	if (!g.Xml || !div)
+		return;
+	var check = function ()
+	{
+		if (igtbl_gridState[g.Id] == g && div.scrollTop + div.clientHeight >= div.scrollHeight - 2 && div.getBoundingClientRect().bottom <= window.innerHeight + 2)
+			igtbl_loadMoreRows(g);
+	};
+	div.addEventListener("scroll", check);
+	window.addEventListener("scroll", check);
+}
+
+// The band of the cell's table.
+function igtbl_bandOf(td)
+{
+	return td.parentNode.parentNode.parentNode.getAttribute("bandNo");
+}
+
+// The text in the protocol that the server decodes: escaped, a '+' as "%2b", other than ASCII as UTF-7.
+function igtbl_escape(text)
+{
+	return text.replace(/[^\x00-\x7f]+|[\s\S]/g, function (m)
+	{
+		if (m.charCodeAt(0) < 128)
+			return m == "+" ? "%2b" : escape(m);
+		var bytes = "";
+		for (var i = 0; i < m.length; i++)
+			bytes += String.fromCharCode(m.charCodeAt(i) >> 8, m.charCodeAt(i) & 255);
+		return "%2B" + btoa(bytes).replace(/=+$/, "").replace(/\+/g, "%2B") + "-";
+	});
+}
+
+// Posts the form's fields with the request "<type>\x01<arguments>" in the grid's field, unless BeforeXmlHttpRequest cancels;
+// done gets the answer's markup, then AfterXmlHttpResponseProcessed runs.
+function igtbl_xmlRequest(g, type, args, done)
+{
+	if (igtbl_fireEvent(g, "BeforeXmlHttpRequest", [g.Id, type]))
+		return;
+	var form = g.Element, body = [];
+	while (form && form.tagName != "FORM")
+		form = form.parentNode;
+	var fields = form ? form.elements : [];
+	for (var i = 0; i < fields.length; i++)
+	{
+		var f = fields[i];
+		if (f.name && !/^(__EVENTTARGET|__EVENTARGUMENT)$/.test(f.name) && f.name != g.UniqueID && !/^(submit|button|image)$/.test(f.type)
+			&& !(/^(checkbox|radio)$/.test(f.type) && !f.checked))
+			body.push(encodeURIComponent(f.name) + "=" + encodeURIComponent(f.value));
+	}
+	body.push("__EVENTTARGET=" + encodeURIComponent(g.UniqueID), "__EVENTARGUMENT=XmlHttpRequest",
+		encodeURIComponent(g.UniqueID) + "=" + encodeURIComponent(igtbl_escape([type].concat(args).join("\x01"))));
+	var xhr = new XMLHttpRequest();
+	xhr.open("POST", form ? form.action : location.href);
+	xhr.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
+	xhr.onload = function ()
+	{
+		var answer = document.createElement("div");
+		answer.innerHTML = xhr.responseText;
+		if (done)
+			done(g, answer);
+		igtbl_fireEvent(g, "AfterXmlHttpResponseProcessed", [g.Id, type]);
+	};
+	xhr.send(body.join("&"));
+}
+
+// The element of the answer with the id.
+function igtbl_find(answer, id)
+{
+	return answer.querySelector("[id='" + id + "']");
+}
+
+// Asks for the row's child rows, in the first band's order of the last sort, and expands it when they come.
+function igtbl_loadChildRows(g, row)
+{
+	igtbl_xmlRequest(g, "LODXml", [g.Sort ? [row.Level, "", "", "", g.Sort].join("\x02") : row.Level], function (g, answer)
+	{
+		var cr = igtbl_find(answer, g.Id + "_cr_" + row.Level);
+		if (!cr || row.ChildRowsElement)
+			return;
+		cr.style.display = "none";
+		row.Element.parentNode.insertBefore(cr, row.Element.nextSibling);
+		igtbl_addRows(g);
+		igtbl_toggleRow(null, g.Id, row.Id);
+	});
+}
+
+// Asks for the first band's rows after the last shown and puts them after it.
+function igtbl_loadMoreRows(g)
+{
+	var table = document.getElementById(g.Id + "_t"), rows = table.tBodies[0].rows, last = null;
+	for (var i = 0; i < rows.length; i++)
+		if (rows[i].id.indexOf(g.Id + "_r_") == 0)
+			last = rows[i];
+	var next = last ? parseInt(last.getAttribute("level")) + 1 : 0;
+	if (g.Loading || next >= g.RowCount)
+		return;
+	g.Loading = true;
+	igtbl_xmlRequest(g, "NeedMoreRows", [next + "\x02" + next], function (g, answer)
+	{
+		g.Loading = false;
+		var more = igtbl_find(answer, g.Id + "_t"), anr = igtbl_find(table, g.Id + "_anr");
+		if (!more)
+			return;
+		var add = [], got = more.tBodies[0].rows;
+		for (var i = 0; i < got.length; i++)
+			if (/_c?r_\d+$/.test(got[i].id))
+				add.push(got[i]);
+		for (var i = 0; i < add.length; i++)
+			table.tBodies[0].insertBefore(add[i], anr);
+		igtbl_addRows(g);
+	});
+}
+
+// A header click sorts the band by the column alone, ascending, or descending when it is already ascending.
+function igtbl_xmlSort(g, th, band, column)
+{
+	var img = th.querySelector("img[imgType=sort]"), table = th;
+	while (table.tagName != "TABLE")
+		table = table.parentNode;
+	var parent = table.id.substring(g.Id.length + 3) || "-1";
+	var sort = band + "|" + column + ":false:" + (img && img.getAttribute("src") == g.Images.SortAscending ? 2 : 1);
+	igtbl_xmlRequest(g, "Sort", [[parent, "", "", "", sort].join("\x02")], function (g, answer)
+	{
+		igtbl_replaceGrid(g, answer);
+		if (band == "0")
+			igtbl_gridState[g.Id].Sort = sort;
+	});
+}
+
+// Puts the answer's grid in the place of the grid: its frame, its styles, and its init block run again.
+function igtbl_replaceGrid(g, answer)
+{
+	var main = igtbl_find(answer, g.Id + "_main"), styles = answer.getElementsByTagName("style"), scripts = answer.getElementsByTagName("script");
+	if (!main)
+		return;
+	g.Element.parentNode.replaceChild(main, g.Element);
+	for (var i = 0; i < styles.length; i++)
+		document.getElementsByTagName("head")[0].appendChild(styles[i].cloneNode(true));
+	for (var i = 0; i < scripts.length; i++)
+		if (scripts[i].text.indexOf("igtbl_initGrid(") >= 0)
+			new Function(scripts[i].text)();
 }
