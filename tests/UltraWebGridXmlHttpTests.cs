@@ -113,7 +113,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void APageRequestTurnsToThePage()
+		public void APageRequestTurnsToThePageAndOnePastTheLastShowsTheLast()
 		{
 			List<string> log = new List<string>();
 			Action<TestPage> build = Build( log, g => { g.DisplayLayout.Pager.AllowPaging = true; g.DisplayLayout.Pager.PageSize = 5; } );
@@ -121,6 +121,9 @@ namespace Tests
 			Assert.Equal( new[] { "Page  -1", "page 1>2" }, log );
 			Assert.Contains( "G_rc_5_1'>C6<", answer );
 			Assert.DoesNotContain( "G_rc_4_1", answer );
+
+			answer = Request( build, "Page", "9", "1" );
+			Assert.Contains( "G_rc_11_1'>C12<", answer );
 		}
 
 		[Fact]

@@ -137,8 +137,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 						if (!this.OnInitializeDataSource()) DataBind();
 
-						// the row whose child rows were asked for renders them
-						UltraGridRow expanded = requestType == XmlHTTPRequestType.LoadChildRows && this.rowToExpand != null ? ResolveRowLevel( string.Join( "_", this.rowToExpand ) ) : null;
+						// the row whose child rows were asked for, or sorted, renders them
+						UltraGridRow expanded = this.rowToExpand != null ? ResolveRowLevel( string.Join( "_", this.rowToExpand ) ) : null;
 						if (expanded != null) expanded.Expanded = true;
 					}
 					break;

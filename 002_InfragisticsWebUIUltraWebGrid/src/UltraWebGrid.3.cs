@@ -461,13 +461,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 				OnInitializeDataSource();
 		}
 
-		/// <summary>Counts the pages of rows unless the page author gives the count, and picks the renderer for the client; an up-level one gets the grid's scripts.</summary>
+		/// <summary>Counts the pages of rows unless the page author gives the count, keeping the current page among them, and picks the renderer for the client; an up-level one gets the grid's scripts.</summary>
 		private void PreRenderGrid( object sender, EventArgs e )
 		{
 			lo.Name = GetGridName();
 			Pager pager = lo.Pager;
 			if ( pager.AllowPaging && !pager.AllowCustomPaging )
+			{
 				pager.PageCount = Math.Max( 1, ( Rows.Count + pager.PageSize - 1 ) / pager.PageSize );
+				pager.CurrentPageIndex = Math.Min( pager.CurrentPageIndex, pager.PageCount ); // grouping or deleting may leave fewer pages
+			}
 			bool upLevel = Browser == BrowserLevel.UpLevel || Browser == BrowserLevel.Xml
 				|| Browser == BrowserLevel.Auto && new Infragistics.Shared.ClientMachine( this ).IsUpLevel;
 			this.renderer = upLevel ? (GridRendererBase)new RenderDHTMLGrid( lo ) : new RenderDnLvlHTML( lo );
