@@ -85,8 +85,9 @@ namespace Tests
 		public void ScrollingLoadsTheNextRangeOfRows()
 		{
 			List<string> log = new List<string>();
-			Action<TestPage> build = Build( log, g => g.DisplayLayout.RowsRange = 5 );
+			Action<TestPage> build = Build( log, g => { g.DisplayLayout.RowsRange = 5; g.DisplayLayout.FrameStyle.Height = Unit.Pixel( 200 ); } );
 			string first = new TestPage( build ).Run();
+			Assert.Contains( "<td style='height:100%;'><div id='G_div' style='overflow:auto;position:relative;width:100%;height:100%;'>", first );
 			Assert.Contains( "G_rc_4_1'>C5<", first );
 			Assert.DoesNotContain( "G_rc_5_1", first );
 			Assert.Contains( "\"RowCount\":\"12\"", first );

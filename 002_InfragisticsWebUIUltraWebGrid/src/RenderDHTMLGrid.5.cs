@@ -65,8 +65,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.currentBand = lo.Bands[0];
 			if ( this.currentBand.HasStationaryHeader )
 				RenderHeaderStationary();
-			siwl( "<tr><td><div id='" + lo.Name + "_div' style='overflow:auto;position:relative;width:100%;"
-				+ ( lo.FrameStyle.Height.IsEmpty ? "" : "height:100%;" ) + "'>" );
+			// with the frame's height, the rows' cell takes what the pager and boxes leave, and the rows scroll in it
+			string height = lo.FrameStyle.Height.IsEmpty ? "" : "height:100%;";
+			siwl( "<tr><td style='" + height + "'><div id='" + lo.Name + "_div' style='overflow:auto;position:relative;width:100%;" + height + "'>" );
 			indent();
 			RenderBand( lo.Rows, "" );
 			outdent();
