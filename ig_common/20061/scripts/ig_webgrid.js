@@ -751,11 +751,11 @@ function igtbl_escape(text)
 }
 
 // Posts the form's fields with the request "<type>\x01<arguments>" in the grid's field, unless BeforeXmlHttpRequest cancels;
-// done gets the answer's markup, then AfterXmlHttpResponseProcessed runs.
+// done gets the answer's markup, then AfterXmlHttpResponseProcessed runs; true when sent.
 function igtbl_xmlRequest(g, type, args, done)
 {
 	if (igtbl_fireEvent(g, "BeforeXmlHttpRequest", [g.Id, type]))
-		return;
+		return false;
 	var form = g.Element, body = [];
 	while (form && form.tagName != "FORM")
 		form = form.parentNode;
@@ -781,6 +781,7 @@ function igtbl_xmlRequest(g, type, args, done)
 		igtbl_fireEvent(g, "AfterXmlHttpResponseProcessed", [g.Id, type]);
 	};
 	xhr.send(body.join("&"));
+	return true;
 }
 
 // The element of the answer with the id.
@@ -814,8 +815,7 @@ function igtbl_loadMoreRows(g)
 	var next = last ? parseInt(last.getAttribute("level")) + 1 : 0;
 	if (g.Loading || next >= g.RowCount)
 		return;
-	g.Loading = true;
-	igtbl_xmlRequest(g, "NeedMoreRows", [next + "\x02" + next], function (g, answer)
+	g.Loading = igtbl_xmlRequest(g, "NeedMoreRows", [next + "\x02" + next], function (g, answer)
 	{
 		g.Loading = false;
 		var more = igtbl_find(answer, g.Id + "_t"), anr = igtbl_find(table, g.Id + "_anr");
