@@ -150,11 +150,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AddAndDeleteRequestsReportTheirRows()
+		public void AddDeleteAndCustomRequestsReachTheServer()
 		{
 			List<string> log = new List<string>();
 			Request( Build( log ), "AddNewRow", "0\x02" + "4" );
-			Assert.Equal( new[] { "AddNewRow 0 4" }, log );
+			Request( Build( log ), "Custom", "anything" );
+			Assert.Equal( new[] { "AddNewRow 0 4", "Custom  -1" }, log );
 
 			log.Clear();
 			string answer = Request( Build( log, g => g.DisplayLayout.RowsRange = 5 ), "DeleteRow", "0\x02" + "2\x02\x02" + "2\x04\x04" + "x\x03" + "0" );
