@@ -12,8 +12,7 @@
 	{
 		TreeState.Text = "The server saw a change on the node " + e.Node.Text + ".";
 	}
-</script>
-<script runat="server">
+
 	void Menu_ItemClicked( object sender, Infragistics.WebUI.UltraWebNavigator.WebMenuItemEventArgs e )
 	{
 		MenuState.Text = "The server saw a click on the menu item " + e.Item.Text + ".";
@@ -30,8 +29,7 @@
 		Menu2.Items.Add( colours );
 		Menu2.Items.Add( new Infragistics.WebUI.UltraWebNavigator.Item( "About", null ) { TargetUrl = "Default.aspx" } );
 	}
-</script>
-<script runat="server">
+
 	// The grid's data: customers and their orders, related by CustomerId.
 	void Grid1_InitializeDataSource( object sender, Infragistics.WebUI.UltraWebGrid.CancelableEventArgs e )
 	{
