@@ -79,7 +79,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				children[i] = items[i].SaveState();
 			}
-			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, ToolTip, CssClass,
+			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, CssClass,
 				Checked, CheckBox, Separator, Enabled, Key, SaveStyle(), children };
 		}
 
@@ -93,18 +93,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			item.TargetUrl = (string)s[4];
 			item.TargetFrame = (string)s[5];
 			item.ImageUrl = (string)s[6];
-			item.ToolTip = (string)s[7];
-			item.CssClass = (string)s[8];
-			item.Checked = (bool)s[9];
-			item.CheckBox = (bool)s[10];
-			item.Separator = (bool)s[11];
-			item.Enabled = (bool)s[12];
-			item.Key = (string)s[13];
-			if (s[14] != null)
+			item.CssClass = (string)s[7];
+			item.Checked = (bool)s[8];
+			item.CheckBox = (bool)s[9];
+			item.Separator = (bool)s[10];
+			item.Enabled = (bool)s[11];
+			item.Key = (string)s[12];
+			if (s[13] != null)
 			{
-				((IStateManager)item.Style).LoadViewState(s[14]);
+				((IStateManager)item.Style).LoadViewState(s[13]);
 			}
-			foreach (object child in (object[])s[15])
+			foreach (object child in (object[])s[14])
 			{
 				item.Items.Add(FromState(child));
 			}
@@ -135,11 +134,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public int Add(Item item)
 		{
 			return List.Add(item);
-		}
-
-		public void Remove(Item item)
-		{
-			List.Remove(item);
 		}
 
 		public int IndexOf(Item item)

@@ -99,10 +99,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <summary>Milliseconds before a sub-menu opens or closes.</summary>
 		[DefaultValue(0), NotifyParentProperty(true)]
 		public int Delay { get; set; }
-
-		/// <summary>Milliseconds that the opening takes.</summary>
-		[DefaultValue(0), NotifyParentProperty(true)]
-		public int Duration { get; set; }
 	}
 
 	/// <summary>The names of the page's script functions that handle the menu's client events.</summary>

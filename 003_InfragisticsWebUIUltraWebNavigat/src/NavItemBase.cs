@@ -28,7 +28,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public string TargetUrl { get; set; }
 		public string TargetFrame { get; set; }
 		public string ImageUrl { get; set; }
-		public string ToolTip { get; set; }
 		public string CssClass { get; set; }
 		public bool Checked { get; set; }
 		[DefaultValue(true)]

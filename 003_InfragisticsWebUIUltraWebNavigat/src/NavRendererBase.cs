@@ -104,6 +104,22 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return events;
 		}
 
+		/// <summary>The attribute with its encoded value; empty when there is no value.</summary>
+		protected static string Attribute(string name, string value)
+		{
+			return value != null && value.Length > 0 ? " " + name + "=\"" + HttpUtility.HtmlAttributeEncode(value) + "\"" : "";
+		}
+
+		/// <summary>A file name alone is taken from ImageDirectory.</summary>
+		protected string ImageUrl(string image)
+		{
+			if (image.IndexOf('/') >= 0 || rp.ImageDirectory == null)
+			{
+				return image;
+			}
+			return rp.ImageDirectory.TrimEnd('/') + "/" + image;
+		}
+
 		/// <summary>One member of a script object literal.</summary>
 		protected static string P(string name, object value)
 		{

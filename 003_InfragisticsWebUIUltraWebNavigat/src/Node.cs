@@ -96,7 +96,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				children[i] = nodes[i].SaveState();
 			}
 			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, SelectedImageUrl,
-				ToolTip, CssClass, Expanded, Checked, Enabled, Key, SaveStyle(), children };
+				CssClass, Expanded, Checked, Enabled, Key, SaveStyle(), children };
 		}
 
 		/// <summary>A node made from the view state that SaveState wrote.</summary>
@@ -110,17 +110,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			node.TargetFrame = (string)s[5];
 			node.ImageUrl = (string)s[6];
 			node.SelectedImageUrl = (string)s[7];
-			node.ToolTip = (string)s[8];
-			node.CssClass = (string)s[9];
-			node.Expanded = (bool)s[10];
-			node.Checked = (bool)s[11];
-			node.Enabled = (bool)s[12];
-			node.Key = (string)s[13];
-			if (s[14] != null)
+			node.CssClass = (string)s[8];
+			node.Expanded = (bool)s[9];
+			node.Checked = (bool)s[10];
+			node.Enabled = (bool)s[11];
+			node.Key = (string)s[12];
+			if (s[13] != null)
 			{
-				((IStateManager)node.Style).LoadViewState(s[14]);
+				((IStateManager)node.Style).LoadViewState(s[13]);
 			}
-			foreach (object child in (object[])s[15])
+			foreach (object child in (object[])s[14])
 			{
 				node.Nodes.Add(FromState(child));
 			}

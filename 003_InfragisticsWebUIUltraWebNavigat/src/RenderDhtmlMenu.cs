@@ -68,7 +68,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					string url = item.TargetUrl != null && item.TargetUrl.Length > 0 ? item.TargetUrl : rp.TargetUrl;
 					w("<td id=\"" + DomId(item) + "\" igt=\"i\" nowrap=\"nowrap\"" + (enabled ? "" : " igd=\"1\"") + Attribute("igu", url) + Attribute("igf", item.TargetFrame ?? rp.TargetFrame)
 						+ (item.Level == 0 && rp.TopAlignment != Infragistics.WebUI.Misc.TextAlignment.Left ? Attribute("align", rp.TopAlignment.ToString().ToLower()) : "")
-						+ Attribute("class", ItemClass(item, enabled)) + Attribute("style", writeStyles(item.Style, "", rp.webMenu)) + Attribute("title", item.ToolTip) + ">");
+						+ Attribute("class", ItemClass(item, enabled)) + Attribute("style", writeStyles(item.Style, "", rp.webMenu)) + ">");
 					if (HasCheck(item))
 					{
 						w("<span igt=\"k\" igc=\"" + (item.Checked ? 1 : 0) + "\">" + CheckMark(item.Checked) + "</span>");

@@ -40,7 +40,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					handlers += " on" + name + "=\"igtree_event(event)\"";
 				}
 			}
-			w("<div id=\"T_" + rp.Name + "\"" + ClassAttribute(Join(rp.CssClass, rp.DefaultIslandClass, Class(rp.TreeProps.IslandStyle, "Island")))
+			w("<div id=\"T_" + rp.Name + "\"" + Attribute("class", Join(rp.CssClass, rp.DefaultIslandClass, Class(rp.TreeProps.IslandStyle, "Island")))
 				+ StyleAttribute(rp.Style) + handlers + ">");
 			WriteNodes(rp.Nodes, rp.Name, 0);
 			wl("</div>");
@@ -57,7 +57,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				Node node = nodes[i];
 				string id = parentId + "_" + (i + 1);
 				bool enabled = node.Enabled && rp.Enabled;
-				w("<div id=\"" + id + "\"" + (enabled ? "" : " igd=\"1\"") + (node.DataPath != null ? " igp=\"" + HttpUtility.HtmlAttributeEncode(node.DataPath) + "\"" : "") + ">");
+				w("<div id=\"" + id + "\"" + (enabled ? "" : " igd=\"1\"") + Attribute("igp", node.DataPath) + ">");
 				if (rp.Expandable && rp.ExpandImagesVisible)
 				{
 					w("<img igt=\"x\" src=\"" + ImageUrl(node.Expanded ? rp.CollapseImage : rp.ExpandImage) + "\" alt=\"\"" + (node.HasNodes || onDemand ? "" : " style=\"visibility:hidden\"") + " />");
@@ -76,13 +76,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					level == 0 ? Class(t.RootNodeStyle, "Root") : node.HasNodes ? Class(t.ParentNodeStyle, "Parent") : Class(t.LeafNodeStyle, "Leaf"),
 					levelProps != null ? Class(levelProps.LevelStyle, "Level" + level) : null, node.CssClass,
 					node == rp.SelectedNode ? SelectedClass : null, enabled ? null : Join(rp.DisabledClass, Class(t.DisabledStyle, "Disabled")));
-				string attributes = " igt=\"t\"" + ClassAttribute(cssClass) + StyleAttribute(node.Style)
-					+ (node.ToolTip != null ? " title=\"" + HttpUtility.HtmlAttributeEncode(node.ToolTip) + "\"" : "") + (t.AllowDrag && enabled ? " draggable=\"true\"" : "");
+				string attributes = " igt=\"t\"" + Attribute("class", cssClass) + StyleAttribute(node.Style)
+					+ (t.AllowDrag && enabled ? " draggable=\"true\"" : "");
 				string text = HttpUtility.HtmlEncode(node.Text);
 				if (enabled && node.TargetUrl != null && node.TargetUrl.Length > 0)
 				{
-					string frame = node.TargetFrame != null ? node.TargetFrame : rp.TargetFrame;
-					w("<a href=\"" + HttpUtility.HtmlAttributeEncode(node.TargetUrl) + "\"" + (frame != null && frame.Length > 0 ? " target=\"" + frame + "\"" : "") + attributes + ">" + text + "</a>");
+					w(UrlLink(node, attributes, text));
 				}
 				else
 				{

@@ -11,7 +11,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		public override void VisitObjects(HtmlTextWriter writer)
 		{
-			w("<table id=\"T_" + rp.Name + "\" cellspacing=\"0\" cellpadding=\"0\" border=\"0\"" + ClassAttribute(rp.CssClass) + StyleAttribute(rp.Style) + ">");
+			w("<table id=\"T_" + rp.Name + "\" cellspacing=\"0\" cellpadding=\"0\" border=\"0\"" + Attribute("class", rp.CssClass) + StyleAttribute(rp.Style) + ">");
 			RenderNodes(rp.Nodes);
 			wl("</table>");
 		}

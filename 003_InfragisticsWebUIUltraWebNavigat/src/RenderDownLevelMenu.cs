@@ -92,7 +92,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					string href = Href(item);
 					string frame = item.TargetFrame ?? rp.TargetFrame;
 					w("<a id=\"" + DomId(item) + "\"" + (href.Length > 0 ? " href=\"" + HttpUtility.HtmlAttributeEncode(href) + "\"" + Attribute("target", frame) : "")
-						+ Attribute("class", item.CssClass ?? style.CssClass) + Attribute("style", writeStyles(style, "", rp.webMenu)) + Attribute("title", item.ToolTip)
+						+ Attribute("class", item.CssClass ?? style.CssClass) + Attribute("style", writeStyles(style, "", rp.webMenu))
 						+ (item.HasItems && horizontal ? " data-hm=\"below\"" : "") + ">" + Content(item) + "</a>");
 				}
 				wl("</td>" + (horizontal ? "" : "</tr>"));
@@ -120,11 +120,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		protected string Image(string image)
 		{
-			if (image.IndexOf('/') < 0 && rp.ImageDirectory != null)
-			{
-				image = rp.ImageDirectory.TrimEnd('/') + "/" + image;
-			}
-			return "<img src=\"" + image + "\" alt=\"\" border=\"0\" />";
+			return "<img src=\"" + ImageUrl(image) + "\" alt=\"\" border=\"0\" />";
 		}
 
 		/// <summary>Where the item leads: its URL, the menu's, a postback of its click when that is handled, or nowhere.</summary>
@@ -192,11 +188,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				style.CopyFrom(rp.MenuProps.DisabledStyle);
 			}
 			return style;
-		}
-
-		protected static string Attribute(string name, string value)
-		{
-			return value != null && value.Length > 0 ? " " + name + "=\"" + HttpUtility.HtmlAttributeEncode(value) + "\"" : "";
 		}
 
 		private static string Js(string value)

@@ -12,7 +12,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		public override void VisitObjects(HtmlTextWriter writer)
 		{
-			w("<div id=\"T_" + rp.Name + "\"" + ClassAttribute(rp.CssClass) + StyleAttribute(rp.Style) + ">");
+			w("<div id=\"T_" + rp.Name + "\"" + Attribute("class", rp.CssClass) + StyleAttribute(rp.Style) + ">");
 			RenderNodes(rp.Nodes);
 			wl("</div>");
 		}
@@ -55,8 +55,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			Infragistics.WebUI.Shared.Style style = NodeStyle(node);
 			string cssClass = node.CssClass != null ? node.CssClass : style.CssClass;
-			string attributes = ClassAttribute(cssClass != null && cssClass.Length > 0 ? cssClass : rp.DefaultItemClass)
-				+ StyleAttribute(style) + (node.ToolTip != null ? " title=\"" + HttpUtility.HtmlAttributeEncode(node.ToolTip) + "\"" : "");
+			string attributes = Attribute("class", cssClass != null && cssClass.Length > 0 ? cssClass : rp.DefaultItemClass)
+				+ StyleAttribute(style);
 			string text = HttpUtility.HtmlEncode(node.Text);
 			if (!node.Enabled || !rp.Enabled)
 			{
@@ -64,13 +64,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			else if (node.TargetUrl != null && node.TargetUrl.Length > 0)
 			{
-				string frame = node.TargetFrame != null ? node.TargetFrame : rp.TargetFrame;
-				w("<a href=\"" + HttpUtility.HtmlAttributeEncode(node.TargetUrl) + "\"" + (frame != null && frame.Length > 0 ? " target=\"" + frame + "\"" : "") + attributes + ">" + text + "</a>");
+				w(UrlLink(node, attributes, text));
 			}
 			else
 			{
 				w("<a href=\"" + PostBackLink(node, "Clicked") + "\"" + attributes + ">" + text + "</a>");
 			}
+		}
+
+		/// <summary>A link to the node's TargetUrl, in its TargetFrame or else the tree's.</summary>
+		protected string UrlLink(Node node, string attributes, string text)
+		{
+			return "<a href=\"" + HttpUtility.HtmlAttributeEncode(node.TargetUrl) + "\"" + Attribute("target", node.TargetFrame ?? rp.TargetFrame) + attributes + ">" + text + "</a>";
 		}
 
 		/// <summary>The script URL that posts back "nodeId:action" as RaisePostBackEvent reads it.</summary>
@@ -102,14 +107,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return style;
 		}
 
-		/// <summary>The node's image: its own, the selected one, its level's, then the tree's for its kind; null for none.</summary>
+		/// <summary>The node's image: its own, the selected one, then the tree's for its kind; null for none.</summary>
 		protected string NodeImage(Node node)
 		{
 			string image = node == rp.SelectedNode ? First(node.SelectedImageUrl, rp.TreeProps.DefaultSelectedImage) : null;
-			Level level = rp.Levels.Find(node.Level);
-			image = First(image, node.ImageUrl, level != null ? level.LevelImage : null,
-				node.Level == 0 ? rp.RootNodeImageUrl : null, node.HasNodes ? rp.ParentNodeImageUrl : rp.LeafNodeImageUrl, rp.DefaultImage);
-			return image;
+			return First(image, node.ImageUrl, node.Level == 0 ? rp.RootNodeImageUrl : null, node.HasNodes ? rp.ParentNodeImageUrl : rp.LeafNodeImageUrl, rp.DefaultImage);
 		}
 
 		private static string First(params string[] values)
@@ -124,26 +126,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return null;
 		}
 
-		/// <summary>A file name alone is taken from ImageDirectory.</summary>
-		protected string ImageUrl(string image)
-		{
-			if (image.IndexOf('/') >= 0 || rp.ImageDirectory == null)
-			{
-				return image;
-			}
-			return rp.ImageDirectory.TrimEnd('/') + "/" + image;
-		}
-
 		/// <summary>The style attribute with the style's declarations; empty when it has none.</summary>
 		protected string StyleAttribute(Infragistics.WebUI.Shared.Style style)
 		{
 			string css = writeStyles(style, "", rp.webTree);
 			return css.Length > 0 ? " style=\"" + css + "\"" : "";
-		}
-
-		protected static string ClassAttribute(string cssClass)
-		{
-			return cssClass != null && cssClass.Length > 0 ? " class=\"" + cssClass + "\"" : "";
 		}
 	}
 }

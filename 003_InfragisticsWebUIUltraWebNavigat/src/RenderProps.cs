@@ -184,7 +184,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		private Infragistics.WebUI.Shared.Style levelStyle;
 
 		public int LevelNumber { get; set; }
-		public string LevelImage { get; set; }
 		/// <summary>The column or property that gives the nodes' text when the tree is bound.</summary>
 		public string ColumnName { get; set; }
 		/// <summary>The column or property that gives the nodes' DataKey when the tree is bound.</summary>

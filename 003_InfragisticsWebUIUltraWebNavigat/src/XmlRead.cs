@@ -10,12 +10,7 @@ using Infragistics.WebUI.WebControls;
 
 namespace Infragistics.WebUI.UltraWebNavigator
 {
-	/// <summary>
-	/// Reads the tree from its XML form: a root element (its Name and BrowserTarget as attributes), a
-	/// Styles element whose children are named after the tree's node styles, and a Node element a
-	/// node, nested for its children, with the node's settings as attributes. The menu's form is the
-	/// same, with an UltraWebMenu root, the menu's item styles and an Item element an item.
-	/// </summary>
+	/// <summary>Reads the XML form: a root (Name, BrowserTarget), a Styles element of the node or item styles, and a Node or Item element each, nested, its settings as attributes.</summary>
 	internal class XmlRead
 	{
 		/// <summary>Reads the nodes and the styles that the flags ask for; returns the count of nodes read.</summary>
@@ -94,11 +89,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	{
 		/// <summary>The node's settings that the XML form carries, as attributes of the same names.</summary>
 		internal static readonly string[] NodeAttributes = { "Text", "Tag", "DataKey", "DataPath", "TargetUrl", "TargetFrame",
-			"ImageUrl", "SelectedImageUrl", "ToolTip", "CssClass", "Expanded", "Checked", "Enabled", "Key" };
+			"ImageUrl", "SelectedImageUrl", "CssClass", "Expanded", "Checked", "Enabled", "Key" };
 
 		/// <summary>The menu item's settings that the XML form carries.</summary>
 		internal static readonly string[] ItemAttributes = { "Text", "Tag", "DataKey", "DataPath", "TargetUrl", "TargetFrame",
-			"ImageUrl", "ToolTip", "CssClass", "Checked", "CheckBox", "Separator", "Enabled", "Key" };
+			"ImageUrl", "CssClass", "Checked", "CheckBox", "Separator", "Enabled", "Key" };
 
 		/// <summary>Writes the tree's root element, with the nodes and the styles that the flags ask for, into the document.</summary>
 		internal void WriteXmlDoc(bool writeData, bool writeStyles, XmlDocument doc, ProjectProps projectProps, RenderProps rp)
