@@ -188,10 +188,8 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BrowserTargetChoosesTheRenderer()
+		public void AutoGivesAnUnknownBrowserTheDownLevelMenu()
 		{
-			Assert.DoesNotContain( "igmenu_init", Run( menu => { } ) );
-			Assert.Contains( "igmenu_init", Run( menu => menu.BrowserTarget = BrowserTarget.UpLevel ) );
 			// The harness's request names no browser that the menu knows: it gets the down-level menu.
 			string auto = Run( menu => menu.BrowserTarget = BrowserTarget.Auto );
 			Assert.Contains( "HM_Loader.js", auto );

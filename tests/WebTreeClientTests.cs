@@ -36,7 +36,7 @@ namespace Tests
 				tree.NodeExpanded += ( s, e ) => log.Add( "Expanded " + e.Node.Text );
 				tree.NodeCollapsed += ( s, e ) => log.Add( "Collapsed " + e.Node.Text );
 				tree.NodeChanged += ( s, e ) => log.Add( "Changed " + e.Node.Text + " was " + e.OldText );
-				tree.NodeChecked += ( s, e ) => log.Add( "Checked " + e.Node.Text + " " + e.Node.Checked );
+				tree.NodeChecked += ( s, e ) => log.Add( "Checked " + e.Node.Text + " " + e.Node.Checked + " was " + e.OldChecked );
 				tree.NodeSelectionChanged += ( s, e ) => log.Add( "Selected " + e.Node.Text );
 				tree.NodeDropped += ( s, e ) => log.Add( "Dropped on " + e.Node.Text + " from " + e.SourceName + " " + e.NodeData );
 				setUp( tree );
@@ -87,7 +87,7 @@ namespace Tests
 			string state = "<WebTree SelectedNode=\"tree_2_1\"><Nodes><tree_1 Expanded=\"false\"/><tree_1_1 Text=\"Pear%20%26%20plum%20%2BAOk-\"/>"
 				+ "<tree_1_2 Checked=\"true\"/><tree_2 Drop=\"tree\" nodeData=\"tree_1_1\" Expanded=\"true\"/></Nodes></WebTree>";
 			Post( log, tree => kept = tree, state );
-			Assert.Equal( new[] { "Collapsed Fruit", "Changed Pear & plum \u00e9 was Apple", "Checked Pear True", "Dropped on Vegetables from  tree_1_1",
+			Assert.Equal( new[] { "Collapsed Fruit", "Changed Pear & plum \u00e9 was Apple", "Checked Pear True was False", "Dropped on Vegetables from  tree_1_1",
 				"Expanded Vegetables", "Selected Leek" }, log );
 			Assert.False( kept.Nodes[0].Expanded );
 			Assert.True( kept.Nodes[1].Expanded );
@@ -109,6 +109,19 @@ namespace Tests
 		{
 			string html = new TestPage( Build( new List<string>(), tree => { tree.AutoPostBackFlags.NodeExpanded = false; tree.AutoPostBackFlags.NodeChecked = true; } ) ).Run();
 			Assert.Contains( "fire: {Expand: false, Collapse: true, Clicked: false, Selection: true, Checked: true, Unchecked: true, Edit: false, Dropped: true, ", html );
+		}
+
+		[Fact]
+		public void ResetAndCopiesTakeTheDragHandlers()
+		{
+			TreeClientSideEvents events = new TreeClientSideEvents { DragStart = "start", Drop = "drop" };
+			TreeClientSideEvents copy = new TreeClientSideEvents();
+			copy.CopyFrom( events );
+			Assert.Equal( "start", copy.DragStart );
+			copy.Reset();
+			Assert.Equal( "", copy.Drop );
+			copy.CopyFromSerializable( events );
+			Assert.Equal( "drop", copy.Drop );
 		}
 
 		[Fact]

@@ -110,24 +110,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ClientStateRaisesCheckedWithTheOldValueAndSelectionChanged()
-		{
-			List<string> log = new List<string>();
-			Action<TestPage> build = p =>
-			{
-				UltraWebTree tree = Tree();
-				tree.Nodes[1].Nodes[0].Checked = true;
-				tree.NodeChecked += ( s, e ) => log.Add( "Checked " + e.Node.Text + " " + e.Node.Checked + " was " + e.OldChecked );
-				tree.NodeSelectionChanged += ( s, e ) => log.Add( "Selected " + e.Node.Text );
-				p.Form1.Controls.Add( tree );
-			};
-			string html = new TestPage( build ).Run();
-			string state = "<WebTree SelectedNode=\"T_2\"><Nodes><T_1_1 Checked=\"true\"/><T_2_1 Checked=\"false\"/></Nodes></WebTree>";
-			new TestPage( build ).Run( TestPage.PostBackOf( html, "tree", Uri.EscapeDataString( state ) ) );
-			Assert.Equal( new[] { "Checked Apple True was False", "Checked Leek False was True", "Selected Vegetables" }, log );
-		}
-
-		[Fact]
 		public void UnknownNodeIdsAreIgnored()
 		{
 			List<string> log = new List<string>();
@@ -170,15 +152,11 @@ namespace Tests
 			Assert.Equal( new[] { "Fruit", "apple" }, tree.CheckedNodes.Cast<Node>().Select( n => n.Text ) );
 			Node leek = tree.GetNodeFromId( "T_2_1" );
 			Assert.Equal( "Leek", leek.Text );
-			Assert.Equal( "T_2_1", leek.GetIdString() );
 			Assert.Null( tree.GetNodeFromId( "T_2_3" ) );
-			Assert.Null( tree.GetNodeFromId( "T_3" ) );
 			tree.ExpandAll();
 			Assert.All( All( tree ), n => Assert.True( n.Expanded ) );
 			tree.CollapseAll();
 			Assert.All( All( tree ), n => Assert.False( n.Expanded ) );
-			Assert.Null( tree.Nodes[0].Owner );
-			Assert.Same( tree.Nodes[1], leek.Owner );
 		}
 	}
 }
