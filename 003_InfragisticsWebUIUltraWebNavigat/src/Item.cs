@@ -79,31 +79,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				children[i] = items[i].SaveState();
 			}
-			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, CssClass,
-				Checked, CheckBox, Separator, Enabled, Key, SaveStyle(), children };
+			return SaveShared(CheckBox, Separator, children);
 		}
 
 		/// <summary>An item made from the view state that SaveState wrote.</summary>
 		internal static Item FromState(object state)
 		{
 			object[] s = (object[])state;
-			Item item = new Item((string)s[0], s[1]);
-			item.DataKey = s[2];
-			item.DataPath = (string)s[3];
-			item.TargetUrl = (string)s[4];
-			item.TargetFrame = (string)s[5];
-			item.ImageUrl = (string)s[6];
-			item.CssClass = (string)s[7];
-			item.Checked = (bool)s[8];
-			item.CheckBox = (bool)s[9];
-			item.Separator = (bool)s[10];
-			item.Enabled = (bool)s[11];
-			item.Key = (string)s[12];
-			if (s[13] != null)
-			{
-				((IStateManager)item.Style).LoadViewState(s[13]);
-			}
-			foreach (object child in (object[])s[14])
+			Item item = new Item();
+			item.LoadShared(s);
+			item.CheckBox = (bool)s[Shared];
+			item.Separator = (bool)s[Shared + 1];
+			foreach (object child in (object[])s[Shared + 2])
 			{
 				item.Items.Add(FromState(child));
 			}

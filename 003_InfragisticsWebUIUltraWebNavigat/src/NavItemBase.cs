@@ -40,10 +40,37 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			get { return style ?? (style = new Infragistics.WebUI.Shared.Style()); }
 		}
 
-		/// <summary>The style's view state; null when it was never made.</summary>
-		internal object SaveStyle()
+		/// <summary>The count of shared settings at the start of the view state that SaveShared writes.</summary>
+		protected const int Shared = 12;
+
+		/// <summary>The shared settings, the style's view state (null when it was never made), then the given ones, as view state.</summary>
+		protected object[] SaveShared(params object[] own)
 		{
-			return style == null ? null : ((IStateManager)style).SaveViewState();
+			object[] state = { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, CssClass, Checked, Enabled, Key,
+				style == null ? null : ((IStateManager)style).SaveViewState() };
+			Array.Resize(ref state, Shared + own.Length);
+			own.CopyTo(state, Shared);
+			return state;
+		}
+
+		/// <summary>Takes the shared settings from the view state that SaveShared wrote.</summary>
+		protected void LoadShared(object[] s)
+		{
+			Text = (string)s[0];
+			Tag = s[1];
+			DataKey = s[2];
+			DataPath = (string)s[3];
+			TargetUrl = (string)s[4];
+			TargetFrame = (string)s[5];
+			ImageUrl = (string)s[6];
+			CssClass = (string)s[7];
+			Checked = (bool)s[8];
+			Enabled = (bool)s[9];
+			Key = (string)s[10];
+			if (s[11] != null)
+			{
+				((IStateManager)Style).LoadViewState(s[11]);
+			}
 		}
 	}
 

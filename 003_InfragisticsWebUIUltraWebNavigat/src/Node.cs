@@ -95,31 +95,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				children[i] = nodes[i].SaveState();
 			}
-			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, SelectedImageUrl,
-				CssClass, Expanded, Checked, Enabled, Key, SaveStyle(), children };
+			return SaveShared(SelectedImageUrl, Expanded, children);
 		}
 
 		/// <summary>A node made from the view state that SaveState wrote.</summary>
 		internal static Node FromState(object state)
 		{
 			object[] s = (object[])state;
-			Node node = new Node((string)s[0], s[1]);
-			node.DataKey = s[2];
-			node.DataPath = (string)s[3];
-			node.TargetUrl = (string)s[4];
-			node.TargetFrame = (string)s[5];
-			node.ImageUrl = (string)s[6];
-			node.SelectedImageUrl = (string)s[7];
-			node.CssClass = (string)s[8];
-			node.Expanded = (bool)s[9];
-			node.Checked = (bool)s[10];
-			node.Enabled = (bool)s[11];
-			node.Key = (string)s[12];
-			if (s[13] != null)
-			{
-				((IStateManager)node.Style).LoadViewState(s[13]);
-			}
-			foreach (object child in (object[])s[14])
+			Node node = new Node();
+			node.LoadShared(s);
+			node.SelectedImageUrl = (string)s[Shared];
+			node.Expanded = (bool)s[Shared + 1];
+			foreach (object child in (object[])s[Shared + 2])
 			{
 				node.Nodes.Add(FromState(child));
 			}
