@@ -55,7 +55,8 @@ namespace Tests
 			}
 		}
 
-		private static void Host( TestPage page )
+		/// <summary>Gives the page's request the test's folder as the application's.</summary>
+		internal static void Host( TestPage page )
 		{
 			typeof( HttpRequest ).GetField( "worker_request", BindingFlags.NonPublic | BindingFlags.Instance ).SetValue( page.Request, new HostRequest() );
 		}

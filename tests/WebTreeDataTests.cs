@@ -202,28 +202,23 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AnXslFileTurnsAnotherShapeIntoNodes()
+		public void AnXslFileTurnsAnotherShapeIntoNodesFromTheApplicationsFolder()
 		{
-			string dir = Path.Combine( Path.GetTempPath(), "treexsl" + Guid.NewGuid().ToString( "N" ) );
-			Directory.CreateDirectory( dir );
-			File.WriteAllText( Path.Combine( dir, "menu.xml" ), "<menu><dish name=\"Soup\"><part name=\"Leek\"/></dish><dish name=\"Pie\"/></menu>" );
+			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			File.WriteAllText( Path.Combine( dir, "dishes.xml" ), "<menu><dish name=\"Soup\"><part name=\"Leek\"/></dish><dish name=\"Pie\"/></menu>" );
 			File.WriteAllText( Path.Combine( dir, "tree.xsl" ), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">"
 				+ "<xsl:template match=\"/menu\"><UltraWebTree><xsl:apply-templates/></UltraWebTree></xsl:template>"
 				+ "<xsl:template match=\"*\"><Node Text=\"{@name}\"><xsl:apply-templates/></Node></xsl:template></xsl:stylesheet>" );
-			// The tree's TransformXmlFileIn does this from the application's directory.
-			UltraWebTree tree = new UltraWebTree();
-			string current = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory( dir );
-			try
+			UltraWebTree kept = null;
+			new TestPage( p =>
 			{
-				new XmlRead().TransformXmlDocIn( "tree.xsl", "menu.xml", tree.rp.projectProps, tree.rp );
-			}
-			finally
-			{
-				Directory.SetCurrentDirectory( current );
-				Directory.Delete( dir, true );
-			}
-			Assert.Equal( "Soup(Leek),Pie", Shape( tree.Nodes ) );
+				kept = new UltraWebTree { ID = "tree", FileUrl = "dishes.xml", XslFile = "tree.xsl" };
+				kept.Nodes.Add( new Node( "Old", null ) );
+				WebMenuTests.Host( p );
+				p.Form1.Controls.Add( kept );
+				kept.DataBind();
+			} ).Run();
+			Assert.Equal( "Soup(Leek),Pie", Shape( kept.Nodes ) );
 		}
 
 		[Fact]
