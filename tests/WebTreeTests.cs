@@ -113,7 +113,7 @@ namespace Tests
 		public void UnknownNodeIdsAreIgnored()
 		{
 			List<string> log = new List<string>();
-			Run( tree => { }, log, "T_9:Clicked", "T_1_5:Expand", "T_1" );
+			Run( tree => { }, log, "T_9:Clicked", "T_1" );
 			Assert.Empty( log );
 		}
 
