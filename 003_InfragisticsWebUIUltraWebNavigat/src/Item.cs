@@ -102,7 +102,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	public class Items : CollectionBase
 	{
 		private Item ownerItem;
-		internal UltraWebMenu control;
 
 		public Items()
 		{
@@ -149,14 +148,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		}
 
-		/// <summary>Hands the menu to this collection and all below it.</summary>
+		/// <summary>Called as the menu takes its items; the items need nothing of the menu.</summary>
 		public void setControl(UltraWebMenu control)
 		{
-			this.control = control;
-			foreach (Item item in List)
-			{
-				item.Items.setControl(control);
-			}
 		}
 
 		/// <summary>Links each item below this level to its collection and its parent, as items rebuilt from state need.</summary>

@@ -118,7 +118,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	public class Nodes : CollectionBase
 	{
 		private Node ownerNode;
-		internal UltraWebTree control;
 
 		public Nodes()
 		{
@@ -162,12 +161,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		protected override void OnInsertComplete(int index, object value)
 		{
-			Node node = (Node)value;
-			node.collection = this;
-			if (control != null)
-			{
-				node.Nodes.setControl(control);
-			}
+			((Node)value).collection = this;
 		}
 
 		protected override void OnRemoveComplete(int index, object value)
@@ -191,15 +185,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		}
 
-		/// <summary>Hands the tree to this collection and all below it.</summary>
+		/// <summary>Called as the tree takes its nodes; the nodes need nothing of the tree, each knowing its collection from the insert.</summary>
 		public void setControl(UltraWebTree control)
 		{
-			this.control = control;
-			foreach (Node node in List)
-			{
-				node.collection = this;
-				node.Nodes.setControl(control);
-			}
 		}
 
 		/// <summary>The first node below this level after startAfter whose text (when given) or tag equals the one sought.</summary>
