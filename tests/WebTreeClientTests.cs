@@ -14,10 +14,7 @@ namespace Tests
 			LicenseGrant.For( typeof( UltraWebTree ) );
 		}
 
-		/// <summary>
-		/// An up-level tree, Fruit (Apple, Pear) expanded and Vegetables (Leek), whose server events
-		/// are logged; set up further by the caller.
-		/// </summary>
+		/// <summary>An up-level tree, Fruit (Apple, Pear) expanded and Vegetables (Leek), whose server events are logged; set up further by the caller.</summary>
 		private static Action<TestPage> Build( List<string> log, Action<UltraWebTree> setUp )
 		{
 			return p =>

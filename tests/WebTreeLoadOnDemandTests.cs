@@ -13,10 +13,7 @@ namespace Tests
 			LicenseGrant.For( typeof( UltraWebTree ) );
 		}
 
-		/// <summary>
-		/// An up-level tree of two root nodes without children, Fruit and Empty, whose DemandLoad
-		/// handler logs the node and gives it two children, unless it is Empty or two levels deep.
-		/// </summary>
+		/// <summary>An up-level tree of two root nodes without children, Fruit and Empty, whose DemandLoad handler logs the node and gives it two children, unless it is Empty or two levels deep.</summary>
 		private static Action<TestPage> Build( LoadOnDemand mode, List<string> log )
 		{
 			return p =>

@@ -30,10 +30,7 @@ namespace Tests
 			return tree;
 		}
 
-		/// <summary>
-		/// Requests the page, then posts it back once per argument, as a click on a down-level
-		/// link does; each handler logs its event. Returns the last page.
-		/// </summary>
+		/// <summary>Requests the page, then posts it back once per argument, as a click on a down-level link does; each handler logs its event. Returns the last page.</summary>
 		private static string Run( Action<UltraWebTree> setUp, List<string> log, params string[] arguments )
 		{
 			Action<TestPage> build = p =>
