@@ -140,14 +140,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			((Item)value).parent = null;
 		}
 
-		protected override void OnValidate(object value)
-		{
-			if (!(value is Item))
-			{
-				throw new System.ArgumentException();
-			}
-		}
-
 		/// <summary>Called as the menu takes its items; the items need nothing of the menu.</summary>
 		public void setControl(UltraWebMenu control)
 		{

@@ -177,14 +177,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		}
 
-		protected override void OnValidate(object value)
-		{
-			if (!(value is Node))
-			{
-				throw new System.ArgumentException();
-			}
-		}
-
 		/// <summary>Called as the tree takes its nodes; the nodes need nothing of the tree, each knowing its collection from the insert.</summary>
 		public void setControl(UltraWebTree control)
 		{
