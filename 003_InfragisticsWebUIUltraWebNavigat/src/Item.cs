@@ -79,32 +79,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				children[i] = items[i].SaveState();
 			}
-			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, ToolTip, CssClass,
-				Checked, CheckBox, Separator, Enabled, Key, SaveStyle(), children };
+			return SaveShared(CheckBox, Separator, children);
 		}
 
 		/// <summary>An item made from the view state that SaveState wrote.</summary>
 		internal static Item FromState(object state)
 		{
 			object[] s = (object[])state;
-			Item item = new Item((string)s[0], s[1]);
-			item.DataKey = s[2];
-			item.DataPath = (string)s[3];
-			item.TargetUrl = (string)s[4];
-			item.TargetFrame = (string)s[5];
-			item.ImageUrl = (string)s[6];
-			item.ToolTip = (string)s[7];
-			item.CssClass = (string)s[8];
-			item.Checked = (bool)s[9];
-			item.CheckBox = (bool)s[10];
-			item.Separator = (bool)s[11];
-			item.Enabled = (bool)s[12];
-			item.Key = (string)s[13];
-			if (s[14] != null)
-			{
-				((IStateManager)item.Style).LoadViewState(s[14]);
-			}
-			foreach (object child in (object[])s[15])
+			Item item = new Item();
+			item.LoadShared(s);
+			item.CheckBox = (bool)s[Shared];
+			item.Separator = (bool)s[Shared + 1];
+			foreach (object child in (object[])s[Shared + 2])
 			{
 				item.Items.Add(FromState(child));
 			}
@@ -116,7 +102,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	public class Items : CollectionBase
 	{
 		private Item ownerItem;
-		internal UltraWebMenu control;
 
 		public Items()
 		{
@@ -137,11 +122,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return List.Add(item);
 		}
 
-		public void Remove(Item item)
-		{
-			List.Remove(item);
-		}
-
 		public int IndexOf(Item item)
 		{
 			return List.IndexOf(item);
@@ -160,22 +140,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			((Item)value).parent = null;
 		}
 
-		protected override void OnValidate(object value)
-		{
-			if (!(value is Item))
-			{
-				throw new System.ArgumentException();
-			}
-		}
-
-		/// <summary>Hands the menu to this collection and all below it.</summary>
+		/// <summary>Called as the menu takes its items; the items need nothing of the menu.</summary>
 		public void setControl(UltraWebMenu control)
 		{
-			this.control = control;
-			foreach (Item item in List)
-			{
-				item.Items.setControl(control);
-			}
 		}
 
 		/// <summary>Links each item below this level to its collection and its parent, as items rebuilt from state need.</summary>

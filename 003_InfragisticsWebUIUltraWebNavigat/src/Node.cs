@@ -95,32 +95,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				children[i] = nodes[i].SaveState();
 			}
-			return new object[] { Text, Tag, DataKey, DataPath, TargetUrl, TargetFrame, ImageUrl, SelectedImageUrl,
-				ToolTip, CssClass, Expanded, Checked, Enabled, Key, SaveStyle(), children };
+			return SaveShared(SelectedImageUrl, Expanded, children);
 		}
 
 		/// <summary>A node made from the view state that SaveState wrote.</summary>
 		internal static Node FromState(object state)
 		{
 			object[] s = (object[])state;
-			Node node = new Node((string)s[0], s[1]);
-			node.DataKey = s[2];
-			node.DataPath = (string)s[3];
-			node.TargetUrl = (string)s[4];
-			node.TargetFrame = (string)s[5];
-			node.ImageUrl = (string)s[6];
-			node.SelectedImageUrl = (string)s[7];
-			node.ToolTip = (string)s[8];
-			node.CssClass = (string)s[9];
-			node.Expanded = (bool)s[10];
-			node.Checked = (bool)s[11];
-			node.Enabled = (bool)s[12];
-			node.Key = (string)s[13];
-			if (s[14] != null)
-			{
-				((IStateManager)node.Style).LoadViewState(s[14]);
-			}
-			foreach (object child in (object[])s[15])
+			Node node = new Node();
+			node.LoadShared(s);
+			node.SelectedImageUrl = (string)s[Shared];
+			node.Expanded = (bool)s[Shared + 1];
+			foreach (object child in (object[])s[Shared + 2])
 			{
 				node.Nodes.Add(FromState(child));
 			}
@@ -132,7 +118,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	public class Nodes : CollectionBase
 	{
 		private Node ownerNode;
-		internal UltraWebTree control;
 
 		public Nodes()
 		{
@@ -176,12 +161,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		protected override void OnInsertComplete(int index, object value)
 		{
-			Node node = (Node)value;
-			node.collection = this;
-			if (control != null)
-			{
-				node.Nodes.setControl(control);
-			}
+			((Node)value).collection = this;
 		}
 
 		protected override void OnRemoveComplete(int index, object value)
@@ -197,23 +177,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		}
 
-		protected override void OnValidate(object value)
-		{
-			if (!(value is Node))
-			{
-				throw new System.ArgumentException();
-			}
-		}
-
-		/// <summary>Hands the tree to this collection and all below it.</summary>
+		/// <summary>Called as the tree takes its nodes; the nodes need nothing of the tree, each knowing its collection from the insert.</summary>
 		public void setControl(UltraWebTree control)
 		{
-			this.control = control;
-			foreach (Node node in List)
-			{
-				node.collection = this;
-				node.Nodes.setControl(control);
-			}
 		}
 
 		/// <summary>The first node below this level after startAfter whose text (when given) or tag equals the one sought.</summary>
