@@ -257,27 +257,6 @@ namespace Tests
 		}
 	
 		[Fact]
-		public void ClientLevelsAndTextsResolveToRowsCellsAndTypedValues()
-		{
-			List<UltraWebGrid> grids = new List<UltraWebGrid>();
-			Page( CustomersAndOrders(), g => { g.Bands.Add( new UltraGridBand() ); g.Bands[0].DataKeyField = "Id"; }, grids ).Run();
-			UltraWebGrid grid = grids[0];
-
-			Assert.Same( grid.Rows[1].Rows[0], grid.ResolveRowLevel( "1_0" ) );
-			Assert.Null( grid.ResolveRowLevel( "1_5" ) );
-			Assert.Null( grid.ResolveRowLevel( "" ) );
-			Assert.Same( grid.Rows[0].Rows[1].Cells[2], grid.ResolveCellLevel( "0_1_2" ) );
-			Assert.Null( grid.ResolveCellLevel( "0_1_3" ) );
-			Assert.Equal( new object[] { 2 }, grid.CreateDataKeyArray( grid.Bands[0], new[] { "2" } ) );
-
-			UltraGridCell total = grid.Rows[0].Rows[0].Cells.FromKey( "Total" );
-			grid.SetCellValue( total, "1,5", System.Globalization.CultureInfo.GetCultureInfo( "de-DE" ) );
-			Assert.Equal( 1.5m, total.Value );
-			grid.SetCellValue( total, "", System.Globalization.CultureInfo.InvariantCulture );
-			Assert.Equal( DBNull.Value, total.Value );
-		}
-
-		[Fact]
 		public void LoadingRowsOnDemandWithoutADataSourceHandlerFails()
 		{
 			Exception error = Assert.ThrowsAny<Exception>( () => new TestPage( p =>

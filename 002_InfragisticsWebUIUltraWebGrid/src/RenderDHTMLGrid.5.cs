@@ -93,9 +93,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private OptionSet InitOptions()
 		{
 			OptionSet options = new OptionSet();
-			options.SetOptions( "grid", new { UniqueID = lo.Grid.UniqueID, ViewType = lo.ViewType, ReadOnly = lo.ReadOnly, Bands = lo.Bands.Count,
-				Xml = lo.LoadOnDemand == LoadOnDemand.Xml, RowCount = lo.Rows.Count, Page = lo.Pager.CurrentPageIndex },
-				"UniqueID", "ViewType", "ReadOnly", "Bands", "Xml", "RowCount", "Page" );
+			options.SetOptions( "grid", new { UniqueID = lo.Grid.UniqueID, Xml = lo.LoadOnDemand == LoadOnDemand.Xml, RowCount = lo.Rows.Count,
+				Page = lo.Pager.CurrentPageIndex }, "UniqueID", "Xml", "RowCount", "Page" );
 			ImageUrls images = lo.ImageUrls;
 			options.SetOptions( "images", new { Expand = images.ExpandImageResolved, Collapse = images.CollapseImageResolved,
 				Blank = images.BlankImageResolved, CurrentRow = images.CurrentRowImageResolved,

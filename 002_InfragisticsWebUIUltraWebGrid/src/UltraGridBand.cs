@@ -62,9 +62,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public int Index { get { return this.layout == null ? 0 : this.layout.Bands.IndexOf( this ); } }
 
 		[Browsable(false)]
-		public UltraGridBand ParentBand { get { return ParentBandIndex < 0 ? null : this.layout.Bands[ParentBandIndex]; } }
-
-		[Browsable(false)]
 		public SortedColsCollection SortedColumns { get { return this.sortedColumns; } }
 
 		/// <summary>True when the rows are grouped by a column.</summary>

@@ -29,7 +29,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event InitializeBandEventHandler InitializeBand { add { InitializeBandHandler += value; } remove { InitializeBandHandler -= value; } }
 		public event InitializeDataSourceEventHandler InitializeDataSource { add { InitializeDataSourceHandler += value; } remove { InitializeDataSourceHandler -= value; } }
 		public event XmlHTTPRequestEventHandler XmlHTTPRequest { add { XmlHTTPRequestHandler += value; } remove { XmlHTTPRequestHandler -= value; } }
-		public event InitializeFooterEventHandler InitializeFooter { add { InitializeFooterHandler += value; } remove { InitializeFooterHandler -= value; } }
 		public event InitializeLayoutEventHandler InitializeLayout { add { InitializeLayoutHandler += value; } remove { InitializeLayoutHandler -= value; } }
 		public event InitializeRowEventHandler InitializeRow { add { InitializeRowHandler += value; } remove { InitializeRowHandler -= value; } }
 		public event InitializeGroupByRowEventHandler InitializeGroupByRow { add { InitializeGroupByRowHandler += value; } remove { InitializeGroupByRowHandler -= value; } }
@@ -46,7 +45,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event UpdateCellBatchEventHandler UpdateCellBatch { add { UpdateCellBatchHandler += value; } remove { UpdateCellBatchHandler -= value; } }
 		public event UpdateRowEventHandler UpdateRow { add { UpdateRowHandler += value; } remove { UpdateRowHandler -= value; } }
 		public event UpdateRowBatchEventHandler UpdateRowBatch { add { UpdateRowBatchHandler += value; } remove { UpdateRowBatchHandler -= value; } }
-		public event DemandLoadEventHandler DemandLoad { add { DemandLoadHandler += value; } remove { DemandLoadHandler -= value; } }
 		#endregion Events
 
 		#region Raising the events
