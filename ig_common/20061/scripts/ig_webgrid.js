@@ -3,23 +3,13 @@
 // The client grids by name.
 var igtbl_gridState = {};
 
-// Builds the client grid from the init block: its settings, images, the page author's handlers,
-// and its rows and columns by the ids the markup writes (rows "<grid>_r_<level>", headers "<grid>_c_<band>_<column>").
+// Builds the client grid from the init block: its settings, images, the page author's handlers and its rows.
 function igtbl_initGrid(gn, options)
 {
-	var g = {Id: gn, UniqueID: options.grid.UniqueID, ViewType: options.grid.ViewType, ReadOnly: options.grid.ReadOnly,
-		Images: options.images, Events: options.events, Element: document.getElementById(gn + "_main"),
-		StateField: document.getElementById(gn), Rows: {}, Columns: {}, Xml: options.grid.Xml == "True",
-		RowCount: parseInt(options.grid.RowCount), Page: options.grid.Page};
+	var g = {Id: gn, UniqueID: options.grid.UniqueID, Images: options.images, Events: options.events, Element: document.getElementById(gn + "_main"),
+		StateField: document.getElementById(gn), Rows: {}, Xml: options.grid.Xml == "True", RowCount: parseInt(options.grid.RowCount), Page: options.grid.Page};
 	igtbl_gridState[gn] = g;
 	igtbl_addRows(g);
-	var headers = g.Element.getElementsByTagName("th");
-	for (var i = 0; i < headers.length; i++)
-	{
-		var th = headers[i], m = /_c_(\d+)_(\d+)$/.exec(th.id);
-		if (m && th.id.indexOf(gn + "_c_") == 0)
-			g.Columns[th.id] = {Id: th.id, Element: th, Band: parseInt(m[1]), Index: parseInt(m[2])};
-	}
 	igtbl_initState(g, options.state);
 	igtbl_initXml(g);
 	igtbl_initEdits(g, options);
@@ -41,34 +31,6 @@ function igtbl_addRows(g)
 				ChildRowsElement: cr};
 		}
 	}
-}
-
-function igtbl_getGridById(gn)
-{
-	return igtbl_gridState[gn];
-}
-
-function igtbl_getRowById(id)
-{
-	var g = igtbl_gridState[id.substring(0, id.indexOf("_r_"))];
-	return g ? g.Rows[id] : null;
-}
-
-function igtbl_getColumnById(id)
-{
-	var g = igtbl_gridState[id.substring(0, id.indexOf("_c_"))];
-	return g ? g.Columns[id] : null;
-}
-
-// A cell by its id "<grid>_rc_<row level>_<column index>", with its row.
-function igtbl_getCellById(id)
-{
-	var element = document.getElementById(id), at = id.indexOf("_rc_");
-	if (!element || at < 0)
-		return null;
-	var level = id.substring(at + 4, id.lastIndexOf("_"));
-	return {Id: id, Element: element, Row: igtbl_getRowById(id.substring(0, at) + "_r_" + level),
-		Index: parseInt(id.substring(id.lastIndexOf("_") + 1))};
 }
 
 // Calls the page author's handler for the event, with an event object last; true when it cancelled.
@@ -160,8 +122,7 @@ function igtbl_cellDblClick(evt, gn)
 		igtbl_addChange(g, {Type: "DbClick", Level: td.id.substring(td.id.indexOf("_rc_") + 4)}, true);
 }
 
-// Shows or hides the row's child rows and turns its plus into a minus or back; the Before handler may cancel. Under load on demand
-// child rows not yet shown are asked for first.
+// Shows or hides the row's child rows and turns its plus into a minus or back; under load on demand asks for them first.
 function igtbl_toggleRow(evt, gn, rowId)
 {
 	var g = igtbl_gridState[gn], row = g ? g.Rows[rowId] : null;
@@ -195,9 +156,7 @@ function igtbl_pageGrid(gn, page)
 // Keeps a click on the pager to the pager: its links and combo do the paging.
 function igtbl_onPagerClick(gn, evt)
 {
-	if (evt.stopPropagation)
-		evt.stopPropagation();
-	evt.cancelBubble = true;
+	igtbl_cancelEvent(evt);
 }
 
 // The client state: selection, activation and the changes, kept in the hidden field as the server reads it.
@@ -530,8 +489,7 @@ function igtbl_groupButtonDown(evt, gn)
 	});
 }
 
-// Edits: cells edited in place, rows added through the AddNewBox and the AddNewRow, the selected rows deleted with the Delete key,
-// each recorded as a change; the page author's Before handlers may cancel.
+// Edits: cells edited in place, rows added through the AddNewBox and the AddNewRow, the selected rows deleted with the Delete key.
 
 // The grid that the user pressed last, which takes the keys.
 var igtbl_keyGrid = null;
@@ -646,17 +604,22 @@ function igtbl_addNew(gn, band)
 		igtbl_addRow(g, band, parts.slice(0, band).join("_"));
 }
 
-// Adds an empty row after the last of the band's rows under the parent level and records it; returns its level, or null when
-// the Before handler cancels. Where no row shows to copy, the server adds it at once.
+// The last of the rows in the band's table, or null.
+function igtbl_lastRow(g, table)
+{
+	var rows = table ? table.tBodies[0].rows : [], last = null;
+	for (var i = 0; i < rows.length; i++)
+		if (rows[i].id.indexOf(g.Id + "_r_") == 0)
+			last = rows[i];
+	return last;
+}
+
+// Adds an empty row after the band's last row under the parent level and records it; returns its level, or null (with no row to copy the server adds it).
 function igtbl_addRow(g, band, parent)
 {
 	if (igtbl_fireEvent(g, "BeforeRowInsertHandler", [g.Id, band]))
 		return null;
-	var table = document.getElementById(g.Id + "_t" + (parent ? "_" + parent : "")), last = null;
-	var rows = table ? table.tBodies[0].rows : [];
-	for (var i = 0; i < rows.length; i++)
-		if (rows[i].id.indexOf(g.Id + "_r_") == 0)
-			last = rows[i];
+	var last = igtbl_lastRow(g, document.getElementById(g.Id + "_t" + (parent ? "_" + parent : "")));
 	if (!last)
 	{
 		igtbl_addChange(g, {Type: "AddNewRow", Band: band, Level: parent}, true);
@@ -712,8 +675,7 @@ function igtbl_deleteSelectedRows(g)
 	}
 }
 
-// XmlHTTP requests (load on demand): child rows, more rows, sorting, paging and edits go to the server without reloading the page.
-// The server answers with the grid rendered alone, from which the rows are put in place.
+// XmlHTTP requests (load on demand): child rows, more rows, sorting, paging and edits, answered with the grid rendered alone.
 
 // Scrolling the rows' frame or the page until the rows' end shows asks for the next rows while the server has more.
 function igtbl_initXml(g)
@@ -750,8 +712,7 @@ function igtbl_escape(text)
 	});
 }
 
-// Posts the form's fields with the request "<type>\x01<arguments>" in the grid's field, unless BeforeXmlHttpRequest cancels;
-// done gets the answer's markup, then AfterXmlHttpResponseProcessed runs; true when sent.
+// Posts the form with the request "<type>\x01<arguments>" in the grid's field unless BeforeXmlHttpRequest cancels; done gets the answer; true when sent.
 function igtbl_xmlRequest(g, type, args, done)
 {
 	if (igtbl_fireEvent(g, "BeforeXmlHttpRequest", [g.Id, type]))
@@ -808,10 +769,7 @@ function igtbl_loadChildRows(g, row)
 // Asks for the first band's rows after the last shown and puts them after it.
 function igtbl_loadMoreRows(g)
 {
-	var table = document.getElementById(g.Id + "_t"), rows = table.tBodies[0].rows, last = null;
-	for (var i = 0; i < rows.length; i++)
-		if (rows[i].id.indexOf(g.Id + "_r_") == 0)
-			last = rows[i];
+	var table = document.getElementById(g.Id + "_t"), last = igtbl_lastRow(g, table);
 	var next = last ? parseInt(last.getAttribute("level")) + 1 : 0;
 	if (g.Loading || next >= g.RowCount)
 		return;
