@@ -179,29 +179,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( state.Second != null )
 				((IStateManager)Style).LoadViewState( state.Second );
 		}
-
-		public override bool HasChanges
-		{
-			get { return base.HasChanges || this.style != null && this.style.HasChanges; }
-		}
-
-		public override void CreateBackup()
-		{
-			base.CreateBackup();
-			if ( this.style != null ) this.style.CreateBackup();
-		}
-
-		public override void Commit()
-		{
-			base.Commit();
-			if ( this.style != null ) this.style.Commit();
-		}
-
-		public override void Rollback()
-		{
-			base.Rollback();
-			if ( this.style != null ) this.style.Rollback();
-		}
 	}
 
 	/// <summary>
@@ -226,11 +203,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	internal class StyleResolver
 	{
-		internal readonly UltraGridLayout Layout;
-
 		public StyleResolver( UltraGridLayout layout )
 		{
-			this.Layout = layout;
 		}
 	}
 }

@@ -26,43 +26,31 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <summary>The selected rows of a grid.</summary>
 	public class SelectedRowsCollection : CollectionBase
 	{
-		private readonly UltraGridLayout layout;
-
-		public SelectedRowsCollection( UltraGridLayout layout ) { this.layout = layout; }
+		public SelectedRowsCollection( UltraGridLayout layout ) { }
 
 		public UltraGridRow this[int index] { get { return (UltraGridRow)List[index]; } }
 
 		public int Add( UltraGridRow row ) { return List.Add( row ); }
-
-		public bool Contains( UltraGridRow row ) { return List.Contains( row ); }
 	}
 
 	/// <summary>The selected cells of a grid.</summary>
 	public class SelectedCellsCollection : CollectionBase
 	{
-		private readonly UltraGridLayout layout;
-
-		public SelectedCellsCollection( UltraGridLayout layout ) { this.layout = layout; }
+		public SelectedCellsCollection( UltraGridLayout layout ) { }
 
 		public UltraGridCell this[int index] { get { return (UltraGridCell)List[index]; } }
 
 		public int Add( UltraGridCell cell ) { return List.Add( cell ); }
-
-		public bool Contains( UltraGridCell cell ) { return List.Contains( cell ); }
 	}
 
 	/// <summary>The selected columns of a grid.</summary>
 	public class SelectedColsCollection : CollectionBase
 	{
-		private readonly UltraGridLayout layout;
-
-		public SelectedColsCollection( UltraGridLayout layout ) { this.layout = layout; }
+		public SelectedColsCollection( UltraGridLayout layout ) { }
 
 		public UltraGridColumn this[int index] { get { return (UltraGridColumn)List[index]; } }
 
 		public int Add( UltraGridColumn column ) { return List.Add( column ); }
-
-		public bool Contains( UltraGridColumn column ) { return List.Contains( column ); }
 	}
 
 	/// <summary>The columns that a band's rows are sorted or grouped by, in order.</summary>

@@ -252,7 +252,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 		#endregion Data binding
 
-		#region Client state (the client-state work builds on these)
+		#region Client state
 		/// <summary>Applies the changes that the client reported, in order, raising each one's event; a handler that cancels keeps the old state.</summary>
 		internal void ProcessChanges( StateChanges changes, bool afterLoad )
 		{
