@@ -55,7 +55,7 @@ namespace Tests
 			Assert.Contains( "<td id=\"G_pager\" align=Right", html );
 			Assert.Contains( "id=\"__EVENTTARGET\"", html );
 			Assert.Contains( ">1 <a href=\"javascript:igtbl_pageGrid('G',2)\">2</a> ", html );
-			Assert.Contains( "<a href=\"javascript:igtbl_pageGrid('G',5)\">5</a>", html );
+			Assert.Matches( "<a href=\"javascript:igtbl_pageGrid\\('G',5\\)\">5</a>\\s*</td></tr>", html );
 			Assert.DoesNotContain( "igtbl_pageGrid('G',6)", html );
 			Assert.Contains( "<td id='G_rc_9_0'>10</td>", html );
 			Assert.DoesNotContain( "G_rc_10_", html );

@@ -86,6 +86,7 @@ namespace Tests
 			Assert.Contains( "<tbody>", html );
 			Assert.DoesNotContain( "G_r_", html );
 			Assert.Contains( "id='G_f_0_0'", html );
+			Assert.Contains( "id='G_c_0_0'", Render( empty, BrowserLevel.UpLevel, g => g.DisplayLayout.ViewType = ViewType.OutlookGroupBy ) );
 			Assert.Contains( "<tr><th>Id</th></tr>", Render( empty, BrowserLevel.DownLevel ) );
 		}
 
