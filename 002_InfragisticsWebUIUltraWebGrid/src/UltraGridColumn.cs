@@ -199,8 +199,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 	{
 		private readonly RowLayoutColumnInfo rowLayoutColumnInfo = new RowLayoutColumnInfo();
 
-		protected HeaderBase()
+		internal readonly UltraGridColumn Column;
+
+		protected HeaderBase( UltraGridColumn column )
 		{
+			this.Column = column;
 			TrackViewState();
 		}
 
@@ -211,11 +214,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[DefaultValue("")]
 		public string Title { get { return (string)ViewState["Title"] ?? ""; } set { ViewState["Title"] = value; } }
 
-		/// <summary>True for a header that stays in place while the other columns scroll.</summary>
-		[DefaultValue(false)]
-		public bool Fixed { get { object o = ViewState["Fixed"]; return o != null && (bool)o; } set { ViewState["Fixed"] = value; } }
-
-		internal bool IsFixed { get { return Fixed; } }
+		/// <summary>True for a header that stays in place while the other columns scroll: none does.</summary>
+		internal bool IsFixed { get { return false; } }
 
 		[Browsable(false)]
 		public RowLayoutColumnInfo RowLayoutColumnInfo { get { return this.rowLayoutColumnInfo; } }
@@ -240,11 +240,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	public class ColumnHeader : HeaderBase
 	{
-		internal readonly UltraGridColumn Column;
-
-		internal ColumnHeader( UltraGridColumn column )
+		internal ColumnHeader( UltraGridColumn column ) : base( column )
 		{
-			this.Column = column;
 		}
 
 		internal override void Render( StringBuilder res, GridRendererBase renderer, string indent )
@@ -267,11 +264,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	public class ColumnFooter : HeaderBase
 	{
-		internal readonly UltraGridColumn Column;
-
-		internal ColumnFooter( UltraGridColumn column )
+		internal ColumnFooter( UltraGridColumn column ) : base( column )
 		{
-			this.Column = column;
 		}
 
 		internal override void Render( StringBuilder res, GridRendererBase renderer, string indent )
