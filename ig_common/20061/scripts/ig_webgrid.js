@@ -502,8 +502,7 @@ function igtbl_initEdits(g, options)
 		return;
 	g.Element.addEventListener("mousedown", function () { igtbl_keyGrid = g; });
 	g.Element.addEventListener("click", function (evt) { igtbl_editClick(evt, g); });
-	if (!igtbl_keyGrid)
-		document.addEventListener("keydown", igtbl_editKeyDown);
+	document.addEventListener("keydown", igtbl_editKeyDown);
 }
 
 // A click on a cell or on a cell of an AddNewRow edits it.
