@@ -14,10 +14,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return resources.GetString( name ) ?? string.Empty;
 		}
 	}
-}
 
-namespace Infragistics.WebUI.UltraWebGrid
-{
 	/// <summary>
 	/// A property's category, read from the grid's strings.
 	/// </summary>

@@ -84,46 +84,31 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>Raises UpdateCell; true when a handler cancels.</summary>
 		internal bool OnUpdateCell( UltraGridCell cell, object oldValue )
 		{
-			CellEventArgs e = new CellEventArgs( cell, oldValue );
-			if ( UpdateCellHandler != null )
-				UpdateCellHandler( this, e );
-			return e.Cancel;
+			return Raise( UpdateCellHandler, new CellEventArgs( cell, oldValue ) );
 		}
 
 		/// <summary>Raises UpdateRow; oldRow holds the former values; true when a handler cancels.</summary>
 		internal bool OnUpdateRow( UltraGridRow row, object oldRow )
 		{
-			RowEventArgs e = new RowEventArgs( row, oldRow );
-			if ( UpdateRowHandler != null )
-				UpdateRowHandler( this, e );
-			return e.Cancel;
+			return Raise( UpdateRowHandler, new RowEventArgs( row, oldRow ) );
 		}
 
 		/// <summary>Raises AddRow; true when a handler cancels.</summary>
 		internal bool OnAddRow( UltraGridRow row )
 		{
-			RowEventArgs e = new RowEventArgs( row, null );
-			if ( AddRowHandler != null )
-				AddRowHandler( this, e );
-			return e.Cancel;
+			return Raise( AddRowHandler, new RowEventArgs( row, null ) );
 		}
 
 		/// <summary>Raises DeleteRow for the row at the index; true when a handler cancels.</summary>
 		internal bool OnDeleteRow( UltraGridRow row, int index )
 		{
-			RowEventArgs e = new RowEventArgs( row, index );
-			if ( DeleteRowHandler != null )
-				DeleteRowHandler( this, e );
-			return e.Cancel;
+			return Raise( DeleteRowHandler, new RowEventArgs( row, index ) );
 		}
 
 		/// <summary>Raises PageIndexChanged; true when a handler cancels.</summary>
 		internal bool OnPageIndexChanged( int newPageIndex, int oldPageIndex )
 		{
-			PageEventArgs e = new PageEventArgs( newPageIndex, oldPageIndex );
-			if ( PageIndexChangedHandler != null )
-				PageIndexChangedHandler( this, e );
-			return e.Cancel;
+			return Raise( PageIndexChangedHandler, new PageEventArgs( newPageIndex, oldPageIndex ) );
 		}
 
 		internal void OnUpdateGrid( UltraWebGrid grid )
@@ -135,20 +120,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>Raises XmlHTTPRequest; true when a handler cancels, having answered the request itself.</summary>
 		internal bool OnXmlHTTPRequest( XmlHTTPRequestType requestType, UltraGridBand band, UltraGridColumn column, int rowIndex, object[] key, object row )
 		{
-			return RaiseXmlHTTPRequest( new XmlHTTPRequestEventArgs( requestType, band, column, rowIndex, key, row ) );
+			return Raise( XmlHTTPRequestHandler, new XmlHTTPRequestEventArgs( requestType, band, column, rowIndex, key, row ) );
 		}
 
 		internal bool OnXmlHTTPRequest( XmlHTTPRequestType requestType, UltraGridBand band, UltraGridColumn column, int rowIndex, string key, object row )
 		{
-			return RaiseXmlHTTPRequest( new XmlHTTPRequestEventArgs( requestType, band, column, rowIndex, key, row ) );
+			return Raise( XmlHTTPRequestHandler, new XmlHTTPRequestEventArgs( requestType, band, column, rowIndex, key, row ) );
 		}
 
-		private bool RaiseXmlHTTPRequest( XmlHTTPRequestEventArgs e )
-		{
-			if ( XmlHTTPRequestHandler != null )
-				XmlHTTPRequestHandler( this, e );
-			return e.Cancel;
-		}
 		#endregion Raising the events
 
 		#region State of the request
