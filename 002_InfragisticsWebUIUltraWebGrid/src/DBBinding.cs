@@ -6,8 +6,7 @@ using System.Data;
 namespace Infragistics.WebUI.UltraWebGrid
 {
 	/// <summary>
-	/// Binds the grid's DataSource into bands, columns, rows and cells: a DataSet (its relations make
-	/// child bands and child rows), a DataTable, a DataView, or a list of objects.
+	/// Binds the grid's DataSource into bands, columns, rows and cells: a DataSet (its relations make child bands and child rows), a DataTable, a DataView, or a list of objects.
 	/// </summary>
 	internal class DBBinding
 	{

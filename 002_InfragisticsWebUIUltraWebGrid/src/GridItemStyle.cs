@@ -102,8 +102,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Takes from the source only the unset settings of the named CSS groups, ';'-separated
-		/// (background, font, color, cursor, text-align, vertical-align, white-space, text-overflow).
+		/// Takes from the source only the unset settings of the named CSS groups, ';'-separated (background, font, color, cursor, text-align, vertical-align, white-space, text-overflow).
 		/// </summary>
 		public void MergeWith( Infragistics.WebUI.Shared.Style source, string attributes )
 		{

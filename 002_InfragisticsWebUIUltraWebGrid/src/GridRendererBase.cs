@@ -8,9 +8,7 @@ using System.Web.UI.WebControls;
 namespace Infragistics.WebUI.UltraWebGrid
 {
 	/// <summary>
-	/// The base of the grid's renderers: the markup written so far, its indentation, and the parts
-	/// that each renderer writes in its own way. This is the smallest form that the renderers'
-	/// callers compile against; the rendering of the rows and the grid's frame builds on it.
+	/// The base of the grid's renderers: the markup written so far, its indentation, and the parts that each renderer writes in its own way.
 	/// </summary>
 	internal abstract class GridRendererBase
 	{
@@ -29,8 +27,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal bool noTemplateRendering;
 
 		/// <summary>
-		/// Decodes what the client script sends: URL-decoded, then UTF-7, in which the script writes
-		/// a '+' as "+-" (so the caller first turns "%2b" into "%2b-").
+		/// Decodes what the client script sends: URL-decoded, then UTF-7, in which the script writes a '+' as "+-" (so the caller first turns "%2b" into "%2b-").
 		/// </summary>
 		internal static string UrlDecode( string text )
 		{

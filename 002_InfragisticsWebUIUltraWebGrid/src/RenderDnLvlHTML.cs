@@ -3,8 +3,7 @@ using System;
 namespace Infragistics.WebUI.UltraWebGrid
 {
 	/// <summary>
-	/// The down-level renderer: plain HTML tables for a browser without DHTML, child rows shown under
-	/// their parent rows, the pager's links posting back.
+	/// The down-level renderer: plain HTML tables for a browser without DHTML, child rows shown under their parent rows, the pager's links posting back.
 	/// </summary>
 	internal class RenderDnLvlHTML : GridRendererBase
 	{

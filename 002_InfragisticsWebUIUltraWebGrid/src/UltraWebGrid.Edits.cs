@@ -86,9 +86,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Validates the changed cells and sets them, raising UpdateCellBatch for each cell of a row that was there; then, for each row,
-		/// its batch event and its single one (UpdateRow with the old values, AddRow, DeleteRow); then UpdateGrid. A cell that its
-		/// validators or its column's type refuse keeps its old value; a handler that cancels keeps the old value or row.
+		/// Validates the changed cells and sets them, raising UpdateCellBatch for each cell of a row that was there; then, for each row, its batch event and its single one (UpdateRow with the old values, AddRow, DeleteRow); then UpdateGrid. A cell that its validators or its column's type refuse keeps its old value; a handler that cancels keeps the old value or row.
 		/// </summary>
 		internal void RaiseEditEvents()
 		{
