@@ -99,9 +99,9 @@ function igtbl_headerContextMenu(evt, gn)
 // A read-only grid's headers: the grid's name is the header's id before "_c_".
 function igtblro_headerClickDown(evt)
 {
-	igtbl_pressedHeader = igtbl_headerFromEvent(evt);
-	if (igtbl_pressedHeader)
-		igtbl_startHeaderDrag(evt, igtbl_gridState[igtbl_pressedHeader.id.replace(/_c_\d+_\d+$/, "")], igtbl_pressedHeader);
+	var th = igtbl_headerFromEvent(evt);
+	if (th)
+		igtbl_headerClickDown(evt, th.id.replace(/_c_\d+_\d+$/, ""));
 }
 
 function igtblro_headerClickUp(evt, uniqueID)
