@@ -102,8 +102,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Takes from the source only the unset settings of the named CSS groups, ';'-separated
-		/// (background, font, color, cursor, text-align, vertical-align, white-space, text-overflow).
+		/// Takes from the source only the unset settings of the named CSS groups, ';'-separated (background, font, color, cursor, text-align, vertical-align, white-space, text-overflow).
 		/// </summary>
 		public void MergeWith( Infragistics.WebUI.Shared.Style source, string attributes )
 		{
@@ -179,29 +178,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( state.Second != null )
 				((IStateManager)Style).LoadViewState( state.Second );
 		}
-
-		public override bool HasChanges
-		{
-			get { return base.HasChanges || this.style != null && this.style.HasChanges; }
-		}
-
-		public override void CreateBackup()
-		{
-			base.CreateBackup();
-			if ( this.style != null ) this.style.CreateBackup();
-		}
-
-		public override void Commit()
-		{
-			base.Commit();
-			if ( this.style != null ) this.style.Commit();
-		}
-
-		public override void Rollback()
-		{
-			base.Rollback();
-			if ( this.style != null ) this.style.Rollback();
-		}
 	}
 
 	/// <summary>
@@ -226,11 +202,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	internal class StyleResolver
 	{
-		internal readonly UltraGridLayout Layout;
-
 		public StyleResolver( UltraGridLayout layout )
 		{
-			this.Layout = layout;
 		}
 	}
 }
