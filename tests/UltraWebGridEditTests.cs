@@ -70,6 +70,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AHandlersOwnExceptionReachesThePageUnwrapped()
+		{
+			Exception error = Assert.ThrowsAny<Exception>( () => Post( Build( new List<string>(), ( g, p ) => g.UpdateRow += ( s, e ) => { throw new InvalidOperationException( "refused" ); } ),
+				"<StateChange Type='UpdateCell' Level='0_1' Value='Anna'/>" ) );
+			Assert.Contains( "InvalidOperationException: refused", error.ToString() );
+			Assert.DoesNotContain( "TargetInvocationException", error.ToString() );
+		}
+
+		[Fact]
 		public void RowsAddedAtTheTopAndUnderARowRaiseAddRowWithTheTypedValues()
 		{
 			List<string> log = new List<string>();

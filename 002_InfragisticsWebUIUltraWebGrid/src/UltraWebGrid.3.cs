@@ -345,8 +345,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>Raises the event through the handler, if any; true when a handler cancels.</summary>
 		private bool Raise( Delegate handler, CancelableEventArgs e )
 		{
-			if ( handler != null )
-				handler.DynamicInvoke( this, e );
+			try
+			{
+				if ( handler != null )
+					handler.DynamicInvoke( this, e );
+			}
+			catch ( System.Reflection.TargetInvocationException ex )
+			{
+				// The page author's own exception, as a direct call would throw it.
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture( ex.InnerException ).Throw();
+			}
 			return e.Cancel;
 		}
 
