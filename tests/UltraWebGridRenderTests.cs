@@ -57,6 +57,9 @@ namespace Tests
 			Assert.True( init.Success );
 			Assert.Contains( "\"Expand\":\"/ig_common/Images/open.gif\"", init.Value );
 			Assert.Contains( "\"AfterRowExpandedHandler\":\"expanded\"", init.Value );
+			Assert.All( new[] { "BeforeSortColumnHandler", "AfterSortColumnHandler", "CellClickHandler", "RowSelectorClickHandler", "BeforeCellChangeHandler",
+				"CellChangeHandler", "XmlVirtualScrollHandler", "KeyDownHandler", "KeyUpHandler", "EditKeyDownHandler", "EditKeyUpHandler", "MouseDownHandler",
+				"MouseUpHandler", "MouseOverHandler", "MouseOutHandler", "ColumnDragHandler" }, name => Assert.Contains( "\"" + name + "\":", init.Value ) );
 			Assert.Contains( "\"UniqueID\":\"G\"", init.Value );
 		}
 

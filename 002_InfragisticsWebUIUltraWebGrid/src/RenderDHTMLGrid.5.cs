@@ -104,11 +104,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 				"BeforeRowExpandedHandler", "AfterRowExpandedHandler", "BeforeRowCollapsedHandler", "AfterRowCollapsedHandler",
 				"BeforeSelectChangeHandler", "AfterSelectChangeHandler", "BeforeRowActivateHandler", "AfterRowActivateHandler",
 				"BeforeColumnSizeChangeHandler", "AfterColumnSizeChangeHandler", "BeforeColumnMoveHandler", "AfterColumnMoveHandler",
-				"BeforeXmlHttpRequest", "AfterXmlHttpResponseProcessed" );
+				"BeforeXmlHttpRequest", "AfterXmlHttpResponseProcessed", "BeforeSortColumnHandler", "AfterSortColumnHandler", "CellClickHandler",
+				"RowSelectorClickHandler", "BeforeCellChangeHandler", "CellChangeHandler", "XmlVirtualScrollHandler", "KeyDownHandler", "KeyUpHandler",
+				"MouseDownHandler", "MouseUpHandler", "MouseOverHandler", "MouseOutHandler", "ColumnDragHandler" );
 			options.SetOptions( "edits", new { Editable = lo.ReadOnly == ReadOnly.NotSet }, "Editable" );
 			options.SetOptions( "editEvents", lo.ClientSideEvents, "BeforeEnterEditModeHandler", "AfterEnterEditModeHandler", "BeforeExitEditModeHandler",
 				"AfterExitEditModeHandler", "BeforeCellUpdateHandler", "AfterCellUpdateHandler", "BeforeRowInsertHandler", "AfterRowInsertHandler",
-				"BeforeRowDeletedHandler", "AfterRowDeletedHandler" );
+				"BeforeRowDeletedHandler", "AfterRowDeletedHandler", "EditKeyDownHandler", "EditKeyUpHandler" );
 			string[] state = lo.Grid.SaveClientState();
 			options.SetOptions( "state", new { SelectedRows = state[0], SelectedCells = state[1], SelectedColumns = state[2], ActiveRow = state[3], ActiveCell = state[4],
 				Sizable = ClientColumns( AllowSizing.Free, null ), Movable = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnClient ),

@@ -180,7 +180,10 @@ function igtbl_initState(g, state)
 	g.MovableOnServer = state.MovableOnServer;
 	g.PostBack = state.PostBack;
 	g.Sortable = state.Sortable;
-	g.Element.addEventListener("mousedown", function (evt) { igtbl_cellMouseDown(evt, g); });
+	g.Element.addEventListener("mousedown", function (evt) { igtbl_keyGrid = g; igtbl_cellMouseDown(evt, g); });
+	["mousedown", "mouseup", "mouseover", "mouseout", "click"].forEach(function (type) { g.Element.addEventListener(type, function (evt) { igtbl_cellMouse(evt, g); }); });
+	document.addEventListener("keydown", igtbl_gridKey);
+	document.addEventListener("keyup", igtbl_gridKey);
 }
 
 // The elements that show a row ("<level>"), cell ("<level>_<column>") or column ("<band>_<column>").
@@ -249,7 +252,8 @@ function igtbl_cellMouseDown(evt, g)
 		igtbl_selectOnly(g, evt, m[1] == "l" ? "SelectedRows" : "SelectedCells", level);
 		igtbl_fireEvent(g, "AfterSelectChangeHandler", [g.Id, td.id]);
 	}
-	if (!igtbl_fireEvent(g, "BeforeRowActivateHandler", [g.Id, g.Id + "_r_" + row]))
+	var change = m[1] == "rc" && level != g.ActiveCell;
+	if (!(change && igtbl_fireEvent(g, "BeforeCellChangeHandler", [g.Id, td.id])) && !igtbl_fireEvent(g, "BeforeRowActivateHandler", [g.Id, g.Id + "_r_" + row]))
 	{
 		igtbl_showActive(g, false);
 		g.ActiveRow = row;
@@ -257,8 +261,23 @@ function igtbl_cellMouseDown(evt, g)
 			g.ActiveCell = level;
 		igtbl_showActive(g, true);
 		igtbl_fireEvent(g, "AfterRowActivateHandler", [g.Id, g.Id + "_r_" + row]);
+		if (change)
+			igtbl_fireEvent(g, "CellChangeHandler", [g.Id, td.id]);
 	}
 	igtbl_writeState(g);
+}
+
+// The mouse on a cell or row selector calls MouseDown, MouseUp, MouseOver or MouseOut, and a click CellClick or RowSelectorClick.
+function igtbl_cellMouse(evt, g)
+{
+	var td = igtbl_srcElement(evt, "TD", /_(rc|l)_[\d_]+$/), name = {mousedown: "MouseDown", mouseup: "MouseUp", mouseover: "MouseOver", mouseout: "MouseOut"}[evt.type];
+	if (!td || td.id.indexOf(g.Id + "_") != 0 || td.contains(evt.relatedTarget))
+		return;
+	var selector = /_l_[\d_]+$/.test(td.id);
+	if (name)
+		igtbl_fireEvent(g, name + "Handler", [g.Id, td.id, /Over|Out/.test(name) ? (selector ? "RowSelector" : "Cell") : evt.button]);
+	else
+		igtbl_fireEvent(g, selector ? "RowSelectorClickHandler" : "CellClickHandler", [g.Id, selector ? td.id.replace(/_l_([\d_]+)$/, "_r_$1") : td.id, evt.button]);
 }
 
 // A click on a header selects its column, and posts back at once when the server handles header clicks.
@@ -342,10 +361,14 @@ function igtbl_startHeaderDrag(evt, g, th)
 	evt.preventDefault();
 }
 
+// A sized column follows the mouse; a moved header calls ColumnDrag with each header of its band that it reaches.
 function igtbl_dragMove(evt)
 {
-	if (igtbl_drag.Sizing)
-		igtbl_setWidth(igtbl_drag.Header, Math.max(4, igtbl_drag.Width + evt.clientX - igtbl_drag.X));
+	var d = igtbl_drag, target = igtbl_headerFromEvent(evt);
+	if (d.Sizing)
+		igtbl_setWidth(d.Header, Math.max(4, d.Width + evt.clientX - d.X));
+	else if (target && target != d.Over && target.parentNode == d.Header.parentNode)
+		igtbl_fireEvent(d.Grid, "ColumnDragHandler", [d.Grid.Id, d.Header.id, (d.Over = target).id]);
 }
 
 // Ends a drag: a sized column records its width; a header dropped on another of its band moves there.
@@ -457,10 +480,15 @@ function igtbl_sortHeader(evt, g, th)
 	if (!th.getAttribute("sortable") && (";" + g.Sortable).indexOf(";" + igtbl_columnKey(th)) < 0)
 		return false;
 	var m = /_c_(\d+)_(\d+)$/.exec(th.id);
+	if (igtbl_fireEvent(g, "BeforeSortColumnHandler", [g.Id, th.id]))
+		return true;
 	if (g.Xml)
 		igtbl_xmlSort(g, th, m[1], m[2]);
 	else
+	{
 		igtbl_addChange(g, {Type: "SortedColumns", Band: m[1], Column: m[2], Value: evt.ctrlKey ? "ctrl" : ""}, true);
+		igtbl_fireEvent(g, "AfterSortColumnHandler", [g.Id, th.id]);
+	}
 	return true;
 }
 
@@ -500,9 +528,8 @@ function igtbl_initEdits(g, options)
 		g.Events[name] = options.editEvents[name];
 	if (options.edits.Editable != "True")
 		return;
-	g.Element.addEventListener("mousedown", function () { igtbl_keyGrid = g; });
+	g.Editable = true;
 	g.Element.addEventListener("click", function (evt) { igtbl_editClick(evt, g); });
-	document.addEventListener("keydown", igtbl_editKeyDown);
 }
 
 // A click on a cell or on a cell of an AddNewRow edits it.
@@ -513,11 +540,21 @@ function igtbl_editClick(evt, g)
 		igtbl_editCell(g, td);
 }
 
-// Typing or F2 edits the active cell; Delete deletes the selected rows.
-function igtbl_editKeyDown(evt)
+// A key on the grid pressed last, outside the editor, calls KeyDown or KeyUp with the active cell; in an editable grid a key down edits.
+function igtbl_gridKey(evt)
 {
 	var g = igtbl_keyGrid;
-	if (!g || g.Editor || evt.ctrlKey || evt.altKey || /^(INPUT|TEXTAREA|SELECT)$/.test(evt.target.tagName))
+	if (!g || g.Editor || /^(INPUT|TEXTAREA|SELECT)$/.test(evt.target.tagName))
+		return;
+	igtbl_fireEvent(g, evt.type == "keydown" ? "KeyDownHandler" : "KeyUpHandler", [g.Id, g.ActiveCell ? g.Id + "_rc_" + g.ActiveCell : "", evt.keyCode]);
+	if (evt.type == "keydown" && g.Editable)
+		igtbl_editKeyDown(evt, g);
+}
+
+// Typing or F2 edits the active cell; Delete deletes the selected rows.
+function igtbl_editKeyDown(evt, g)
+{
+	if (evt.ctrlKey || evt.altKey)
 		return;
 	var td = g.ActiveCell ? document.getElementById(g.Id + "_rc_" + g.ActiveCell) : null;
 	if (evt.keyCode == 46)
@@ -552,9 +589,11 @@ function igtbl_editCell(g, td, typing)
 	td.appendChild(input);
 	input.focus();
 	input.select();
+	input.addEventListener("keyup", function (evt) { igtbl_fireEvent(g, "EditKeyUpHandler", [g.Id, td.id, evt.keyCode]); });
 	input.addEventListener("keydown", function (evt)
 	{
 		evt.stopPropagation();
+		igtbl_fireEvent(g, "EditKeyDownHandler", [g.Id, td.id, evt.keyCode]);
 		if (evt.keyCode == 13 || evt.keyCode == 9 || evt.keyCode == 27)
 		{
 			if (evt.keyCode != 9)
@@ -772,6 +811,7 @@ function igtbl_loadMoreRows(g)
 	var next = last ? parseInt(last.getAttribute("level")) + 1 : 0;
 	if (g.Loading || next >= g.RowCount)
 		return;
+	igtbl_fireEvent(g, "XmlVirtualScrollHandler", [g.Id, next]);
 	g.Loading = igtbl_xmlRequest(g, "NeedMoreRows", [next + "\x02" + next], function (g, answer)
 	{
 		g.Loading = false;
@@ -801,6 +841,7 @@ function igtbl_xmlSort(g, th, band, column)
 		igtbl_replaceGrid(g, answer);
 		if (band == "0")
 			igtbl_gridState[g.Id].Sort = sort;
+		igtbl_fireEvent(igtbl_gridState[g.Id], "AfterSortColumnHandler", [g.Id, th.id]);
 	});
 }
 
