@@ -144,11 +144,15 @@ namespace Tests
 			html = new TestPage( Build( log, downLevel ) ).Run();
 			Assert.Contains( "<td>New:</td><td><a href=\"javascript:__doPostBack('G','AddNewRow:0')\" style=''>Customers</a> <a", html );
 			Assert.True( html.IndexOf( "G_addBox" ) < html.IndexOf( "Ann" ) );
-			Assert.DoesNotContain( "G_anr", html );
+			Assert.Contains( "<tr id='G_anr_0'><td colspan='3'><a href=\"javascript:__doPostBack('G','AddNewRow:1:0')\">Add...</a></td></tr>", html );
 
 			html = new TestPage( Build( log, downLevel ) ).Run( TestPage.PostBackOf( html, "__EVENTTARGET", "G", "__EVENTARGUMENT", "AddNewRow:0" ) );
 			Assert.Equal( new[] { "batch add", "add ,", "grid" }, log );
 			Assert.Equal( 3, System.Text.RegularExpressions.Regex.Matches( html, "<tr><td>[^<]*</td><td>[^<]*</td></tr>" ).Count );
+
+			log.Clear();
+			new TestPage( Build( log, downLevel ) ).Run( TestPage.PostBackOf( html, "__EVENTTARGET", "G", "__EVENTARGUMENT", "AddNewRow:1:0" ) );
+			Assert.Equal( new[] { "batch add", "add ,,", "grid" }, log );
 		}
 	}
 }

@@ -41,6 +41,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( HasCell( column ) && !column.Hidden )
 					count++;
 			string rowStyle = writeStyles( band.RowStyleMerged, "" );
+			RenderAddNewRow( rows, count, AddNewRowView.Top );
 			foreach ( UltraGridRow row in rows )
 			{
 				if ( !OnCurrentPage( row ) )
@@ -62,10 +63,23 @@ namespace Infragistics.WebUI.UltraWebGrid
 					siwl( "</td></tr>" );
 				}
 			}
+			RenderAddNewRow( rows, count, AddNewRowView.Bottom );
 			if ( band.ColFootersVisibleResolved == ShowMarginInfo.Yes )
 				RenderHeaders( band, false );
 			outdent();
 			siwl( "</table>" );
+		}
+
+		/// <summary>The band's AddNewRow at the place: a row whose link posts back "AddNewRow:&lt;band&gt;" with the parent row's level below the first band.</summary>
+		private void RenderAddNewRow( RowsCollection rows, int count, AddNewRowView view )
+		{
+			AddNewRow addNewRow = rows.Band.AddNewRow;
+			if ( addNewRow.VisibleResolved != AddNewRowVisible.Yes || addNewRow.ViewResolved != view )
+				return;
+			string parent = rows.Owner == null ? "" : rows.Owner.Level, style = writeStyles( addNewRow.StyleMerged, "" );
+			string link = lo.Grid.Page.ClientScript.GetPostBackClientHyperlink( lo.Grid, "AddNewRow:" + rows.Band.Index + ( parent.Length > 0 ? ":" + parent : "" ) );
+			siwl( "<tr id='" + lo.Name + "_anr" + ( parent.Length > 0 ? "_" + parent : "" ) + "'" + ( style.Length > 0 ? " style='" + style + "'" : "" ) + "><td colspan='" + count
+				+ "'><a href=\"" + link + "\">" + System.Web.HttpUtility.HtmlEncode( SR.GetString( "IV_AddNewBox_P_Prompt" ) ) + "</a></td></tr>" );
 		}
 
 		/// <summary>The row of the band's column captions, or of its footers.</summary>

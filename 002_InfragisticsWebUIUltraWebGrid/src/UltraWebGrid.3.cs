@@ -413,7 +413,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			RaiseEditEvents();
 		}
 
-		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n; "GroupByDrop:group:&lt;band&gt;:&lt;column&gt;:…" groups by the column (ungroup for another word); "AddNewRow:&lt;band&gt;" adds a row to the band, under the active row below the first band.</summary>
+		/// <summary>Runs what the grid's script posted: "Page:&lt;n&gt;" turns to page n; "GroupByDrop:group:&lt;band&gt;:&lt;column&gt;:…" groups by the column (ungroup for another word); "AddNewRow:&lt;band&gt;[:&lt;parent level&gt;]" adds a row to the band, below the first band under the parent row or else the active row.</summary>
 		public void RaisePostBackEvent( string eventArgument )
 		{
 			string[] args = eventArgument.Split( ':' );
@@ -426,7 +426,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					GroupBy( Bands[int.Parse( args[2] )].Columns[int.Parse( args[3] )], args[1] == "group" );
 					break;
 				case "AddNewRow":
-					AddRowChange( args[1] == "0" ? null : lo.ActiveRow, int.Parse( args[1] ) );
+					AddRowChange( args.Length > 2 ? ResolveRowLevel( args[2] ) : args[1] == "0" ? null : lo.ActiveRow, int.Parse( args[1] ) );
 					RaiseEditEvents();
 					break;
 			}
