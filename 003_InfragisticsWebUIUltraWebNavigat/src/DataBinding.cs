@@ -51,10 +51,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					node.Expanded = true;
 				}
-				if (control is UltraWebTree)
-				{
-					((UltraWebTree)control).OnNodeBound(node);
-				}
+				((UltraWebTree)control).OnNodeBound(node);
 			}
 		}
 
