@@ -328,6 +328,10 @@ namespace Tests
 			Assert.Equal( Unit.Pixel( 3 ), loaded.IslandStyle.BorderWidth );
 			Assert.Equal( 4, loaded.ItemSpacingSubMenus );
 			Assert.Empty( loaded.Items );
+			// The sub-menu image was never set, so the preset leaves it unset and the default shows.
+			stream.Position = 0;
+			string html = Run( m => { m.LoadPreset( stream, true ); m.BrowserTarget = BrowserTarget.UpLevel; } );
+			Assert.Contains( "<img src=\"/ig_common/images/ig_menuTri.gif\"", html );
 		}
 	}
 }

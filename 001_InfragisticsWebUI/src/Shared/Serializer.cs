@@ -71,14 +71,14 @@ namespace Infragistics.WebUI.Util.Serialization
 			{
 				PropertyDescriptor property = carried.Key;
 				XmlElement element = parent.OwnerDocument.CreateElement( property.Name );
+				object value = property.GetValue( target );
 				if ( IsSubObject( property ) )
 				{
-					object value = property.GetValue( target );
 					if ( value != null )
 						Save( value, carried.Value, element );
 				}
-				else if ( property.ShouldSerializeValue( target ) )
-					element.InnerText = property.Converter.ConvertToInvariantString( property.GetValue( target ) );
+				else if ( value != null && property.ShouldSerializeValue( target ) )
+					element.InnerText = property.Converter.ConvertToInvariantString( value );
 
 				if ( element.HasChildNodes )
 					parent.AppendChild( element );
