@@ -62,6 +62,8 @@ namespace Tests
 			} ) ).Run();
 			Assert.Contains( "ig_webtree.js", html );
 			Assert.Contains( "<input type=\"hidden\" name=\"tree\" id=\"tree_hidden\" value=\"\" />", html );
+			// The drag handler reaches the client Drag event while a node is dragged.
+			Assert.Contains( " ondrag=\"igtree_event(event)\"", html );
 			Assert.Contains( ".treeNode {color:Red;}", html );
 			Assert.Contains( "<div id=\"tree_1\"><img igt=\"x\" src=\"/ig_common/images/ig_treeMinus.gif\" alt=\"\" /><input type=\"checkbox\" />"
 				+ "<span igt=\"t\" class=\"treeNode\">Fruit</span><div igt=\"c\" style=\"padding-left:20px\">", html );

@@ -35,7 +35,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if (rp.Enabled)
 			{
 				handlers = " tabindex=\"0\"";
-				foreach (string name in new string[] { "click", "dblclick", "mouseover", "mouseout", "keydown", "keyup", "scroll", "dragstart", "dragend", "dragenter", "dragover", "dragleave", "drop" })
+				foreach (string name in new string[] { "click", "dblclick", "mouseover", "mouseout", "keydown", "keyup", "scroll", "dragstart", "drag", "dragend", "dragenter", "dragover", "dragleave", "drop" })
 				{
 					handlers += " on" + name + "=\"igtree_event(event)\"";
 				}

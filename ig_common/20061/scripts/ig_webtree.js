@@ -229,10 +229,10 @@ function igtree_select(tree, node)
 	return true;
 }
 
-// A click on the text: NodeClick (can cancel), the selection, then a postback as the Fire flags ask; a link navigates instead.
+// A click on the text: NodeClick with the mouse button (can cancel), the selection, then a postback as the Fire flags ask; a link navigates instead.
 function igtree_click(tree, node, e)
 {
-	if (igtree_fire(tree, "NodeClick", node.id))
+	if (igtree_fire(tree, "NodeClick", node.id, e.button))
 	{
 		e.preventDefault();
 		return;
@@ -302,18 +302,18 @@ function igtree_endEdit(tree, node, keep)
 	igtree_post(tree, "Edit", node.id);
 }
 
-// Keys: KeyDown (can cancel) and KeyUp, then on the selected node the arrows move and open or close, Enter clicks, space checks, F2 edits.
+// Keys: KeyDown (can cancel) and KeyUp, then on the selected node the arrows move past disabled nodes and open or close, Enter clicks, space checks, F2 edits.
 function igtree_key(tree, e)
 {
 	var down = e.type == "keydown", k = e.keyCode;
 	if (igtree_fire(tree, down ? "KeyDown" : "KeyUp", k) || !down || !tree.selected)
 		return;
 	var node = document.getElementById(tree.selected), children = igtree_part(node, "c"), open = children && children.style.display != "none";
-	var texts = [].filter.call(document.getElementById("T_" + tree.name).querySelectorAll("[igt=t]"), function (t) { return t.offsetParent != null; });
+	var texts = [].filter.call(document.getElementById("T_" + tree.name).querySelectorAll("[igt=t]"), function (t) { return t.offsetParent != null && !t.parentNode.getAttribute("igd"); });
 	var next = texts[texts.indexOf(igtree_part(node, "t")) + (k == 38 ? -1 : 1)], parent = node.parentNode.parentNode;
 	if ((k == 38 || k == 40) && next)
 		igtree_select(tree, next.parentNode);
-	else if (k == 37 && !open && parent.id.indexOf(tree.name + "_") == 0)
+	else if (k == 37 && !open && parent.id.indexOf(tree.name + "_") == 0 && !parent.getAttribute("igd"))
 		igtree_select(tree, parent);
 	else if (k == 37 && open || k == 39 && children && !open)
 		igtree_toggle(tree, node);
@@ -332,7 +332,7 @@ function igtree_key(tree, e)
 function igtree_dragEvent(tree, node, part, e)
 {
 	var type = e.type, data = e.dataTransfer;
-	var names = { dragstart: "DragStart", dragend: "DragEnd", dragenter: "DragEnter", dragover: "DragOver", dragleave: "DragLeave", drop: "Drop" };
+	var names = { dragstart: "DragStart", drag: "Drag", dragend: "DragEnd", dragenter: "DragEnter", dragover: "DragOver", dragleave: "DragLeave", drop: "Drop" };
 	var cancel = ig_fireEvent(tree.events[names[type]], [tree, node, data, { event: e, cancel: false }]);
 	if (type == "dragstart" && cancel)
 		e.preventDefault();
