@@ -224,6 +224,43 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheTagsAttributesBandsAndRowsHoldWhenADisplayLayoutBlockFollowsThem()
+		{
+			// As the page parser builds the grid: the tag's attributes, then the inner tags in order, <DisplayLayout> as a new layout.
+			Action<UltraWebGrid> block = g =>
+			{
+				UltraGridLayout layout = new UltraGridLayout();
+				layout.FrameStyle.BorderStyle = BorderStyle.Solid;
+				g.DisplayLayout = layout;
+			};
+			List<UltraWebGrid> grids = new List<UltraWebGrid>();
+			Page( CustomersAndOrders(), g =>
+			{
+				g.Width = Unit.Pixel( 420 );
+				g.CellPadding = 2;
+				g.Bands.Add( new UltraGridBand() );
+				g.Bands[0].Key = "People";
+				g.Bands[0].DataKeyField = "Id";
+				block( g );
+			}, grids ).Run();
+			UltraGridRow row = new UltraGridRow();
+			row.Cells.Add().Value = "pen";
+			Page( null, g =>
+			{
+				g.Rows.Add( row );
+				block( g );
+			}, grids ).Run();
+
+			UltraWebGrid grid = grids[0];
+			Assert.Equal( Unit.Pixel( 420 ), grid.Width );
+			Assert.Equal( BorderStyle.Solid, grid.BorderStyle );
+			Assert.Equal( 2, grid.CellPadding );
+			Assert.Equal( "People", grid.Bands[0].Key );
+			Assert.Equal( 1, grid.Rows[0].DataKey );
+			Assert.Same( row, grids[1].Rows[0] );
+		}
+
+		[Fact]
 		public void PagerComboStyleIsCopiedAndSurvivesAPostBack()
 		{
 			List<UltraWebGrid> grids = new List<UltraWebGrid>();

@@ -66,6 +66,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 			bands.Lo = this;
 		}
 
+		/// <summary>Takes from the layout that this one replaces what this one has none of: its settings, frame style, bands and rows.</summary>
+		internal void Adopt( UltraGridLayout replaced )
+		{
+			foreach ( string key in replaced.ViewState.Keys )
+				if ( ViewState[key] == null )
+					ViewState[key] = replaced.ViewState[key];
+			FrameStyle.MergeWith( replaced.FrameStyle );
+			if ( this.bands.Count == 0 )
+				setBands( replaced.bands );
+			if ( this.rows.Count == 0 )
+				this.rows = replaced.rows;
+		}
+
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public RowsCollection Rows
 		{

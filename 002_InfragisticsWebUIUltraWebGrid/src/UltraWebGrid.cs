@@ -428,9 +428,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return lo;
 			}
 			// Replacing the layout also rebuilds the style resolver, because the resolver is tied
-			// to one layout instance.
+			// to one layout instance. The new layout keeps what the page's markup put in the old one
+			// before it (the grid tag's attributes, earlier bands and rows) where it has none of it.
 			set
 			{
+				value.Adopt( lo );
 				lo = value;
 				lo.Grid = this;
 				resolver = new StyleResolver(lo);
