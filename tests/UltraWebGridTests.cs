@@ -146,7 +146,12 @@ namespace Tests
 			{
 				g.Bands.Add( new UltraGridBand() );
 				g.Bands[0].DataKeyField = "Id";
-				g.InitializeRow += ( s, e ) => initializedRows++;
+				g.InitializeRow += ( s, e ) =>
+				{
+					initializedRows++;
+					if ( e.Row.Band.Index == 0 )
+						e.Row.Cells.FromKey( "Name" ).Text = "many " + e.Row.Cells.FromKey( "Name" ).Value;
+				};
 				g.InitializeLayout += ( s, e ) =>
 				{
 					e.Layout.ViewType = ViewType.Flat;
@@ -157,7 +162,7 @@ namespace Tests
 			string html = Page( CustomersAndOrders(), setUp, grids ).Run();
 			Assert.Equal( 6, initializedRows );
 
-			Page( CustomersAndOrders(), setUp, grids ).Run( TestPage.PostBackOf( html ) );
+			html = Page( CustomersAndOrders(), setUp, grids ).Run( TestPage.PostBackOf( html ) );
 			UltraWebGrid grid = grids[1];
 			Assert.Equal( 6, initializedRows );
 			Assert.Equal( 2, grid.Bands.Count );
@@ -166,6 +171,9 @@ namespace Tests
 			Assert.Equal( ViewType.Flat, grid.DisplayLayout.ViewType );
 			Assert.Equal( Color.Gold, grid.DisplayLayout.RowStyleDefault.BackColor );
 			Assert.Equal( "Bob", grid.Rows[1].Cells.FromKey( "Name" ).Value );
+			Assert.Equal( "many Bob", grid.Rows[1].Cells.FromKey( "Name" ).Text );
+			Assert.Contains( ">many Bob<", html );
+			Assert.Equal( "5.5", grid.Rows[0].Rows[0].Cells.FromKey( "Total" ).Text );
 			Assert.Equal( 2, grid.Rows[1].DataKey );
 			Assert.Equal( 5.5m, grid.Rows[0].Rows[0].Cells.FromKey( "Total" ).Value );
 			Assert.Same( grid.Bands[1], grid.Rows[0].Rows[0].Band );

@@ -68,13 +68,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		public int Index { get { return this.parentCollection == null ? -1 : this.parentCollection.IndexOf( this ); } }
 
-		/// <summary>The row's state for the view state: its band, cell values, key, change and child rows.</summary>
+		/// <summary>The row's state for the view state: its band, cell values, key, change, child rows and the cells' set texts.</summary>
 		internal virtual object SaveViewState()
 		{
 			object[] values = new object[this.cells.Count];
+			string[] texts = new string[values.Length];
 			for ( int i = 0; i < values.Length; i++ )
+			{
 				values[i] = this.cells[i].Value;
-			return new object[] { Band == null ? 0 : Band.Index, values, DataKey, DataChanged, this.rows == null ? null : this.rows.SaveViewState(), Expanded };
+				texts[i] = this.cells[i].text;
+			}
+			return new object[] { Band == null ? 0 : Band.Index, values, DataKey, DataChanged, this.rows == null ? null : this.rows.SaveViewState(), Expanded, texts };
 		}
 
 		internal virtual void LoadViewState( object savedState, BandsCollection bands )
@@ -85,6 +89,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.band = bands[bandIndex];
 			foreach ( object value in (object[])state[1] )
 				this.cells.Add().Value = value;
+			string[] texts = (string[])state[6];
+			for ( int i = 0; i < texts.Length; i++ )
+				this.cells[i].Text = texts[i];
 			DataKey = state[2];
 			DataChanged = (DataChanged)state[3];
 			if ( state[4] != null )
@@ -130,7 +137,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	public class UltraGridCell
 	{
-		private string text;
+		internal string text;
 
 		internal UltraGridRow row;
 
