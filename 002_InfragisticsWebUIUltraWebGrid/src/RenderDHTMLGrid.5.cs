@@ -106,7 +106,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				"BeforeColumnSizeChangeHandler", "AfterColumnSizeChangeHandler", "BeforeColumnMoveHandler", "AfterColumnMoveHandler",
 				"BeforeXmlHttpRequest", "AfterXmlHttpResponseProcessed", "BeforeSortColumnHandler", "AfterSortColumnHandler", "CellClickHandler",
 				"RowSelectorClickHandler", "BeforeCellChangeHandler", "CellChangeHandler", "XmlVirtualScrollHandler", "KeyDownHandler", "KeyUpHandler",
-				"MouseDownHandler", "MouseUpHandler", "MouseOverHandler", "MouseOutHandler", "ColumnDragHandler" );
+				"MouseDownHandler", "MouseUpHandler", "MouseOverHandler", "MouseOutHandler", "ColumnDragHandler", "InitializeRowHandler" );
 			options.SetOptions( "edits", new { Editable = lo.ReadOnly == ReadOnly.NotSet }, "Editable" );
 			options.SetOptions( "editEvents", lo.ClientSideEvents, "BeforeEnterEditModeHandler", "AfterEnterEditModeHandler", "BeforeExitEditModeHandler",
 				"AfterExitEditModeHandler", "BeforeCellUpdateHandler", "AfterCellUpdateHandler", "BeforeRowInsertHandler", "AfterRowInsertHandler",

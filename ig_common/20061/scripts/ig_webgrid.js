@@ -17,7 +17,7 @@ function igtbl_initGrid(gn, options)
 	return g;
 }
 
-// Reads the rows that the grid shows (rows "<grid>_r_<level>", their child rows "<grid>_cr_<level>").
+// Reads the rows that the grid shows (rows "<grid>_r_<level>", their child rows "<grid>_cr_<level>"); a row read for the first time goes to InitializeRowHandler.
 function igtbl_addRows(g)
 {
 	var rows = g.Element.getElementsByTagName("tr");
@@ -26,9 +26,11 @@ function igtbl_addRows(g)
 		var tr = rows[i];
 		if (tr.id.indexOf(g.Id + "_r_") == 0)
 		{
-			var cr = document.getElementById(g.Id + "_cr_" + tr.getAttribute("level"));
+			var cr = document.getElementById(g.Id + "_cr_" + tr.getAttribute("level")), first = !g.Rows[tr.id];
 			g.Rows[tr.id] = {Id: tr.id, Element: tr, Level: tr.getAttribute("level"), Expanded: cr != null && cr.style.display != "none",
 				ChildRowsElement: cr};
+			if (first)
+				igtbl_fireEvent(g, "InitializeRowHandler", [g.Id, tr.id]);
 		}
 	}
 }
