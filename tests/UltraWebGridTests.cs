@@ -146,7 +146,12 @@ namespace Tests
 			{
 				g.Bands.Add( new UltraGridBand() );
 				g.Bands[0].DataKeyField = "Id";
-				g.InitializeRow += ( s, e ) => initializedRows++;
+				g.InitializeRow += ( s, e ) =>
+				{
+					initializedRows++;
+					if ( e.Row.Band.Index == 0 )
+						e.Row.Cells.FromKey( "Name" ).Text = "many " + e.Row.Cells.FromKey( "Name" ).Value;
+				};
 				g.InitializeLayout += ( s, e ) =>
 				{
 					e.Layout.ViewType = ViewType.Flat;
@@ -157,7 +162,7 @@ namespace Tests
 			string html = Page( CustomersAndOrders(), setUp, grids ).Run();
 			Assert.Equal( 6, initializedRows );
 
-			Page( CustomersAndOrders(), setUp, grids ).Run( TestPage.PostBackOf( html ) );
+			html = Page( CustomersAndOrders(), setUp, grids ).Run( TestPage.PostBackOf( html ) );
 			UltraWebGrid grid = grids[1];
 			Assert.Equal( 6, initializedRows );
 			Assert.Equal( 2, grid.Bands.Count );
@@ -166,6 +171,9 @@ namespace Tests
 			Assert.Equal( ViewType.Flat, grid.DisplayLayout.ViewType );
 			Assert.Equal( Color.Gold, grid.DisplayLayout.RowStyleDefault.BackColor );
 			Assert.Equal( "Bob", grid.Rows[1].Cells.FromKey( "Name" ).Value );
+			Assert.Equal( "many Bob", grid.Rows[1].Cells.FromKey( "Name" ).Text );
+			Assert.Contains( ">many Bob<", html );
+			Assert.Equal( "5.5", grid.Rows[0].Rows[0].Cells.FromKey( "Total" ).Text );
 			Assert.Equal( 2, grid.Rows[1].DataKey );
 			Assert.Equal( 5.5m, grid.Rows[0].Rows[0].Cells.FromKey( "Total" ).Value );
 			Assert.Same( grid.Bands[1], grid.Rows[0].Rows[0].Band );
@@ -221,6 +229,43 @@ namespace Tests
 			Assert.Equal( Unit.Pixel( 300 ), grid.DisplayLayout.FrameStyle.Width );
 			Assert.True( grid.DisplayLayout.FrameStyle.Font.Bold );
 			Assert.Equal( "/img/blank.gif", blank );
+		}
+
+		[Fact]
+		public void TheTagsAttributesBandsAndRowsHoldWhenADisplayLayoutBlockFollowsThem()
+		{
+			// As the page parser builds the grid: the tag's attributes, then the inner tags in order, <DisplayLayout> as a new layout.
+			Action<UltraWebGrid> block = g =>
+			{
+				UltraGridLayout layout = new UltraGridLayout();
+				layout.FrameStyle.BorderStyle = BorderStyle.Solid;
+				g.DisplayLayout = layout;
+			};
+			List<UltraWebGrid> grids = new List<UltraWebGrid>();
+			Page( CustomersAndOrders(), g =>
+			{
+				g.Width = Unit.Pixel( 420 );
+				g.CellPadding = 2;
+				g.Bands.Add( new UltraGridBand() );
+				g.Bands[0].Key = "People";
+				g.Bands[0].DataKeyField = "Id";
+				block( g );
+			}, grids ).Run();
+			UltraGridRow row = new UltraGridRow();
+			row.Cells.Add().Value = "pen";
+			Page( null, g =>
+			{
+				g.Rows.Add( row );
+				block( g );
+			}, grids ).Run();
+
+			UltraWebGrid grid = grids[0];
+			Assert.Equal( Unit.Pixel( 420 ), grid.Width );
+			Assert.Equal( BorderStyle.Solid, grid.BorderStyle );
+			Assert.Equal( 2, grid.CellPadding );
+			Assert.Equal( "People", grid.Bands[0].Key );
+			Assert.Equal( 1, grid.Rows[0].DataKey );
+			Assert.Same( row, grids[1].Rows[0] );
 		}
 
 		[Fact]
