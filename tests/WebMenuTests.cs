@@ -22,7 +22,7 @@ namespace Tests
 	{
 		static WebMenuTests()
 		{
-			LicenseGrant.For( typeof( UltraWebMenu ) );
+			LicenseGrant.For( typeof( UltraWebMenu ), typeof( UltraWebTree ) );
 		}
 
 		/// <summary>A down-level menu: File (New, a separator, Open (Recent)) and Help, which leads to help.aspx.</summary>
@@ -138,6 +138,51 @@ namespace Tests
 			new TestPage( build ).Run( TestPage.PostBackOf( html ) );
 			Assert.True( kept.Items[0].Items[0].Checked );
 			Assert.Empty( log );
+		}
+
+		[Fact]
+		public void TreeAndMenuSettingsMadeOnTheFirstRequestSurviveThePostBacks()
+		{
+			UltraWebTree tree = null;
+			UltraWebMenu menu = null;
+			Action<TestPage> build = p =>
+			{
+				tree = WebTreeTests.Tree();
+				tree.Nodes[0].Expanded = true;
+				menu = Menu();
+				Host( p );
+				p.Form1.Controls.Add( tree );
+				p.Form1.Controls.Add( menu );
+				p.Load += ( s, e ) =>
+				{
+					if ( p.IsPostBack )
+						return;
+					tree.SetStylePresets( WebTreeStylePresets.ClassicTree, true );
+					tree.CheckBoxes = true;
+					tree.AllowDrag = true;
+					tree.NodeStyle.BackColor = Color.Red;
+					tree.BackColor = Color.Yellow;
+					tree.Levels.Add( new Level { LevelNumber = 1 } );
+					tree.Levels[0].LevelStyle.ForeColor = Color.Green;
+					menu.SetStylePresets( WebMenuStylePresets.WinXPBlue, true );
+					menu.WebMenuTarget = WebMenuTarget.VerticalMenu;
+					menu.ItemPaddingTop = 5;
+					menu.BackColor = Color.Yellow;
+					menu.Levels.Add( new Level() );
+					menu.Levels[0].LevelStyle.ForeColor = Color.Green;
+				};
+			};
+			string html = new TestPage( build ).Run();
+			// The second postback finds them too: what the first loaded is saved again.
+			html = new TestPage( build ).Run( TestPage.PostBackOf( html ) );
+			html = new TestPage( build ).Run( TestPage.PostBackOf( html ) );
+			Assert.Contains( "<div id=\"T_tree\" style=\"background-color:Yellow;cursor:default;\">", html );
+			Assert.Contains( "<div style=\"padding-left:16px\"><div><input type=\"checkbox\" onclick=\"javascript:__doPostBack('tree','T_1_1:Checked')\" />"
+				+ "<a href=\"javascript:__doPostBack('tree','T_1_1:Clicked')\" style=\"background-color:Red;color:Green;font-family:Tahoma;font-size:8pt;\">Apple</a></div>", html );
+			Assert.True( tree.AllowDrag );
+			Assert.Contains( "<table id=\"M_menu\" cellspacing=\"1\" cellpadding=\"5\" border=\"0\" style=\"background-color:Yellow;cursor:default;\">\r\n"
+				+ "<tr><td nowrap=\"nowrap\"><a id=\"menuM_1\" style=\"background-color:White;color:Green;font-family:Tahoma;font-size:8pt;\">File</a></td></tr>", html );
+			Assert.Equal( WebMenuStyle.XPClient, menu.WebMenuStyle );
 		}
 
 		[Fact]

@@ -15,7 +15,7 @@ namespace Tests
 		}
 
 		/// <summary>A down-level tree: Fruit (Apple, Pear) and Vegetables (Leek).</summary>
-		private static UltraWebTree Tree()
+		internal static UltraWebTree Tree()
 		{
 			UltraWebTree tree = new UltraWebTree();
 			tree.ID = "tree";

@@ -13,20 +13,20 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public MenuProps MenuProps = new MenuProps();
 		public MenuClientSideEvents MenuClientSideEvents = new MenuClientSideEvents();
 		public ExpandEffects ExpandEffects = new ExpandEffects();
-		public Infragistics.WebUI.Misc.TextAlignment TopAlignment = Infragistics.WebUI.Misc.TextAlignment.Left;
-		public string SeparatorClass;
-		public string ScrollImageTop;
-		public string ScrollImageTopDisabled;
-		public string ScrollImageBottom;
-		public string ScrollImageBottomDisabled;
-		public string SubMenuImage;
-		public string CheckedImage;
-		public string UncheckedImage;
-		public bool MergeStyles = true;
-		public int ItemPaddingTop = 2;
-		public int ItemSpacingTop = 1;
-		public int ItemPaddingSubMenus = 2;
-		public int ItemSpacingSubMenus;
+		public Infragistics.WebUI.Misc.TextAlignment TopAlignment { get { return Get(viewState, "TopAlignment", Infragistics.WebUI.Misc.TextAlignment.Left); } set { viewState["TopAlignment"] = value; } }
+		public string SeparatorClass { get { return Get<string>(viewState, "SeparatorClass", null); } set { viewState["SeparatorClass"] = value; } }
+		public string ScrollImageTop { get { return Get<string>(viewState, "ScrollImageTop", null); } set { viewState["ScrollImageTop"] = value; } }
+		public string ScrollImageTopDisabled { get { return Get<string>(viewState, "ScrollImageTopDisabled", null); } set { viewState["ScrollImageTopDisabled"] = value; } }
+		public string ScrollImageBottom { get { return Get<string>(viewState, "ScrollImageBottom", null); } set { viewState["ScrollImageBottom"] = value; } }
+		public string ScrollImageBottomDisabled { get { return Get<string>(viewState, "ScrollImageBottomDisabled", null); } set { viewState["ScrollImageBottomDisabled"] = value; } }
+		public string SubMenuImage { get { return Get<string>(viewState, "SubMenuImage", null); } set { viewState["SubMenuImage"] = value; } }
+		public string CheckedImage { get { return Get<string>(viewState, "CheckedImage", null); } set { viewState["CheckedImage"] = value; } }
+		public string UncheckedImage { get { return Get<string>(viewState, "UncheckedImage", null); } set { viewState["UncheckedImage"] = value; } }
+		public bool MergeStyles { get { return Get(viewState, "MergeStyles", true); } set { viewState["MergeStyles"] = value; } }
+		public int ItemPaddingTop { get { return Get(viewState, "ItemPaddingTop", 2); } set { viewState["ItemPaddingTop"] = value; } }
+		public int ItemSpacingTop { get { return Get(viewState, "ItemSpacingTop", 1); } set { viewState["ItemSpacingTop"] = value; } }
+		public int ItemPaddingSubMenus { get { return Get(viewState, "ItemPaddingSubMenus", 2); } set { viewState["ItemPaddingSubMenus"] = value; } }
+		public int ItemSpacingSubMenus { get { return Get(viewState, "ItemSpacingSubMenus", 0); } set { viewState["ItemSpacingSubMenus"] = value; } }
 		public bool FireMenuItemClickedEvent;
 		public bool FireMenuItemCheckedEvent;
 
@@ -38,46 +38,41 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			MenuProps.DisabledStyle.ForeColor = System.Drawing.Color.Gray;
 		}
 
-		/// <summary>The menu's items and client-side events as view state.</summary>
+		/// <summary>The menu's items as view state.</summary>
 		private object SaveMenuState()
 		{
-			object[] items = new object[Items.Count];
-			for (int i = 0; i < items.Length; i++)
-			{
-				items[i] = Items[i].SaveState();
-			}
-			return new object[] { items, ((IStateManager)MenuClientSideEvents).SaveViewState() };
+			return States(Items, item => ((Item)item).SaveState());
 		}
 
 		private void LoadMenuState(object state)
 		{
-			object[] s = (object[])state;
 			Items.Clear();
-			foreach (object item in (object[])s[0])
+			foreach (object item in (object[])state)
 			{
 				Items.Add(Item.FromState(item));
 			}
-			((IStateManager)MenuClientSideEvents).LoadViewState(s[1]);
 		}
 	}
 
 	/// <summary>The settings that the tree and the menu share: the menu's kind.</summary>
 	public partial class ProjectProps
 	{
-		public ComponentTarget ComponentTarget = ComponentTarget.HorizontalMenu;
+		public ComponentTarget ComponentTarget { get { return RenderProps.Get(viewState, "ComponentTarget", ComponentTarget.HorizontalMenu); } set { viewState["ComponentTarget"] = value; } }
 	}
 
 	/// <summary>The menu's own settings: its look, its item styles and its script files.</summary>
 	public class MenuProps
 	{
-		public WebMenuStyle WebMenuStyle = WebMenuStyle.WebStandard;
-		public bool hideDropDowns = true;
-		public bool leftHandDisplay;
-		public bool borderCollapse;
-		public string XpSpacerImage = "ig_menuXPSpacer1.gif";
-		public Unit XpSpacerWidth = Unit.Pixel(25);
-		public string topSelectedClass;
-		public string JavaScriptFileName = UltraWebMenu.JavaScriptFileNameDefault;
+		/// <summary>The settings below, kept through the menu's view state.</summary>
+		internal StateBag viewState = new StateBag();
+		public WebMenuStyle WebMenuStyle { get { return RenderProps.Get(viewState, "WebMenuStyle", WebMenuStyle.WebStandard); } set { viewState["WebMenuStyle"] = value; } }
+		public bool hideDropDowns { get { return RenderProps.Get(viewState, "hideDropDowns", true); } set { viewState["hideDropDowns"] = value; } }
+		public bool leftHandDisplay { get { return RenderProps.Get(viewState, "leftHandDisplay", false); } set { viewState["leftHandDisplay"] = value; } }
+		public bool borderCollapse { get { return RenderProps.Get(viewState, "borderCollapse", false); } set { viewState["borderCollapse"] = value; } }
+		public string XpSpacerImage { get { return RenderProps.Get(viewState, "XpSpacerImage", "ig_menuXPSpacer1.gif"); } set { viewState["XpSpacerImage"] = value; } }
+		public Unit XpSpacerWidth { get { return RenderProps.Get(viewState, "XpSpacerWidth", Unit.Pixel(25)); } set { viewState["XpSpacerWidth"] = value; } }
+		public string topSelectedClass { get { return RenderProps.Get<string>(viewState, "topSelectedClass", null); } set { viewState["topSelectedClass"] = value; } }
+		public string JavaScriptFileName { get { return RenderProps.Get(viewState, "JavaScriptFileName", UltraWebMenu.JavaScriptFileNameDefault); } set { viewState["JavaScriptFileName"] = value; } }
 		/// <summary>The file that the down-level menu writes its items' arrays into.</summary>
 		public string javaArraysFileName;
 		public Infragistics.WebUI.Shared.Style TopLevelParentItemStyle = new Infragistics.WebUI.Shared.Style();
@@ -90,6 +85,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public Infragistics.WebUI.Shared.Style IslandStyle = new Infragistics.WebUI.Shared.Style();
 		public Infragistics.WebUI.Shared.Style ItemStyle = new Infragistics.WebUI.Shared.Style();
 		public Infragistics.WebUI.Shared.Style HoverItemStyle = new Infragistics.WebUI.Shared.Style();
+
+		/// <summary>The item styles.</summary>
+		internal Infragistics.WebUI.Shared.Style[] ItemStyles()
+		{
+			return new[] { ItemStyle, HoverItemStyle, TopSelectedStyle, IslandStyle, SeparatorStyle, DisabledStyle, TopLevelParentItemStyle, TopLevelLeafItemStyle, ParentItemStyle, LeafItemStyle };
+		}
 	}
 
 	/// <summary>How the menu's sub-menus open in the browser.</summary>

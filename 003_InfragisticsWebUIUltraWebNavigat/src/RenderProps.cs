@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Web.UI;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.WebControls;
@@ -15,6 +17,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		internal Node scrollNode;
 		internal bool enableViewState = true;
 		private bool isTrackingViewState;
+		/// <summary>The settings below; those made since tracking began go into the view state.</summary>
+		private StateBag viewState = new StateBag();
 
 		public Nodes Nodes = new Nodes();
 		public Levels Levels = new Levels();
@@ -33,45 +37,45 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public bool Enabled = true;
 		public bool Visible = true;
 
-		public string TargetUrl;
-		public string TargetFrame;
-		public string ImageDirectory;
-		public string ExpandImage;
-		public string CollapseImage;
-		public string LeafNodeImageUrl;
-		public string ParentNodeImageUrl;
-		public string RootNodeImageUrl;
-		public string DefaultImage;
-		public string CssClass;
-		public string DisabledClass;
-		public string DefaultItemClass;
-		public string DefaultIslandClass;
-		public string NodeEditClass;
-		public string HiliteClass;
-		public string HoverClass;
-		public string LoadOnDemandPrompt = "<b>Loading...</b>";
-		public string JavaScriptFileNameCommon = "/ig_common/20061/scripts/ig_shared.js";
-		public LoadOnDemand LoadOnDemand = LoadOnDemand.NotSet;
-		public WebTreeTarget WebTreeTarget = WebTreeTarget.HierarchicalTree;
-		public ExpandAnimation ExpandAnimation = ExpandAnimation.Decelerate;
+		public string TargetUrl { get { return Get<string>(viewState, "TargetUrl", null); } set { viewState["TargetUrl"] = value; } }
+		public string TargetFrame { get { return Get<string>(viewState, "TargetFrame", null); } set { viewState["TargetFrame"] = value; } }
+		public string ImageDirectory { get { return Get<string>(viewState, "ImageDirectory", null); } set { viewState["ImageDirectory"] = value; } }
+		public string ExpandImage { get { return Get<string>(viewState, "ExpandImage", null); } set { viewState["ExpandImage"] = value; } }
+		public string CollapseImage { get { return Get<string>(viewState, "CollapseImage", null); } set { viewState["CollapseImage"] = value; } }
+		public string LeafNodeImageUrl { get { return Get<string>(viewState, "LeafNodeImageUrl", null); } set { viewState["LeafNodeImageUrl"] = value; } }
+		public string ParentNodeImageUrl { get { return Get<string>(viewState, "ParentNodeImageUrl", null); } set { viewState["ParentNodeImageUrl"] = value; } }
+		public string RootNodeImageUrl { get { return Get<string>(viewState, "RootNodeImageUrl", null); } set { viewState["RootNodeImageUrl"] = value; } }
+		public string DefaultImage { get { return Get<string>(viewState, "DefaultImage", null); } set { viewState["DefaultImage"] = value; } }
+		public string CssClass { get { return Get<string>(viewState, "CssClass", null); } set { viewState["CssClass"] = value; } }
+		public string DisabledClass { get { return Get<string>(viewState, "DisabledClass", null); } set { viewState["DisabledClass"] = value; } }
+		public string DefaultItemClass { get { return Get<string>(viewState, "DefaultItemClass", null); } set { viewState["DefaultItemClass"] = value; } }
+		public string DefaultIslandClass { get { return Get<string>(viewState, "DefaultIslandClass", null); } set { viewState["DefaultIslandClass"] = value; } }
+		public string NodeEditClass { get { return Get<string>(viewState, "NodeEditClass", null); } set { viewState["NodeEditClass"] = value; } }
+		public string HiliteClass { get { return Get<string>(viewState, "HiliteClass", null); } set { viewState["HiliteClass"] = value; } }
+		public string HoverClass { get { return Get<string>(viewState, "HoverClass", null); } set { viewState["HoverClass"] = value; } }
+		public string LoadOnDemandPrompt { get { return Get(viewState, "LoadOnDemandPrompt", "<b>Loading...</b>"); } set { viewState["LoadOnDemandPrompt"] = value; } }
+		public string JavaScriptFileNameCommon { get { return Get(viewState, "JavaScriptFileNameCommon", "/ig_common/20061/scripts/ig_shared.js"); } set { viewState["JavaScriptFileNameCommon"] = value; } }
+		public LoadOnDemand LoadOnDemand { get { return Get(viewState, "LoadOnDemand", LoadOnDemand.NotSet); } set { viewState["LoadOnDemand"] = value; } }
+		public WebTreeTarget WebTreeTarget { get { return Get(viewState, "WebTreeTarget", WebTreeTarget.HierarchicalTree); } set { viewState["WebTreeTarget"] = value; } }
+		public ExpandAnimation ExpandAnimation { get { return Get(viewState, "ExpandAnimation", ExpandAnimation.Decelerate); } set { viewState["ExpandAnimation"] = value; } }
 		public Margin NodeMargins = new Margin();
 		public Padding NodePaddings = new Padding();
-		public int ScrollTop;
-		public int MaxDataBindDepth = -1;
-		public int InitialExpandDepth;
-		public int Indentation = 20;
-		public bool Section508Compliant;
-		public bool CompactRendering = true;
-		public bool SingleBranchExpand;
-		public bool CheckBoxes;
-		public bool Expandable = true;
-		public bool ExpandOnClick;
-		public bool ExpandImagesVisible = true;
-		public bool Editable;
-		public bool Selectable = true;
-		public bool AutoPostBack;
-		public bool RenderAnchors;
-		public bool DataKeyOnClient;
+		public int ScrollTop { get { return Get(viewState, "ScrollTop", 0); } set { viewState["ScrollTop"] = value; } }
+		public int MaxDataBindDepth { get { return Get(viewState, "MaxDataBindDepth", -1); } set { viewState["MaxDataBindDepth"] = value; } }
+		public int InitialExpandDepth { get { return Get(viewState, "InitialExpandDepth", 0); } set { viewState["InitialExpandDepth"] = value; } }
+		public int Indentation { get { return Get(viewState, "Indentation", 20); } set { viewState["Indentation"] = value; } }
+		public bool Section508Compliant { get { return Get(viewState, "Section508Compliant", false); } set { viewState["Section508Compliant"] = value; } }
+		public bool CompactRendering { get { return Get(viewState, "CompactRendering", true); } set { viewState["CompactRendering"] = value; } }
+		public bool SingleBranchExpand { get { return Get(viewState, "SingleBranchExpand", false); } set { viewState["SingleBranchExpand"] = value; } }
+		public bool CheckBoxes { get { return Get(viewState, "CheckBoxes", false); } set { viewState["CheckBoxes"] = value; } }
+		public bool Expandable { get { return Get(viewState, "Expandable", true); } set { viewState["Expandable"] = value; } }
+		public bool ExpandOnClick { get { return Get(viewState, "ExpandOnClick", false); } set { viewState["ExpandOnClick"] = value; } }
+		public bool ExpandImagesVisible { get { return Get(viewState, "ExpandImagesVisible", true); } set { viewState["ExpandImagesVisible"] = value; } }
+		public bool Editable { get { return Get(viewState, "Editable", false); } set { viewState["Editable"] = value; } }
+		public bool Selectable { get { return Get(viewState, "Selectable", true); } set { viewState["Selectable"] = value; } }
+		public bool AutoPostBack { get { return Get(viewState, "AutoPostBack", false); } set { viewState["AutoPostBack"] = value; } }
+		public bool RenderAnchors { get { return Get(viewState, "RenderAnchors", false); } set { viewState["RenderAnchors"] = value; } }
+		public bool DataKeyOnClient { get { return Get(viewState, "DataKeyOnClient", false); } set { viewState["DataKeyOnClient"] = value; } }
 
 		public bool FireNodeDroppedEvent;
 		public bool FireNodeChangedEvent;
@@ -103,6 +107,34 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			TreeProps.DisabledStyle.ForeColor = System.Drawing.Color.Gray;
 		}
 
+		/// <summary>The setting kept in the view state, or its default when it was never set.</summary>
+		internal static T Get<T>(StateBag viewState, string key, T defaultValue)
+		{
+			object o = viewState[key];
+			return o == null ? defaultValue : (T)o;
+		}
+
+		/// <summary>The view state of each entry of the list, as save makes it.</summary>
+		internal static object[] States(IList list, Func<object, object> save)
+		{
+			object[] states = new object[list.Count];
+			for (int i = 0; i < states.Length; i++)
+			{
+				states[i] = save(list[i]);
+			}
+			return states;
+		}
+
+		/// <summary>What keeps its own view state: the tree's, the shared and the menu's settings, the control's style, the node spacing, the client-side events and the node and item styles.</summary>
+		private IStateManager[] Parts()
+		{
+			List<IStateManager> parts = new List<IStateManager> { viewState, TreeProps.viewState, projectProps.viewState, MenuProps.viewState, Style, NodeMargins, NodePaddings,
+				TreeClientSideEvents, MenuClientSideEvents };
+			parts.AddRange(TreeProps.NodeStyles());
+			parts.AddRange(MenuProps.ItemStyles());
+			return parts.ToArray();
+		}
+
 		bool IStateManager.IsTrackingViewState
 		{
 			get { return isTrackingViewState; }
@@ -111,19 +143,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		void IStateManager.TrackViewState()
 		{
 			isTrackingViewState = true;
-			((IStateManager)TreeClientSideEvents).TrackViewState();
-			((IStateManager)MenuClientSideEvents).TrackViewState();
+			foreach (IStateManager part in Parts())
+			{
+				part.TrackViewState();
+			}
 		}
 
-		/// <summary>The nodes and the client-side events, then the menu's.</summary>
+		/// <summary>The nodes, the parts' settings made since tracking began, the levels, then the menu's items.</summary>
 		object IStateManager.SaveViewState()
 		{
-			object[] nodes = new object[Nodes.Count];
-			for (int i = 0; i < nodes.Length; i++)
-			{
-				nodes[i] = Nodes[i].SaveState();
-			}
-			return new object[] { nodes, ((IStateManager)TreeClientSideEvents).SaveViewState(), SaveMenuState() };
+			return new object[] { States(Nodes, node => ((Node)node).SaveState()), States(Parts(), part => ((IStateManager)part).SaveViewState()),
+				States(Levels, level => ((Level)level).SaveState()), SaveMenuState() };
 		}
 
 		void IStateManager.LoadViewState(object state)
@@ -134,18 +164,30 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				Nodes.Add(Node.FromState(node));
 			}
-			((IStateManager)TreeClientSideEvents).LoadViewState(s[1]);
-			LoadMenuState(s[2]);
+			IStateManager[] parts = Parts();
+			object[] partStates = (object[])s[1];
+			for (int i = 0; i < parts.Length; i++)
+			{
+				parts[i].LoadViewState(partStates[i]);
+			}
+			Levels.Clear();
+			foreach (object level in (object[])s[2])
+			{
+				Levels.Add(Level.FromState(level));
+			}
+			LoadMenuState(s[3]);
 		}
 	}
 
 	/// <summary>The tree's own settings: drag and drop, the script file and the node styles.</summary>
 	public class TreeProps
 	{
-		public bool AllowDrag;
-		public bool AllowDrop;
-		public string DefaultSelectedImage;
-		public string JavaScriptFileName = UltraWebTree.JavaScriptFileNameDefault;
+		/// <summary>The settings below, kept through the tree's view state.</summary>
+		internal StateBag viewState = new StateBag();
+		public bool AllowDrag { get { return RenderProps.Get(viewState, "AllowDrag", false); } set { viewState["AllowDrag"] = value; } }
+		public bool AllowDrop { get { return RenderProps.Get(viewState, "AllowDrop", false); } set { viewState["AllowDrop"] = value; } }
+		public string DefaultSelectedImage { get { return RenderProps.Get<string>(viewState, "DefaultSelectedImage", null); } set { viewState["DefaultSelectedImage"] = value; } }
+		public string JavaScriptFileName { get { return RenderProps.Get(viewState, "JavaScriptFileName", UltraWebTree.JavaScriptFileNameDefault); } set { viewState["JavaScriptFileName"] = value; } }
 		public Infragistics.WebUI.Shared.Style NodeEditStyle = new Infragistics.WebUI.Shared.Style();
 		public Infragistics.WebUI.Shared.Style DisabledStyle = new Infragistics.WebUI.Shared.Style();
 		public Infragistics.WebUI.Shared.Style IslandStyle = new Infragistics.WebUI.Shared.Style();
@@ -155,12 +197,20 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public Infragistics.WebUI.Shared.Style LeafNodeStyle = new Infragistics.WebUI.Shared.Style();
 		public Infragistics.WebUI.Shared.Style HoverNodeStyle = new Infragistics.WebUI.Shared.Style();
 		public Infragistics.WebUI.Shared.Style SelectedNodeStyle = new Infragistics.WebUI.Shared.Style();
+
+		/// <summary>The node styles.</summary>
+		internal Infragistics.WebUI.Shared.Style[] NodeStyles()
+		{
+			return new[] { NodeEditStyle, DisabledStyle, IslandStyle, NodeStyle, RootNodeStyle, ParentNodeStyle, LeafNodeStyle, HoverNodeStyle, SelectedNodeStyle };
+		}
 	}
 
 	/// <summary>The settings that the tree and the menu share.</summary>
 	public partial class ProjectProps
 	{
-		public BrowserTarget BrowserTarget = BrowserTarget.Auto;
+		/// <summary>The shared settings, kept through the tree's or the menu's view state.</summary>
+		internal StateBag viewState = new StateBag();
+		public BrowserTarget BrowserTarget { get { return RenderProps.Get(viewState, "BrowserTarget", BrowserTarget.Auto); } set { viewState["BrowserTarget"] = value; } }
 	}
 
 	/// <summary>The named CSS classes that the page gets for the tree.</summary>
@@ -191,11 +241,26 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <summary>The DataRelation or collection property that gives the next level when the tree is bound.</summary>
 		public string RelationName { get; set; }
 
-		/// <summary>The style of the nodes at this depth.</summary>
+		/// <summary>The style of the nodes at this depth; it tracks its view state from the start, so that SaveState keeps all of it.</summary>
 		[PersistenceMode(PersistenceMode.InnerProperty)]
 		public Infragistics.WebUI.Shared.Style LevelStyle
 		{
-			get { return levelStyle ?? (levelStyle = new Infragistics.WebUI.Shared.Style()); }
+			get { return levelStyle ?? (levelStyle = new Infragistics.WebUI.Shared.Style(true)); }
+		}
+
+		/// <summary>The level's settings and style as view state.</summary>
+		internal object SaveState()
+		{
+			return new object[] { LevelNumber, ColumnName, DataKeyField, RelationName, ((IStateManager)LevelStyle).SaveViewState() };
+		}
+
+		/// <summary>A level made from the view state that SaveState wrote.</summary>
+		internal static Level FromState(object state)
+		{
+			object[] s = (object[])state;
+			Level level = new Level { LevelNumber = (int)s[0], ColumnName = (string)s[1], DataKeyField = (string)s[2], RelationName = (string)s[3] };
+			((IStateManager)level.LevelStyle).LoadViewState(s[4]);
+			return level;
 		}
 	}
 

@@ -474,6 +474,8 @@ namespace Infragistics.WebUI.Shared
 		// to load the added members too.
 		void IStateManager.LoadViewState( object state )
 		{
+			// Mono's CopyFrom and MergeWith take the font only from a style whose Font was made, so it is made for the loaded one.
+			_ = Font;
 			Pair pair = state as Pair;
 			if ( pair == null || !( pair.Second is object[] ) )
 			{

@@ -9,9 +9,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		/// <summary>Clears the node styles and puts back the default images and indentation.</summary>
 		internal static void ResetTreeStyles(RenderProps rp)
 		{
-			TreeProps props = rp.TreeProps;
-			foreach (Infragistics.WebUI.Shared.Style style in new[] { props.NodeEditStyle, props.DisabledStyle, props.IslandStyle, props.NodeStyle,
-				props.RootNodeStyle, props.ParentNodeStyle, props.LeafNodeStyle, props.HoverNodeStyle, props.SelectedNodeStyle })
+			foreach (Infragistics.WebUI.Shared.Style style in rp.TreeProps.NodeStyles())
 			{
 				style.Reset();
 			}
@@ -68,8 +66,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		internal static void ResetMenuStyles(RenderProps rp)
 		{
 			MenuProps m = rp.MenuProps;
-			foreach (Infragistics.WebUI.Shared.Style style in new[] { m.ItemStyle, m.HoverItemStyle, m.TopSelectedStyle, m.IslandStyle, m.SeparatorStyle,
-				m.DisabledStyle, m.TopLevelParentItemStyle, m.TopLevelLeafItemStyle, m.ParentItemStyle, m.LeafItemStyle })
+			foreach (Infragistics.WebUI.Shared.Style style in m.ItemStyles())
 			{
 				style.Reset();
 			}
