@@ -160,6 +160,7 @@ namespace Tests
 					tree.SetStylePresets( WebTreeStylePresets.ClassicTree, true );
 					tree.CheckBoxes = true;
 					tree.AllowDrag = true;
+					tree.AutoPostBackFlags.NodeChanged = true;
 					tree.NodeStyle.BackColor = Color.Red;
 					tree.BackColor = Color.Yellow;
 					tree.Levels.Add( new Level { LevelNumber = 1 } );
@@ -167,6 +168,7 @@ namespace Tests
 					menu.SetStylePresets( WebMenuStylePresets.WinXPBlue, true );
 					menu.WebMenuTarget = WebMenuTarget.VerticalMenu;
 					menu.ItemPaddingTop = 5;
+					menu.ExpandEffects.Delay = 300;
 					menu.BackColor = Color.Yellow;
 					menu.Levels.Add( new Level() );
 					menu.Levels[0].LevelStyle.ForeColor = Color.Green;
@@ -180,9 +182,11 @@ namespace Tests
 			Assert.Contains( "<div style=\"padding-left:16px\"><div><input type=\"checkbox\" onclick=\"javascript:__doPostBack('tree','T_1_1:Checked')\" />"
 				+ "<a href=\"javascript:__doPostBack('tree','T_1_1:Clicked')\" style=\"background-color:Red;color:Green;font-family:Tahoma;font-size:8pt;\">Apple</a></div>", html );
 			Assert.True( tree.AllowDrag );
+			Assert.True( tree.AutoPostBackFlags.NodeChanged );
 			Assert.Contains( "<table id=\"M_menu\" cellspacing=\"1\" cellpadding=\"5\" border=\"0\" style=\"background-color:Yellow;cursor:default;\">\r\n"
 				+ "<tr><td nowrap=\"nowrap\"><a id=\"menuM_1\" style=\"background-color:White;color:Green;font-family:Tahoma;font-size:8pt;\">File</a></td></tr>", html );
 			Assert.Equal( WebMenuStyle.XPClient, menu.WebMenuStyle );
+			Assert.Equal( 300, menu.ExpandEffects.Delay );
 		}
 
 		[Fact]

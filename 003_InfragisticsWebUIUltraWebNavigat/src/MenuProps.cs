@@ -38,19 +38,21 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			MenuProps.DisabledStyle.ForeColor = System.Drawing.Color.Gray;
 		}
 
-		/// <summary>The menu's items as view state.</summary>
+		/// <summary>The menu's items and its sub-menus' delay as view state.</summary>
 		private object SaveMenuState()
 		{
-			return States(Items, item => ((Item)item).SaveState());
+			return new object[] { States(Items, item => ((Item)item).SaveState()), ExpandEffects.Delay };
 		}
 
 		private void LoadMenuState(object state)
 		{
+			object[] s = (object[])state;
 			Items.Clear();
-			foreach (object item in (object[])state)
+			foreach (object item in (object[])s[0])
 			{
 				Items.Add(Item.FromState(item));
 			}
+			ExpandEffects.Delay = (int)s[1];
 		}
 	}
 

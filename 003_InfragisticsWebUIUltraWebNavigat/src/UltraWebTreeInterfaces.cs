@@ -1227,10 +1227,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			base.TrackViewState();
 			((IStateManager)rp).TrackViewState();
+			((IStateManager)AutoPostBackFlags).TrackViewState();
 		}
 
 		protected override object SaveViewState()
 		{
+			this.ViewState["AutoPostBackFlags"] = ((IStateManager)AutoPostBackFlags).SaveViewState();
 			// The selected node is stored by its id string, not as an object. LoadViewState
 			// resolves that id back to a node after the nodes are restored.
 			if (SelectedNode != null)
@@ -1274,6 +1276,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// render properties.
 			rp.Nodes.setControl(this);
 			dataBinding.rp = rp;
+			((IStateManager)AutoPostBackFlags).LoadViewState(this.ViewState["AutoPostBackFlags"]);
 			object selected = this.ViewState["SelectedNode"];
 			if (selected != null)
 			{
