@@ -59,7 +59,8 @@ namespace Tests
 			Assert.Contains( "\"AfterRowExpandedHandler\":\"expanded\"", init.Value );
 			Assert.All( new[] { "BeforeSortColumnHandler", "AfterSortColumnHandler", "CellClickHandler", "RowSelectorClickHandler", "BeforeCellChangeHandler",
 				"CellChangeHandler", "XmlVirtualScrollHandler", "KeyDownHandler", "KeyUpHandler", "EditKeyDownHandler", "EditKeyUpHandler", "MouseDownHandler",
-				"MouseUpHandler", "MouseOverHandler", "MouseOutHandler", "ColumnDragHandler", "InitializeRowHandler" }, name => Assert.Contains( "\"" + name + "\":", init.Value ) );
+				"MouseUpHandler", "MouseOverHandler", "MouseOutHandler", "ColumnDragHandler", "InitializeRowHandler", "BeforeRowUpdateHandler", "AfterRowUpdateHandler" },
+				name => Assert.Contains( "\"" + name + "\":", init.Value ) );
 			Assert.Contains( "\"UniqueID\":\"G\"", init.Value );
 		}
 

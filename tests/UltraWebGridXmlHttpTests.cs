@@ -137,6 +137,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnUpdateRowRequestRaisesAddRowAloneForAnAddedRowAndUpdateCellAndUpdateRowForAnEditedOne()
+		{
+			List<string> log = new List<string>();
+			Action<TestPage> build = Build( log, g =>
+			{
+				g.DisplayLayout.RowsRange = 5;
+				g.AddRow += ( s, e ) => log.Add( "add " + e.Row.Index + " " + e.Row.Cells[1].Value );
+				g.UpdateRow += ( s, e ) => log.Add( "row " + ( (UltraGridRow)e.Data ).Cells[1].Value + ">" + e.Row.Cells[1].Value );
+			} );
+			Assert.Contains( "\"Keys\":\"Id\\u0002Name\\u0001CustomerId\\u0002Total\"", new TestPage( build ).Run() );
+
+			Request( build, "UpdateRow", "1\x02" + "0\x02" + "12\x02\x02" + "0\x04" + "AddNewRow\x06\x02\x04" + "CellValues\x06" + "Id\x05" + "0\x05\x03" + "Name\x05" + "1\x05" + "Neo" );
+			Assert.Equal( new[] { "UpdateRow 0 -1", "add 12 Neo", "grid" }, log );
+
+			log.Clear();
+			Request( build, "UpdateRow", "0\x02" + "0\x02" + "3\x02\x02" + "0\x04" + "UpdateCell\x06" + "Name\x02" + "Dee" );
+			Assert.Equal( new[] { "UpdateRow 0 -1", "cell C4>Dee", "row C4>Dee", "grid" }, log );
+		}
+
+		[Fact]
 		public void AnUpdatedRowThatDoesNotShowCarriesItsKeyTyped()
 		{
 			List<UltraGridRow> rows = new List<UltraGridRow>();

@@ -107,16 +107,29 @@ namespace Infragistics.WebUI.UltraWebGrid
 				"BeforeXmlHttpRequest", "AfterXmlHttpResponseProcessed", "BeforeSortColumnHandler", "AfterSortColumnHandler", "CellClickHandler",
 				"RowSelectorClickHandler", "BeforeCellChangeHandler", "CellChangeHandler", "XmlVirtualScrollHandler", "KeyDownHandler", "KeyUpHandler",
 				"MouseDownHandler", "MouseUpHandler", "MouseOverHandler", "MouseOutHandler", "ColumnDragHandler", "InitializeRowHandler" );
-			options.SetOptions( "edits", new { Editable = lo.ReadOnly == ReadOnly.NotSet }, "Editable" );
+			options.SetOptions( "edits", new { Editable = lo.ReadOnly == ReadOnly.NotSet, Keys = ColumnKeys() }, "Editable", "Keys" );
 			options.SetOptions( "editEvents", lo.ClientSideEvents, "BeforeEnterEditModeHandler", "AfterEnterEditModeHandler", "BeforeExitEditModeHandler",
 				"AfterExitEditModeHandler", "BeforeCellUpdateHandler", "AfterCellUpdateHandler", "BeforeRowInsertHandler", "AfterRowInsertHandler",
-				"BeforeRowDeletedHandler", "AfterRowDeletedHandler", "EditKeyDownHandler", "EditKeyUpHandler" );
+				"BeforeRowDeletedHandler", "AfterRowDeletedHandler", "EditKeyDownHandler", "EditKeyUpHandler", "BeforeRowUpdateHandler", "AfterRowUpdateHandler" );
 			string[] state = lo.Grid.SaveClientState();
 			options.SetOptions( "state", new { SelectedRows = state[0], SelectedCells = state[1], SelectedColumns = state[2], ActiveRow = state[3], ActiveCell = state[4],
 				Sizable = ClientColumns( AllowSizing.Free, null ), Movable = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnClient ),
 				MovableOnServer = ClientColumns( AllowSizing.NotSet, AllowColumnMoving.OnServer ), PostBack = lo.Grid.HandledClicks(), Sortable = SortableColumns() },
 				"SelectedRows", "SelectedCells", "SelectedColumns", "ActiveRow", "ActiveCell", "Sizable", "Movable", "MovableOnServer", "PostBack", "Sortable" );
 			return options;
+		}
+
+		/// <summary>Each band's column keys in column order, '\x02' between columns and '\x01' between bands: the UpdateRow request names a row's cells by key.</summary>
+		private string ColumnKeys()
+		{
+			StringBuilder keys = new StringBuilder();
+			foreach ( UltraGridBand band in lo.Bands )
+			{
+				keys.Append( band.Index > 0 ? "\x01" : "" );
+				foreach ( UltraGridColumn column in band.Columns )
+					keys.Append( column.Index > 0 ? "\x02" : "" ).Append( column.Key );
+			}
+			return keys.ToString();
 		}
 
 		/// <summary>The header ids ("band_column") of the columns that may be sized freely, or moved as the setting says.</summary>

@@ -356,15 +356,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 							return false;
 						}
 
-						bool abortNormalProcessing = false;
-
-						// add row fires before row is added to the collection
+						// an added row raises AddRow alone: its new data was already inserted into the parent rows collections
 						if ((rowFlags & 0x1) != 0)
-							abortNormalProcessing = this.OnAddRow( parent );
-
-						// skip normal UpdateCell processing if this is AddRow 
-						// new data was already inserted into parent rows collections
-						if (!abortNormalProcessing)
+							this.OnAddRow( parent );
+						else
 						{
 							for ( int k = 0; k < parent.Cells.Count; k++)
 							{
@@ -373,8 +368,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 							}
 
 							this.OnUpdateRow( parent, row );
-							updateGrid = true;
 						}
+						updateGrid = true;
 					}
 					break;
 

@@ -149,6 +149,8 @@ function igtbl_toggleRow(evt, gn, rowId)
 function igtbl_pageGrid(gn, page)
 {
 	var g = igtbl_gridState[gn];
+	if (g)
+		igtbl_endRowEdit(g);
 	if (g && g.Xml)
 		igtbl_xmlRequest(g, "Page", [page, g.Page], igtbl_replaceGrid);
 	else if (g)
@@ -249,6 +251,10 @@ function igtbl_cellMouseDown(evt, g)
 	if (!td || td.id.indexOf(g.Id + "_") != 0 || evt.button != 0)
 		return;
 	var m = /_(rc|l)_([\d_]+)$/.exec(td.id), level = m[2], row = m[1] == "l" ? level : level.substring(0, level.lastIndexOf("_"));
+	if (g.Editor && g.Editor.Cell != td)
+		igtbl_endEdit(g, true);
+	if (g.RowEdit && g.RowEdit.Level != row)
+		igtbl_endRowEdit(g);
 	if (!igtbl_fireEvent(g, "BeforeSelectChangeHandler", [g.Id, td.id]))
 	{
 		igtbl_selectOnly(g, evt, m[1] == "l" ? "SelectedRows" : "SelectedCells", level);
@@ -295,10 +301,12 @@ function igtbl_clickHeader(evt, g, th)
 		igtbl_writeState(g);
 }
 
-// Records a change and rewrites the field; posts back at once when asked to.
+// Records a change and rewrites the field; posts back at once when asked to, the row's edit ended first.
 function igtbl_addChange(g, change, postBack)
 {
 	g.Changes.push(change);
+	if (postBack)
+		igtbl_endRowEdit(g);
 	igtbl_writeState(g);
 	if (postBack)
 		ig_postBack(g.UniqueID, "");
@@ -484,6 +492,7 @@ function igtbl_sortHeader(evt, g, th)
 	var m = /_c_(\d+)_(\d+)$/.exec(th.id);
 	if (igtbl_fireEvent(g, "BeforeSortColumnHandler", [g.Id, th.id]))
 		return true;
+	igtbl_endRowEdit(g);
 	if (g.Xml)
 		igtbl_xmlSort(g, th, m[1], m[2]);
 	else
@@ -528,6 +537,7 @@ function igtbl_initEdits(g, options)
 {
 	for (var name in options.editEvents)
 		g.Events[name] = options.editEvents[name];
+	g.Keys = options.edits.Keys;
 	if (options.edits.Editable != "True")
 		return;
 	g.Editable = true;
@@ -607,7 +617,7 @@ function igtbl_editCell(g, td, typing)
 	igtbl_fireEvent(g, "AfterEnterEditModeHandler", [g.Id, td.id]);
 }
 
-// Ends the edit: a new value records an UpdateCell change, unless the Before handler cancels; typed into an AddNewRow, it adds a row that holds it.
+// Ends the edit: a new value goes to the edit of its row (on postback an UpdateCell change too), unless the Before handler cancels; typed into an AddNewRow, it adds a row that holds it.
 function igtbl_endEdit(g, save)
 {
 	var ed = g.Editor;
@@ -629,10 +639,9 @@ function igtbl_endEdit(g, save)
 		igtbl_setCellText(td, value);
 	}
 	var level = td.id.substring(td.id.indexOf("_rc_") + 4);
-	if (g.Xml)
-		igtbl_xmlRequest(g, "UpdateCell", [igtbl_bandOf(td), level.split("_").pop(), level.split("_").slice(-2)[0], "", value, level, value].join("\x02"));
-	else
-		igtbl_addChange(g, {Type: "UpdateCell", Level: level, Value: value});
+	igtbl_editRow(g, level.substring(0, level.lastIndexOf("_")), false).Cells[level.split("_").pop()] = true;
+	if (!g.Xml)
+		igtbl_rowChange(g, {Type: "UpdateCell", Level: level, Value: value});
 	igtbl_fireEvent(g, "AfterCellUpdateHandler", [g.Id, td.id]);
 }
 
@@ -644,17 +653,23 @@ function igtbl_addNew(gn, band)
 		igtbl_addRow(g, band, parts.slice(0, band).join("_"));
 }
 
-// The last of the rows in the band's table, or null.
-function igtbl_lastRow(g, table)
+// The last of the rows in the band's table, or null; with a count, the last of those numbered below it.
+function igtbl_lastRow(g, table, count)
 {
 	var rows = table ? table.tBodies[0].rows : [], last = null;
 	for (var i = 0; i < rows.length; i++)
-		if (rows[i].id.indexOf(g.Id + "_r_") == 0)
+		if (rows[i].id.indexOf(g.Id + "_r_") == 0 && !(parseInt(rows[i].getAttribute("level")) >= count))
 			last = rows[i];
 	return last;
 }
 
-// Adds an empty row after the band's last row under the parent level and records it; returns its level, or null (with no row to copy the server adds it).
+// The row's child rows after it, or the row.
+function igtbl_rowEnd(g, tr)
+{
+	return document.getElementById(g.Id + "_cr_" + tr.getAttribute("level")) || tr;
+}
+
+// Adds an empty row after the band's last row under the parent level, numbered after it (a top row after all of the server's rows), and begins its edit; returns its level, or null (with no row to copy the server adds it).
 function igtbl_addRow(g, band, parent)
 {
 	if (igtbl_fireEvent(g, "BeforeRowInsertHandler", [g.Id, band]))
@@ -665,8 +680,8 @@ function igtbl_addRow(g, band, parent)
 		igtbl_addChange(g, {Type: "AddNewRow", Band: band, Level: parent}, true);
 		return null;
 	}
-	var index = parseInt(last.getAttribute("level").split("_").pop()) + 1, level = (parent ? parent + "_" : "") + index;
-	var tr = last.cloneNode(true), after = document.getElementById(g.Id + "_cr_" + last.getAttribute("level")) || last;
+	var index = Math.max(parseInt(last.getAttribute("level").split("_").pop()) + 1, parent ? 0 : g.RowCount), level = (parent ? parent + "_" : "") + index;
+	var tr = last.cloneNode(true), after = igtbl_rowEnd(g, last);
 	tr.id = g.Id + "_r_" + level;
 	tr.setAttribute("level", level);
 	tr.style.display = "";
@@ -686,15 +701,69 @@ function igtbl_addRow(g, band, parent)
 	var owner = g.Rows[g.Id + "_r_" + parent];
 	if (owner && !owner.Expanded)
 		igtbl_toggleRow(null, g.Id, owner.Id);
+	igtbl_editRow(g, level, true);
 	if (g.Xml)
 		igtbl_xmlRequest(g, "AddNewRow", [band + "\x02" + index]);
 	else
-		igtbl_addChange(g, {Type: "AddNewRow", Band: band, Level: parent});
+		igtbl_rowChange(g, {Type: "AddNewRow", Band: band, Level: parent});
 	igtbl_fireEvent(g, "AfterRowInsertHandler", [g.Id, tr.id]);
 	return level;
 }
 
-// Hides each selected row with its child rows and records its deletion, unless the Before handler cancels.
+// The edit of the row at the level, begun (for an added row, or one whose cell was edited) after the edit of another row ends: its edited cells by column and its changes.
+function igtbl_editRow(g, level, added)
+{
+	if (g.RowEdit && g.RowEdit.Level != level)
+		igtbl_endRowEdit(g);
+	if (!g.RowEdit)
+		g.RowEdit = {Level: level, Added: added, Cells: {}, Changes: []};
+	return g.RowEdit;
+}
+
+// Records a change of the row under edit, which a cancelled row update drops.
+function igtbl_rowChange(g, change)
+{
+	g.RowEdit.Changes.push(change);
+	igtbl_addChange(g, change);
+}
+
+// Ends the edit of the row under edit: BeforeRowUpdate may cancel, which drops its changes; with XmlHTTP the row goes to the server; then AfterRowUpdate.
+function igtbl_endRowEdit(g)
+{
+	var ed = g.RowEdit, tr = ed && document.getElementById(g.Id + "_r_" + ed.Level);
+	g.RowEdit = null;
+	if (!tr)
+		return;
+	if (igtbl_fireEvent(g, "BeforeRowUpdateHandler", [g.Id, tr.id]))
+	{
+		g.Changes = g.Changes.filter(function (c) { return ed.Changes.indexOf(c) < 0; });
+		igtbl_writeState(g);
+		return;
+	}
+	if (g.Xml)
+		igtbl_updateRow(g, ed, tr);
+	igtbl_fireEvent(g, "AfterRowUpdateHandler", [g.Id, tr.id]);
+}
+
+// Sends the row in an UpdateRow request: flags (1 for an added row), band, level, key and range; then an added row's AddNewRow under its parent
+// and the values of its cells, or an UpdateCell for each edited cell, by its column's key.
+function igtbl_updateRow(g, ed, tr)
+{
+	var band = igtbl_bandOf(tr.cells[0]), keys = g.Keys.split("\x01")[band].split("\x02"), cells = [], parts = [[ed.Added ? 1 : 0, band, ed.Level, "", 0].join("\x02")];
+	for (var i = 0; i < tr.cells.length; i++)
+	{
+		var m = /_rc_[\d_]+_(\d+)$/.exec(tr.cells[i].id), text = m && igtbl_cellText(tr.cells[i]);
+		if (m && ed.Added)
+			cells.push([keys[m[1]], m[1], text].join("\x05"));
+		else if (m && ed.Cells[m[1]])
+			parts.push("UpdateCell\x06" + keys[m[1]] + "\x02" + text);
+	}
+	if (ed.Added)
+		parts.push("AddNewRow\x06" + ed.Level.replace(/_?\d+$/, "") + "\x02", "CellValues\x06" + cells.join("\x03"));
+	igtbl_xmlRequest(g, "UpdateRow", [parts.join("\x04")]);
+}
+
+// Hides each selected row with its child rows and records its deletion, unless the Before handler cancels; a deleted row's edit goes with it.
 function igtbl_deleteSelectedRows(g)
 {
 	for (var level in g.Selected.SelectedRows)
@@ -703,6 +772,8 @@ function igtbl_deleteSelectedRows(g)
 		if (igtbl_fireEvent(g, "BeforeRowDeletedHandler", [g.Id, id]))
 			continue;
 		igtbl_select(g, "SelectedRows", level, false);
+		if (g.RowEdit && g.RowEdit.Level == level)
+			g.RowEdit = null;
 		var tr = document.getElementById(id);
 		tr.style.display = "none";
 		if (cr)
@@ -806,10 +877,10 @@ function igtbl_loadChildRows(g, row)
 	});
 }
 
-// Asks for the first band's rows after the last shown and puts them after it.
+// Asks for the first band's rows after the last of the server's rows shown and puts them after it, before the rows added on the client.
 function igtbl_loadMoreRows(g)
 {
-	var table = document.getElementById(g.Id + "_t"), last = igtbl_lastRow(g, table);
+	var table = document.getElementById(g.Id + "_t"), last = igtbl_lastRow(g, table, g.RowCount);
 	var next = last ? parseInt(last.getAttribute("level")) + 1 : 0;
 	if (g.Loading || next >= g.RowCount)
 		return;
@@ -817,7 +888,7 @@ function igtbl_loadMoreRows(g)
 	g.Loading = igtbl_xmlRequest(g, "NeedMoreRows", [next + "\x02" + next], function (g, answer)
 	{
 		g.Loading = false;
-		var more = igtbl_find(answer, g.Id + "_t"), anr = igtbl_find(table, g.Id + "_anr");
+		var more = igtbl_find(answer, g.Id + "_t"), at = last ? igtbl_rowEnd(g, last).nextSibling : igtbl_find(table, g.Id + "_anr");
 		if (!more)
 			return;
 		var add = [], got = more.tBodies[0].rows;
@@ -825,7 +896,7 @@ function igtbl_loadMoreRows(g)
 			if (/_c?r_\d+$/.test(got[i].id))
 				add.push(got[i]);
 		for (var i = 0; i < add.length; i++)
-			table.tBodies[0].insertBefore(add[i], anr);
+			table.tBodies[0].insertBefore(add[i], at);
 		igtbl_addRows(g);
 	});
 }
