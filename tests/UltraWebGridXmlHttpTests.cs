@@ -114,6 +114,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AfterASortTheRequestsFindTheRowsInTheSortOrderTheyCarry()
+		{
+			// by name descending: C9 … C2, C12, C11, C10, C1
+			string sort = "0|1:false:2";
+			List<string> log = new List<string>();
+			string answer = Request( Build( log, g => g.DisplayLayout.RowsRange = 5 ), "NeedMoreRows", "5\x02" + "5\x02\x02" + sort );
+			Assert.Contains( "G_rc_5_1'>C4<", answer );
+			Assert.Contains( "G_rc_9_1'>C11<", answer );
+
+			answer = Request( Build( log, g => { g.DisplayLayout.Pager.AllowPaging = true; g.DisplayLayout.Pager.PageSize = 5; } ), "Page", "2", "1", sort );
+			Assert.Contains( "G_rc_5_1'>C4<", answer );
+
+			answer = Request( Build( log ), "LODXml", "0\x02\x02" + sort );
+			Assert.Contains( "G_rc_0_0_1'>90<", answer );
+
+			log.Clear();
+			Request( Build( log ), "UpdateRow", "0\x02" + "0\x02" + "0\x02\x02" + "0\x02" + sort + "\x04" + "UpdateCell\x06" + "Name\x02" + "Nine" );
+			Request( Build( log ), "DeleteRow", "0\x02" + "1\x02\x02" + "1\x02" + sort );
+			Assert.Equal( new[] { "UpdateRow 0 -1", "cell C9>Nine", "grid", "DeleteRow 0 1", "delete C8", "grid" }, log );
+		}
+
+		[Fact]
 		public void APageRequestTurnsToThePageAndOnePastTheLastShowsTheLast()
 		{
 			List<string> log = new List<string>();

@@ -42,6 +42,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			foreach ( object item in items )
 				AddRow( layout.Rows, band, item );
+			// an XmlHTTP request's sort order: the request finds the rows in the order that the user sees
+			if ( !string.IsNullOrEmpty( this.grid.sortOrder ) )
+				this.grid.SortBand( this.grid.sortOrder );
 			this.grid.SortRows( layout.Rows );
 		}
 

@@ -71,41 +71,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 									if (i == this.rowToExpand.Length - 1) rowIndex = this.rowToExpand[ i ];
 								}
 
-								if (parts.Length > 4)
-								{
-									string[] bands	= parts[ 4 ].Split( '|' );
-
-									band = this.Bands[ Int32.Parse( bands[ 0 ] ) ];
-									band.SortedColumns.Clear(); // the request lists all of the band's sorted columns
-								
-									for ( int b = 1; b < bands.Length; b++)
-									{
-										string[] sortCols	= bands[ b ].Split( ':' );
-										UltraGridColumn col = band.Columns[ Int32.Parse( sortCols[ 0 ] ) ];
-
-										if (sortCols[ 1 ] == "true") col.IsGroupByColumn = true;
-										band.SortedColumns.Add( col );
-
-										switch (sortCols[ 2 ])
-										{
-											case "1" : 
-												col.SortIndicator = SortIndicator.Ascending;
-												break;
-										
-											case "2" : 
-												col.SortIndicator = SortIndicator.Descending;
-												break;
-										
-											case "3" : 
-												col.SortIndicator = SortIndicator.Disabled;
-												break;
-										
-											default :
-												col.SortIndicator = SortIndicator.None;
-												break;
-										}
-									}
-								}
+								if (parts.Length > 4) band = this.SortBand( parts[ 4 ] );
 
 							}
 
@@ -203,6 +169,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						UltraGridRow ownerRow = null;
 
 						string[] firstpart = rowInfo[ 0 ].Split( ((char)0x02) );
+						if (firstpart.Length > 5) this.sortOrder = firstpart[ 5 ];
 						
 						// databind if we are not in single-level postback mode
 						if (!this.OnInitializeDataSource())
@@ -395,6 +362,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						requestType = XmlHTTPRequestType.DeleteRow;
 						string[] rowInfo	= reqArgs[ 1 ].Split( '\x04' );
 						string[] rowFlags	= rowInfo[ 0 ].Split( '\x02' ); // flags|bandIndex
+						if (rowFlags.Length > 4) this.sortOrder = rowFlags[ 4 ];
 
 						if (rowFlags[1].Length > 0) rowIndex = Int32.Parse( rowFlags[1] );
 						string[] pageInfo = null;
@@ -625,5 +593,43 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return false;
 		}
 		#endregion
+
+		/// <summary>Sorts and groups the band that the list names by all of the columns it lists ("band|column:grouped:indicator|…", as the Sort request's fifth part and the requests' sort order give them); returns the band.</summary>
+		internal UltraGridBand SortBand( string list )
+		{
+			string[] bands	= list.Split( '|' );
+
+			UltraGridBand band = this.Bands[ Int32.Parse( bands[ 0 ] ) ];
+			band.SortedColumns.Clear(); // the request lists all of the band's sorted columns
+		
+			for ( int b = 1; b < bands.Length; b++)
+			{
+				string[] sortCols	= bands[ b ].Split( ':' );
+				UltraGridColumn col = band.Columns[ Int32.Parse( sortCols[ 0 ] ) ];
+
+				if (sortCols[ 1 ] == "true") col.IsGroupByColumn = true;
+				band.SortedColumns.Add( col );
+
+				switch (sortCols[ 2 ])
+				{
+					case "1" : 
+						col.SortIndicator = SortIndicator.Ascending;
+						break;
+				
+					case "2" : 
+						col.SortIndicator = SortIndicator.Descending;
+						break;
+				
+					case "3" : 
+						col.SortIndicator = SortIndicator.Disabled;
+						break;
+				
+					default :
+						col.SortIndicator = SortIndicator.None;
+						break;
+				}
+			}
+			return band;
+		}
 	}
 }

@@ -152,7 +152,7 @@ function igtbl_pageGrid(gn, page)
 	if (g)
 		igtbl_endRowEdit(g);
 	if (g && g.Xml)
-		igtbl_xmlRequest(g, "Page", [page, g.Page], igtbl_replaceGrid);
+		igtbl_xmlRequest(g, "Page", [page, g.Page, g.Sort], igtbl_replaceGrid);
 	else if (g)
 		ig_postBack(g.UniqueID, "Page:" + page);
 }
@@ -745,11 +745,11 @@ function igtbl_endRowEdit(g)
 	igtbl_fireEvent(g, "AfterRowUpdateHandler", [g.Id, tr.id]);
 }
 
-// Sends the row in an UpdateRow request: flags (1 for an added row), band, level, key and range; then an added row's AddNewRow under its parent
+// Sends the row in an UpdateRow request: flags (1 for an added row), band, level, key, range and the sort order; then an added row's AddNewRow under its parent
 // and the values of its cells, or an UpdateCell for each edited cell, by its column's key.
 function igtbl_updateRow(g, ed, tr)
 {
-	var band = igtbl_bandOf(tr.cells[0]), keys = g.Keys.split("\x01")[band].split("\x02"), cells = [], parts = [[ed.Added ? 1 : 0, band, ed.Level, "", 0].join("\x02")];
+	var band = igtbl_bandOf(tr.cells[0]), keys = g.Keys.split("\x01")[band].split("\x02"), cells = [], parts = [[ed.Added ? 1 : 0, band, ed.Level, "", 0, g.Sort].join("\x02")];
 	for (var i = 0; i < tr.cells.length; i++)
 	{
 		var m = /_rc_[\d_]+_(\d+)$/.exec(tr.cells[i].id), text = m && igtbl_cellText(tr.cells[i]);
@@ -779,14 +779,15 @@ function igtbl_deleteSelectedRows(g)
 		if (cr)
 			cr.style.display = "none";
 		if (g.Xml)
-			igtbl_xmlRequest(g, "DeleteRow", [[igtbl_bandOf(tr.cells[0]), level.split("_").pop(), "", level].join("\x02")]);
+			igtbl_xmlRequest(g, "DeleteRow", [[igtbl_bandOf(tr.cells[0]), level.split("_").pop(), "", level, g.Sort].join("\x02")]);
 		else
 			igtbl_addChange(g, {Type: "DeleteRow", Level: level});
 		igtbl_fireEvent(g, "AfterRowDeletedHandler", [g.Id, id]);
 	}
 }
 
-// XmlHTTP requests (load on demand): child rows, more rows, sorting, paging and edits, answered with the grid rendered alone.
+// XmlHTTP requests (load on demand): child rows, more rows, sorting, paging and edits, answered with the grid rendered alone; each carries the first band's
+// order of the last sort (g.Sort, "0|<column>:false:<1 ascending, 2 descending>"), as the server binds the rows in that order to find them.
 
 // Scrolling the rows' frame or the page until the rows' end shows asks for the next rows while the server has more.
 function igtbl_initXml(g)
@@ -865,7 +866,7 @@ function igtbl_find(answer, id)
 // Asks for the row's child rows, in the first band's order of the last sort, and expands it when they come.
 function igtbl_loadChildRows(g, row)
 {
-	igtbl_xmlRequest(g, "LODXml", [g.Sort ? [row.Level, "", "", "", g.Sort].join("\x02") : row.Level], function (g, answer)
+	igtbl_xmlRequest(g, "LODXml", [[row.Level, "", g.Sort].join("\x02")], function (g, answer)
 	{
 		var cr = igtbl_find(answer, g.Id + "_cr_" + row.Level);
 		if (!cr || row.ChildRowsElement)
@@ -885,7 +886,7 @@ function igtbl_loadMoreRows(g)
 	if (g.Loading || next >= g.RowCount)
 		return;
 	igtbl_fireEvent(g, "XmlVirtualScrollHandler", [g.Id, next]);
-	g.Loading = igtbl_xmlRequest(g, "NeedMoreRows", [next + "\x02" + next], function (g, answer)
+	g.Loading = igtbl_xmlRequest(g, "NeedMoreRows", [[next, next, "", g.Sort].join("\x02")], function (g, answer)
 	{
 		g.Loading = false;
 		var more = igtbl_find(answer, g.Id + "_t"), at = last ? igtbl_rowEnd(g, last).nextSibling : igtbl_find(table, g.Id + "_anr");
@@ -908,17 +909,16 @@ function igtbl_xmlSort(g, th, band, column)
 	while (table.tagName != "TABLE")
 		table = table.parentNode;
 	var parent = table.id.substring(g.Id.length + 3) || "-1";
-	var sort = band + "|" + column + ":false:" + (img && img.getAttribute("src") == g.Images.SortAscending ? 2 : 1);
-	igtbl_xmlRequest(g, "Sort", [[parent, "", "", "", sort].join("\x02")], function (g, answer)
+	var sort = band + "|" + column + ":false:" + (img && img.getAttribute("src") == g.Images.SortAscending ? 2 : 1), order = band == "0" ? sort : g.Sort;
+	igtbl_xmlRequest(g, "Sort", [[parent, "", order, "", sort].join("\x02")], function (g, answer)
 	{
+		g.Sort = order;
 		igtbl_replaceGrid(g, answer);
-		if (band == "0")
-			igtbl_gridState[g.Id].Sort = sort;
 		igtbl_fireEvent(igtbl_gridState[g.Id], "AfterSortColumnHandler", [g.Id, th.id]);
 	});
 }
 
-// Puts the answer's grid in the place of the grid: its frame, its styles, and its init block run again.
+// Puts the answer's grid in the place of the grid: its frame, its styles, and its init block run again; the new grid keeps the sort order.
 function igtbl_replaceGrid(g, answer)
 {
 	var main = igtbl_find(answer, g.Id + "_main"), styles = answer.getElementsByTagName("style"), scripts = answer.getElementsByTagName("script");
@@ -930,4 +930,5 @@ function igtbl_replaceGrid(g, answer)
 	for (var i = 0; i < scripts.length; i++)
 		if (scripts[i].text.indexOf("igtbl_initGrid(") >= 0)
 			new Function(scripts[i].text)();
+	igtbl_gridState[g.Id].Sort = g.Sort;
 }
