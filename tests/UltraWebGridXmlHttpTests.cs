@@ -114,6 +114,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AfterASortTheRequestsFindTheRowsInTheSortOrderTheyCarry()
+		{
+			// by name descending: C9 … C2, C12, C11, C10, C1
+			string sort = "0|1:false:2";
+			List<string> log = new List<string>();
+			string answer = Request( Build( log, g => g.DisplayLayout.RowsRange = 5 ), "NeedMoreRows", "5\x02" + "5\x02\x02" + sort );
+			Assert.Contains( "G_rc_5_1'>C4<", answer );
+			Assert.Contains( "G_rc_9_1'>C11<", answer );
+
+			answer = Request( Build( log, g => { g.DisplayLayout.Pager.AllowPaging = true; g.DisplayLayout.Pager.PageSize = 5; } ), "Page", "2", "1", sort );
+			Assert.Contains( "G_rc_5_1'>C4<", answer );
+
+			answer = Request( Build( log ), "LODXml", "0\x02\x02" + sort );
+			Assert.Contains( "G_rc_0_0_1'>90<", answer );
+
+			log.Clear();
+			Request( Build( log ), "UpdateRow", "0\x02" + "0\x02" + "0\x02\x02" + "0\x02" + sort + "\x04" + "UpdateCell\x06" + "Name\x02" + "Nine" );
+			Request( Build( log ), "DeleteRow", "0\x02" + "1\x02\x02" + "1\x02" + sort );
+			Assert.Equal( new[] { "UpdateRow 0 -1", "cell C9>Nine", "grid", "DeleteRow 0 1", "delete C8", "grid" }, log );
+		}
+
+		[Fact]
 		public void APageRequestTurnsToThePageAndOnePastTheLastShowsTheLast()
 		{
 			List<string> log = new List<string>();
@@ -134,6 +156,26 @@ namespace Tests
 			string answer = Request( Build( log ), "UpdateCell", "0\x02" + "1\x02" + "3\x02\x02" + "Dee\x02" + "3_1\x02" + "Dee" );
 			Assert.Equal( new[] { "UpdateCell 0 3", "cell C4>Dee", "grid" }, log );
 			Assert.Contains( "G_rc_3_1'>Dee<", answer );
+		}
+
+		[Fact]
+		public void AnUpdateRowRequestRaisesAddRowAloneForAnAddedRowAndUpdateCellAndUpdateRowForAnEditedOne()
+		{
+			List<string> log = new List<string>();
+			Action<TestPage> build = Build( log, g =>
+			{
+				g.DisplayLayout.RowsRange = 5;
+				g.AddRow += ( s, e ) => log.Add( "add " + e.Row.Index + " " + e.Row.Cells[1].Value );
+				g.UpdateRow += ( s, e ) => log.Add( "row " + ( (UltraGridRow)e.Data ).Cells[1].Value + ">" + e.Row.Cells[1].Value );
+			} );
+			Assert.Contains( "\"Keys\":\"Id\\u0002Name\\u0001CustomerId\\u0002Total\"", new TestPage( build ).Run() );
+
+			Request( build, "UpdateRow", "1\x02" + "0\x02" + "12\x02\x02" + "0\x04" + "AddNewRow\x06\x02\x04" + "CellValues\x06" + "Id\x05" + "0\x05\x03" + "Name\x05" + "1\x05" + "Neo" );
+			Assert.Equal( new[] { "UpdateRow 0 -1", "add 12 Neo", "grid" }, log );
+
+			log.Clear();
+			Request( build, "UpdateRow", "0\x02" + "0\x02" + "3\x02\x02" + "0\x04" + "UpdateCell\x06" + "Name\x02" + "Dee" );
+			Assert.Equal( new[] { "UpdateRow 0 -1", "cell C4>Dee", "row C4>Dee", "grid" }, log );
 		}
 
 		[Fact]
