@@ -98,6 +98,9 @@ namespace Tests
 			Assert.Contains( "G_rc_9_1'>C10<", answer );
 			Assert.DoesNotContain( "G_rc_4_1", answer );
 			Assert.DoesNotContain( "G_rc_10_1", answer );
+			// a row past the first range loads its child rows too
+			answer = Request( build, "LODXml", "7" );
+			Assert.Contains( "<td id='G_rc_7_0_1'>80</td>", answer );
 		}
 
 		[Fact]
@@ -147,6 +150,9 @@ namespace Tests
 
 			answer = Request( build, "Page", "9", "1" );
 			Assert.Contains( "G_rc_11_1'>C12<", answer );
+			// a row of a later page loads its child rows too
+			answer = Request( build, "LODXml", "7" );
+			Assert.Contains( "<td id='G_rc_7_0_1'>80</td>", answer );
 		}
 
 		[Fact]

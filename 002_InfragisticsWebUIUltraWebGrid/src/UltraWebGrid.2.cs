@@ -72,6 +72,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 								}
 
 								if (parts.Length > 4) band = this.SortBand( parts[ 4 ] );
+								// the rows rendered back hold the top row whose child rows were asked for, which may lie past the first range or page
+								if (requestType == XmlHTTPRequestType.LoadChildRows)
+								{
+									this.rowToStart = this.rowToExpand[ 0 ];
+									if (this.lo.Pager.AllowPaging && !this.lo.Pager.AllowCustomPaging) this.lo.Pager.CurrentPageIndex = this.rowToStart / this.lo.Pager.PageSize + 1;
+								}
 
 							}
 
