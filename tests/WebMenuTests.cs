@@ -172,6 +172,14 @@ namespace Tests
 					menu.BackColor = Color.Yellow;
 					menu.Levels.Add( new Level() );
 					menu.Levels[0].LevelStyle.ForeColor = Color.Green;
+					tree.Nodes[1].Style.ForeColor = Color.Blue;
+					menu.Items[1].Style.ForeColor = Color.Blue;
+					foreach ( Styles styles in new[] { tree.Styles, menu.Styles } )
+					{
+						Infragistics.WebUI.UltraWebNavigator.Style hot = new Infragistics.WebUI.UltraWebNavigator.Style { CssClass = "Hot" };
+						hot.Font.Italic = true;
+						styles.Add( hot );
+					}
 				};
 			};
 			string html = new TestPage( build ).Run();
@@ -187,6 +195,9 @@ namespace Tests
 				+ "<tr><td nowrap=\"nowrap\"><a id=\"menuM_1\" style=\"background-color:White;color:Green;font-family:Tahoma;font-size:8pt;\">File</a></td></tr>", html );
 			Assert.Equal( WebMenuStyle.XPClient, menu.WebMenuStyle );
 			Assert.Equal( 300, menu.ExpandEffects.Delay );
+			Assert.Contains( "style=\"background-color:Red;color:Blue;font-weight:bold;font-size:8pt;\">Vegetables</a>", html );
+			Assert.Contains( "href=\"help.aspx\" style=\"background-color:White;color:Blue;font-family:Tahoma;font-size:8pt;\">Help</a>", html );
+			Assert.Equal( 2, html.Split( new[] { "<style type=\"text/css\">\r\n.Hot {font-style:italic;}\r\n</style>" }, StringSplitOptions.None ).Length - 1 );
 		}
 
 		[Fact]

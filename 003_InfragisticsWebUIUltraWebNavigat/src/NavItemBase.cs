@@ -33,11 +33,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		[DefaultValue(true)]
 		public bool Enabled { get; set; } = true;
 
-		/// <summary>The own style, over the control's styles.</summary>
+		/// <summary>The own style, over the control's styles; it tracks its view state from the start, so that SaveShared keeps all of it.</summary>
 		[PersistenceMode(PersistenceMode.InnerProperty)]
 		public Infragistics.WebUI.Shared.Style Style
 		{
-			get { return style ?? (style = new Infragistics.WebUI.Shared.Style()); }
+			get { return style ?? (style = new Infragistics.WebUI.Shared.Style(true)); }
 		}
 
 		/// <summary>The count of shared settings at the start of the view state that SaveShared writes.</summary>

@@ -149,11 +149,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		}
 
-		/// <summary>The nodes, the parts' settings made since tracking began, the levels, then the menu's items.</summary>
+		/// <summary>The nodes, the parts' settings made since tracking began, the levels, the menu's items, then the named styles, each through a copy that tracks from the start.</summary>
 		object IStateManager.SaveViewState()
 		{
 			return new object[] { States(Nodes, node => ((Node)node).SaveState()), States(Parts(), part => ((IStateManager)part).SaveViewState()),
-				States(Levels, level => ((Level)level).SaveState()), SaveMenuState() };
+				States(Levels, level => ((Level)level).SaveState()), SaveMenuState(), States(styles, style =>
+				{
+					Infragistics.WebUI.Shared.Style copy = new Infragistics.WebUI.Shared.Style(true);
+					copy.CopyFrom((Style)style);
+					return ((IStateManager)copy).SaveViewState();
+				}) };
 		}
 
 		void IStateManager.LoadViewState(object state)
@@ -176,6 +181,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				Levels.Add(Level.FromState(level));
 			}
 			LoadMenuState(s[3]);
+			styles.Clear();
+			foreach (object named in (object[])s[4])
+			{
+				Style style = new Style();
+				((IStateManager)style).LoadViewState(named);
+				styles.Add(style);
+			}
 		}
 	}
 
