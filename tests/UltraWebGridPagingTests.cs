@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using Infragistics.WebUI.UltraWebGrid;
 using Xunit;
 
@@ -119,6 +120,20 @@ namespace Tests
 			Assert.Contains( "<td id='G_rc_0_0'>701</td>", html );
 			Assert.Contains( "<td id='G_rc_9_0'>710</td>", html );
 			Assert.Contains( "igtbl_pageGrid('G',6)", html );
+		}
+
+		[Fact]
+		public void APatternThatNamesOnePageLinkTwiceShowsItTwiceUpAndDownLevel()
+		{
+			foreach ( BrowserLevel level in new[] { BrowserLevel.UpLevel, BrowserLevel.DownLevel } )
+			{
+				string html = Page( Numbers( 1, 45 ), new List<string>(), g =>
+				{
+					g.Browser = level;
+					g.DisplayLayout.Pager.Pattern = "[page:last:Last] [page:last:Last]";
+				} ).Run();
+				Assert.Equal( 2, Regex.Matches( html, ">Last</a>" ).Count );
+			}
 		}
 
 		[Fact]

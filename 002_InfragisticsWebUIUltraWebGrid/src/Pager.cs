@@ -598,7 +598,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 {
                     String s = sb2.ToString();
                     int k = s.IndexOf(pagePattern);
-                    int m = s.IndexOf("]",k);
+                    int m = k < 0 ? k : s.IndexOf("]",k);
 
                     if (m > k)
                     {
@@ -828,7 +828,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 {
                     String s = sb2.ToString();
                     int k = s.IndexOf(pagePattern);
-                    int m = s.IndexOf("]",k);
+                    int m = k < 0 ? k : s.IndexOf("]",k);
 
                     if (m > k)
                     {
@@ -1009,7 +1009,6 @@ namespace Infragistics.WebUI.UltraWebGrid
             {
                 customLabelsState = new ArrayList();
                 IEnumerator e = this.CustomLabels.GetEnumerator();
-                e.Reset();
                 while (e.MoveNext())
                 {
                     if (e.Current is String)

@@ -212,7 +212,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 					w("<img src='" + lo.ImageUrls.BlankImageResolved + "'" 
 						+ ( lo.Section508Compliant ? " alt=''" : String.Empty ) 
-						+ " border='0'" + ( blankWidth > 0 ? " width='" + ( !currentBand.RowSelectorStyleMerged.Width.IsEmpty && currentBand.RowSelectorStyleMerged.Width.Type == UnitType.Pixel && currentBand.RowSelectorStyleMerged.Width.Value > blankWidth ? ( int )currentBand.RowSelectorStyleMerged.Width.Value - blankWidth : ( blankWidth > 22 ? 22 : 22 - blankWidth ) ) + "px'" : string.Empty ) + " imgType='blank' style='visibility:hidden;' />" );
+						+ " border='0'" + ( blankWidth > 0 ? " width='" + ( !currentBand.RowSelectorStyleMerged.Width.IsEmpty && currentBand.RowSelectorStyleMerged.Width.Type == UnitType.Pixel && currentBand.RowSelectorStyleMerged.Width.Value > blankWidth ? ( int )currentBand.RowSelectorStyleMerged.Width.Value - blankWidth : ( blankWidth > 22 ? 0 : 22 - blankWidth ) ) + "px'" : string.Empty ) + " imgType='blank' style='visibility:hidden;' />" );
 				}
 				swl("</th>");
 			}
@@ -317,7 +317,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( column.WidthResolved != Unit.Empty )
 					res.Append(" width='" + column.WidthResolved + "'");
 
-			Unit _height = ( column.Band.HeaderStyleMerged.Height.IsEmpty ? column.Band.RowHeightResolved : currentBand.HeaderStyleMerged.Height );
+			Unit _height = ( column.Band.HeaderStyleMerged.Height.IsEmpty ? column.Band.RowHeightResolved : column.Band.HeaderStyleMerged.Height );
 			if ( column.Band.HasHeaderLayout && column.Header.RowLayoutColumnInfo.SpanY > 1 )
 			{
 				switch ( _height.Type )

@@ -420,11 +420,9 @@ namespace Infragistics.WebUI.UltraWebGrid {
 				lo.StationaryMargins == StationaryMargins.HeaderAndFooter)
 				if (column.WidthResolved != Unit.Empty)
 					res.Append(concat(" width='", column.WidthResolved.ToString(), "'"));
-			// The height comes from the column's band when it has no footer height, but from
-			// currentBand otherwise.
 			Unit height = column.Band.FooterStyleMerged.Height.IsEmpty
 				? column.Band.RowHeightResolved
-				: currentBand.FooterStyleMerged.Height;
+				: column.Band.FooterStyleMerged.Height;
 
 			// The span test reads the header layout, but the multiplier comes from the footer's
 			// own SpanY.

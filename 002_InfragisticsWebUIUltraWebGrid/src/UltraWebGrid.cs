@@ -1056,9 +1056,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 							// Cleared after each band so later reads return the computed result
 							// again and not a cell value left over from the loop.
 							tempValidationProperty = null;
-							if (lastPair != null)
-								return lastPair.ChangedValue;
 						}
+						if (lastPair != null)
+							return lastPair.ChangedValue;
 					}
 				}
 
