@@ -358,6 +358,38 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AFileThatFailsToLoadThrowsAndLeavesTheCurrentDirectoryAndTheFileFreeForTheMenuAndTheTree()
+		{
+			string broken = Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "broken.xml" );
+			File.WriteAllText( broken, "<UltraWebMenu><Item Text=\"A\">" );
+			string before = Directory.GetCurrentDirectory();
+			string elsewhere = Path.GetFullPath( Path.GetTempPath() ).TrimEnd( '/' );
+			Directory.SetCurrentDirectory( elsewhere );
+			try
+			{
+				foreach ( string xsl in new[] { null, "missing.xsl" } )
+					foreach ( bool tree in new[] { false, true } )
+					{
+						Assert.ThrowsAny<Exception>( () => new TestPage( p =>
+						{
+							System.Web.UI.Control control = tree
+								? (System.Web.UI.Control)new UltraWebTree { ID = "tree", FileUrl = "broken.xml", XslFile = xsl }
+								: new UltraWebMenu { ID = "menu", FileUrl = "broken.xml", XSLFile = xsl };
+							Host( p );
+							p.Form1.Controls.Add( control );
+							control.DataBind();
+						} ).Run() );
+						Assert.Equal( elsewhere, Directory.GetCurrentDirectory() );
+					}
+				File.WriteAllText( broken, "<UltraWebMenu />" );
+			}
+			finally
+			{
+				Directory.SetCurrentDirectory( before );
+			}
+		}
+
+		[Fact]
 		public void StylePresetsGiveEachLookAndRoundTripThroughThePresetMask()
 		{
 			UltraWebMenu menu = new UltraWebMenu();

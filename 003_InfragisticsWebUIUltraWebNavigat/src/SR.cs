@@ -79,10 +79,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// code.
 			if (sys == null) return null;
 			string res = sys.resources.GetString(name, culture);
-			if (args != null && args.Length > 0) 
+			if (args != null && args.Length > 0 && res != null) 
 			{
-				// Formatting runs before the null fallback below, so a key missing from the
-				// resources reaches String.Format as a null format whenever arguments are passed.
+				// A key missing from the resources is not formatted; it falls back to its name below.
 				res = String.Format(res, args);
 			}
 			// Returns the key itself in place of null, so the designer shows the raw name rather

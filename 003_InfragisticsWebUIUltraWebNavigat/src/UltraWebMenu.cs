@@ -1891,43 +1891,50 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 			string sHeader = ""; 
 			// The current directory is switched to the application root so a relative file name
 			// resolves against the app, then restored below. The current directory is
-			// process-wide, so concurrent requests share it.
+			// process-wide, so the switch is made under a lock that each such switch takes.
 			string appPath = Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string curPath =  Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory(appPath);
-			sHeader += filename;
-			int FileSize = -1;
-			try 
+			lock ( XmlRead.CurrentDirectoryLock )
 			{
-				System.Xml.XmlTextReader xmlReader = new System.Xml.XmlTextReader ( sHeader );
-				// Setting the resolver to null stops the reader from fetching external DTDs or
-				// entities referenced by the file.
-				xmlReader.XmlResolver = null;
-				FileSize = ReadXmlText( xmlReader, bReadData, bReadStyles );
-				xmlReader.Close();
-			}
-			catch( System.Exception e)
-			{
-				// In design mode, load errors are swallowed, since the file may only exist at
-				// runtime. At runtime they are rethrown, and then the directory is not restored.
-				if( this.Page.Site != null && this.Page.Site.DesignMode)
+				string curPath =  Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(appPath);
+				sHeader += filename;
+				int FileSize = -1;
+				System.Xml.XmlTextReader xmlReader = null;
+				try 
 				{
+					xmlReader = new System.Xml.XmlTextReader ( sHeader );
+					// Setting the resolver to null stops the reader from fetching external DTDs or
+					// entities referenced by the file.
+					xmlReader.XmlResolver = null;
+					FileSize = ReadXmlText( xmlReader, bReadData, bReadStyles );
+				}
+				catch( System.Exception e)
+				{
+					// In design mode, load errors are swallowed, since the file may only exist at
+					// runtime. At runtime they are rethrown.
+					if( this.Page.Site != null && this.Page.Site.DesignMode)
+					{
 					
-					// ignore any exception thrown in design-mode (common practice to reference an xml file that will be generated dyanmically on postback
-					//
+						// ignore any exception thrown in design-mode (common practice to reference an xml file that will be generated dyanmically on postback
+						//
+					}
+					else
+					{
+						// runtime, throw exception
+						//
+						throw e;
+					}
 				}
-				else
+				finally
 				{
-					// runtime, throw exception
-					//
-					throw e;
+					if ( xmlReader != null )
+						xmlReader.Close();
+					// Restores the directory only when a current path was obtained.
+					if( curPath.Length >0 )
+						Directory.SetCurrentDirectory(curPath);
 				}
+				return FileSize;
 			}
-
-			// Restores the directory only when a current path was obtained.
-			if( curPath.Length >0 )
-				Directory.SetCurrentDirectory(curPath);
-			return FileSize;
 		}
 
 
@@ -1971,14 +1978,21 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 			// than appends.
 			this.Items.Clear();
 			string appPath = Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string curPath =  Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory(appPath);
-			XmlRead xml = new XmlRead();
-			xml.TransformXmlDocIn( xslFile, dataUrl, this.rp.projectProps, this.rp);
-
-			// Unlike ReadXmlFile, this has no try block, so an exception in the transform leaves
-			// the process directory at the app root.
-			Directory.SetCurrentDirectory(curPath);
+			lock ( XmlRead.CurrentDirectoryLock )
+			{
+				string curPath =  Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(appPath);
+				try
+				{
+					XmlRead xml = new XmlRead();
+					xml.TransformXmlDocIn( xslFile, dataUrl, this.rp.projectProps, this.rp);
+				}
+				finally
+				{
+					// As in ReadXmlFile, the directory is restored even when the transform throws.
+					Directory.SetCurrentDirectory(curPath);
+				}
+			}
 		}
 
 		/// <summary>

@@ -1362,29 +1362,40 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			string path = "";
 			string oldDirectory = "";
 			// The current directory is switched to the application root so relative file names
-			// resolve there. The previous directory is restored afterwards.
+			// resolve there. The previous directory is restored afterwards. The current directory
+			// is process-wide, so the switch is made under a lock that each such switch takes.
 			string appPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			oldDirectory = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory(appPath);
-			path += filename;
-			try
+			lock (XmlRead.CurrentDirectoryLock)
 			{
-				XmlTextReader reader = new XmlTextReader(path);
-				reader.XmlResolver = null;
-				ReadXmlText(reader, bReadData, bReadStyles);
-				reader.Close();
-			}
-			catch (Exception ex)
-			{
-				// Read failures are rethrown at run time but swallowed at design time.
-				if (this.Page.Site == null || !this.Page.Site.DesignMode)
+				oldDirectory = Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(appPath);
+				path += filename;
+				XmlTextReader reader = null;
+				try
 				{
-					throw new Exception(ex.Message);
+					reader = new XmlTextReader(path);
+					reader.XmlResolver = null;
+					ReadXmlText(reader, bReadData, bReadStyles);
 				}
-			}
-			if (oldDirectory.Length > 0)
-			{
-				Directory.SetCurrentDirectory(oldDirectory);
+				catch (Exception ex)
+				{
+					// Read failures are rethrown at run time but swallowed at design time.
+					if (this.Page.Site == null || !this.Page.Site.DesignMode)
+					{
+						throw new Exception(ex.Message);
+					}
+				}
+				finally
+				{
+					if (reader != null)
+					{
+						reader.Close();
+					}
+					if (oldDirectory.Length > 0)
+					{
+						Directory.SetCurrentDirectory(oldDirectory);
+					}
+				}
 			}
 		}
 
@@ -1414,22 +1425,44 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			this.Nodes.Clear();
 			string appPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string oldDirectory = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory(appPath);
-			XmlRead reader = new XmlRead();
-			reader.TransformXmlDocIn(xslFile, dataUrl, rp.projectProps, rp);
-			Directory.SetCurrentDirectory(oldDirectory);
+			lock (XmlRead.CurrentDirectoryLock)
+			{
+				string oldDirectory = Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(appPath);
+				try
+				{
+					XmlRead reader = new XmlRead();
+					reader.TransformXmlDocIn(xslFile, dataUrl, rp.projectProps, rp);
+				}
+				finally
+				{
+					Directory.SetCurrentDirectory(oldDirectory);
+				}
+			}
 		}
 
 		public void WriteXmlFile(string fileName, bool bWriteData, bool bWriteStyles)
 		{
 			string appPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string oldDirectory = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory(appPath);
-			XmlTextWriter writer = new XmlTextWriter(fileName, Encoding.UTF8);
-			WriteXmlText(writer, bWriteData, bWriteStyles);
-			Directory.SetCurrentDirectory(oldDirectory);
-			writer.Close();
+			lock (XmlRead.CurrentDirectoryLock)
+			{
+				string oldDirectory = Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(appPath);
+				XmlTextWriter writer = null;
+				try
+				{
+					writer = new XmlTextWriter(fileName, Encoding.UTF8);
+					WriteXmlText(writer, bWriteData, bWriteStyles);
+				}
+				finally
+				{
+					Directory.SetCurrentDirectory(oldDirectory);
+					if (writer != null)
+					{
+						writer.Close();
+					}
+				}
+			}
 		}
 
 		public string WriteXmlString(bool bWriteData, bool bWriteStyles)

@@ -104,7 +104,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			for( int i = 1; i < length; ++i )
 			{
 				int index = Convert.ToInt16( addressComponents[ i ] ) - 1;
-				if( index < 0 || index > nodes.Count )
+				if( index < 0 || index >= nodes.Count )
 					return null;
 				node = nodes[index];
 				if (node == null)

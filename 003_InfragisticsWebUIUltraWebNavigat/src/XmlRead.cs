@@ -13,6 +13,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	/// <summary>Reads the XML form: a root (Name, BrowserTarget), a Styles element of the node or item styles, and a Node or Item element each, nested, its settings as attributes.</summary>
 	internal class XmlRead
 	{
+		/// <summary>Held while the tree or the menu switches the process-wide current directory to the application's folder and back.</summary>
+		internal static readonly object CurrentDirectoryLock = new object();
+
 		/// <summary>Reads the nodes and the styles that the flags ask for; returns the count of nodes read.</summary>
 		internal int ReadXmlDoc(bool readData, bool readStyles, XmlDocument doc, ProjectProps projectProps, RenderProps rp)
 		{
