@@ -61,6 +61,30 @@ namespace Tests
 			Assert.Contains( ".boxbrdr {border-color:Red; }", html );
 		}
 
+		/// <summary>A designer's surface.</summary>
+		private class DesignSite : System.ComponentModel.ISite
+		{
+			public System.ComponentModel.IComponent Component { get { return null; } }
+			public System.ComponentModel.IContainer Container { get { return null; } }
+			public bool DesignMode { get { return true; } }
+			public string Name { get; set; }
+			public object GetService( System.Type serviceType ) { return null; }
+		}
+
+		[Fact]
+		public void InDesignModeTheFrameCellsNameTheSharedClassAsItIsWrittenWithThePrefix()
+		{
+			string html = new TestPage( p =>
+			{
+				WebGroupBox box = Box( "box", BrowserTarget.DownLevel );
+				box.Site = new DesignSite();
+				p.Form1.Controls.Add( box );
+			} ).Run();
+
+			Assert.Matches( "\\.boxiggrpbxbrdr \\{[^}]*border-style:Groove", html );
+			Assert.Equal( 3, Regex.Matches( html, "<td class=\"boxiggrpbxbrdr\"" ).Count );
+		}
+
 		[Fact]
 		public void SharedClassesAreRegisteredOncePerPageAndUnstyledBoxesGetNoInstanceClass()
 		{

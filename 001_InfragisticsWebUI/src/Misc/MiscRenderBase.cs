@@ -162,11 +162,12 @@ namespace Infragistics.WebUI.Misc
 		protected virtual String GetResolvedClassNameString( String regionKey )
 		{
 			StringBuilder newClassName = new StringBuilder( );
-			// The default class supplies the shared name with no prefix.
+			// The default class supplies the shared name, with the instance prefix in design mode
+			// as WriteCssClassesAndRegisterGenerics writes it.
 			CssStyleClass cssClass = this.Classes[ "default_" + regionKey ];
 			if ( cssClass != null )	// global container
 			{
-				newClassName.Append( cssClass.Name );
+				newClassName.Append( this.IsDesignMode ? this.GetWebSafeUniqueID() : String.Empty ).Append( cssClass.Name );
 			}
 
 			cssClass = this.Classes[ regionKey ];
