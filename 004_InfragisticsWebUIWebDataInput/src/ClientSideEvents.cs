@@ -908,6 +908,7 @@ namespace Infragistics.WebUI.WebDataInput
 			if ( key != null )
 			{
 				string directory = (string)key.GetValue( null ) + "FormatMasks.xml";
+				key.Close();
 				try
 				{
 					reader = new System.Xml.XmlTextReader( directory );
