@@ -38,7 +38,7 @@ namespace Infragistics.WebUI.Misc.Util
 
 			if (currentObj is Array)
 			{
-				Array an = (Array)currentObj;
+				Array array = (Array)currentObj;
 
 				foreach(XmlNode childNode in node.ChildNodes)
 				{
@@ -49,13 +49,13 @@ namespace Infragistics.WebUI.Misc.Util
 						propValue = HttpUtility.UrlDecode(childNode.Attributes["Value"].Value);
 
 						// convert to value
-						TypeConverter tc = TypeDescriptor.GetConverter(an.GetType().GetElementType());
+						TypeConverter tc = TypeDescriptor.GetConverter(array.GetType().GetElementType());
 						if (tc != null && tc.CanConvertFrom(typeof(string)))
 						{
 							propValue = tc.ConvertFromString((string)propValue);
 						}
 
-						an.SetValue(propValue, index); 
+						array.SetValue(propValue, index); 
 					}
 				}
 			}
@@ -91,7 +91,7 @@ namespace Infragistics.WebUI.Misc.Util
 					} 
 				}
 
-				// Next, scan child XmlNodes of the XmlNextNode argument. 
+				// Next, scan child XmlNodes of the node argument. 
 				foreach (XmlNode childXmlNode in node.ChildNodes) 
 				{
 					PropertyDescriptor pd = TypeDescriptor.GetProperties(currentObj).Find(childXmlNode.Name, ignoreCase);
