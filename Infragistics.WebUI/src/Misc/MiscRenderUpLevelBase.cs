@@ -30,10 +30,10 @@ namespace Infragistics.WebUI.Misc
 		#endregion
 
 		#region Constructor
-		public MiscRenderUpLevelBase(WebPanel calendarObj, bool designMode)
+		public MiscRenderUpLevelBase(WebPanel panel, bool designMode)
 		{
 			this.responseXmlStrings = new NonDesignCharXmlStrings();
-			this.holder		= calendarObj;
+			this.holder		= panel;
 		}
 		#endregion
 
