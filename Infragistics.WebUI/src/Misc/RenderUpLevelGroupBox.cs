@@ -43,12 +43,12 @@ namespace Infragistics.WebUI.Misc
 				defaultBorder.Style.BorderStyle = BorderStyle.NotSet;
 				defaultBorder.Style.BorderWidth = Unit.Empty;
 			}
-			CssStyleClass defaultControlStyleClass = this.Classes[ "ctl" ];
-			if ( defaultControlStyleClass != null )
+			CssStyleClass controlStyleClass = this.Classes[ "ctl" ];
+			if ( controlStyleClass != null )
 			{
 				// With no list, the instance control class keeps all properties, including the
 				// border ones.
-				defaultControlStyleClass.AttributeList = null;
+				controlStyleClass.AttributeList = null;
 			}
 			// The fieldset has no inner cells, so the separate instance border class is not used.
 			this.Classes.RemoveAt( "brdr" );
