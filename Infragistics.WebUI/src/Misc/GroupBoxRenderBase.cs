@@ -69,18 +69,18 @@ namespace Infragistics.WebUI.Misc
 			// it all work out
 			
 			// In design mode a width is output directly so that the element will be visible.
-			Style tempStyle = this.owner.ControlStyle as Style;
+			Style controlStyle = this.owner.ControlStyle as Style;
 			// A snapshot so the user's style can be put back after the tag is written.
 			Style restoreStyle = new Style( );
-			restoreStyle.CopyFrom( tempStyle );
+			restoreStyle.CopyFrom( controlStyle );
 
 			if ( ! this.IsDesignMode )
 			{
 				String cssClass = this.GetResolvedClassNameString( "ctl" );
 				// Outside design mode the inline style is cleared and replaced by the class name,
 				// so the appearance comes only from the registered classes.
-				tempStyle.Reset( );
-				tempStyle.CssClass = cssClass;
+				controlStyle.Reset( );
+				controlStyle.CssClass = cssClass;
 			}
 			else if ( IsDesignMode && this.owner.ControlStyle.Width == Unit.Empty )
 			{
@@ -94,8 +94,8 @@ namespace Infragistics.WebUI.Misc
 			if ( ! this.IsDesignMode )
 			{
 				// Restores the user's settings so later requests and view state keep them.
-				tempStyle.Reset( );
-				tempStyle.CopyFrom( restoreStyle );
+				controlStyle.Reset( );
+				controlStyle.CopyFrom( restoreStyle );
 			}
 		}
 
