@@ -117,18 +117,18 @@ namespace Infragistics.WebUI.Misc
 		{
 			// One default style feeds both shared classes; each filters it by its own property
 			// list.
-			Style borderStyle = new Style();
-			borderStyle.Padding.Top = Unit.Pixel( DefaultConstants.DefaultPadding );
-			borderStyle.Padding.Left = Unit.Pixel( DefaultConstants.DefaultPadding );
-			borderStyle.Padding.Bottom = Unit.Pixel( DefaultConstants.DefaultPadding );
-			borderStyle.Padding.Right = Unit.Pixel( DefaultConstants.DefaultPadding );
-			borderStyle.BorderStyle = DefaultConstants.DefaultBorderStyle;
-			borderStyle.BorderWidth = Unit.Pixel( 2 );
+			Style defaultStyle = new Style();
+			defaultStyle.Padding.Top = Unit.Pixel( DefaultConstants.DefaultPadding );
+			defaultStyle.Padding.Left = Unit.Pixel( DefaultConstants.DefaultPadding );
+			defaultStyle.Padding.Bottom = Unit.Pixel( DefaultConstants.DefaultPadding );
+			defaultStyle.Padding.Right = Unit.Pixel( DefaultConstants.DefaultPadding );
+			defaultStyle.BorderStyle = DefaultConstants.DefaultBorderStyle;
+			defaultStyle.BorderWidth = Unit.Pixel( 2 );
 			
 			// The shared control class takes the padding; the shared border class takes the groove
 			// border of width 2px.
-			CssStyleClass controlCssStyle = new CssStyleClass( WebGroupBox.DefaultClassName, "default_ctl", true, borderStyle, controlStylePropertyList );
-			CssStyleClass borderCssStyle = new CssStyleClass( WebGroupBox.DefaultClassName_Borders, "default_brdr", true, borderStyle, borderStylePropertyList );
+			CssStyleClass controlCssStyle = new CssStyleClass( WebGroupBox.DefaultClassName, "default_ctl", true, defaultStyle, controlStylePropertyList );
+			CssStyleClass borderCssStyle = new CssStyleClass( WebGroupBox.DefaultClassName_Borders, "default_brdr", true, defaultStyle, borderStylePropertyList );
 			Classes.Add( controlCssStyle );
 			Classes.Add( borderCssStyle );
 		}
