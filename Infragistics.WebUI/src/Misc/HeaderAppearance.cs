@@ -73,7 +73,7 @@ namespace Infragistics.WebUI.Misc
 		/// Resets the properties within this object to their default values.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never), Browsable( false )]
-		public void ResetStyle( ) { ((System.Web.UI.WebControls.Style)this.Style).Reset( ); }
+		public void ResetStyle( ) { this.Style.Reset( ); }
 
 		
 		/// <summary>

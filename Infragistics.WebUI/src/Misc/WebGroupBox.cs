@@ -71,7 +71,7 @@ namespace Infragistics.WebUI.Misc
 				// changes to the style are saved.
 				controlStyle = new Style(((IStateManager)ViewState).IsTrackingViewState);
 			}
-			return (System.Web.UI.WebControls.Style) controlStyle;
+			return controlStyle;
 		}
 
 		#endregion //Protected Methods
