@@ -21,9 +21,7 @@ namespace Infragistics.WebUI.Shared
 
 		private SR()
 		{
-            string assemblySRs = AssemblySRs;
-
-            string[] resourceNames = assemblySRs.Split(';');
+            string[] resourceNames = AssemblySRs.Split(';');
 
 			int resourceCount = 0;
 			foreach (string s in resourceNames)
