@@ -69,18 +69,18 @@ namespace Infragistics.WebUI.Misc
 			// it all work out
 			
 			// In design mode a width is output directly so that the element will be visible.
-			Style tempStyle = this.owner.ControlStyle as Style;
+			Style controlStyle = this.owner.ControlStyle as Style;
 			// A snapshot so the user's style can be put back after the tag is written.
 			Style restoreStyle = new Style( );
-			restoreStyle.CopyFrom( tempStyle );
+			restoreStyle.CopyFrom( controlStyle );
 
 			if ( ! this.IsDesignMode )
 			{
 				String cssClass = this.GetResolvedClassNameString( "ctl" );
 				// Outside design mode the inline style is cleared and replaced by the class name,
 				// so the appearance comes only from the registered classes.
-				tempStyle.Reset( );
-				tempStyle.CssClass = cssClass;
+				controlStyle.Reset( );
+				controlStyle.CssClass = cssClass;
 			}
 			else if ( IsDesignMode && this.owner.ControlStyle.Width == Unit.Empty )
 			{
@@ -94,8 +94,8 @@ namespace Infragistics.WebUI.Misc
 			if ( ! this.IsDesignMode )
 			{
 				// Restores the user's settings so later requests and view state keep them.
-				tempStyle.Reset( );
-				tempStyle.CopyFrom( restoreStyle );
+				controlStyle.Reset( );
+				controlStyle.CopyFrom( restoreStyle );
 			}
 		}
 
@@ -117,18 +117,18 @@ namespace Infragistics.WebUI.Misc
 		{
 			// One default style feeds both shared classes; each filters it by its own property
 			// list.
-			Style borderStyle = new Style();
-			borderStyle.Padding.Top = Unit.Pixel( DefaultConstants.DefaultPadding );
-			borderStyle.Padding.Left = Unit.Pixel( DefaultConstants.DefaultPadding );
-			borderStyle.Padding.Bottom = Unit.Pixel( DefaultConstants.DefaultPadding );
-			borderStyle.Padding.Right = Unit.Pixel( DefaultConstants.DefaultPadding );
-			borderStyle.BorderStyle = DefaultConstants.DefaultBorderStyle;
-			borderStyle.BorderWidth = Unit.Pixel( 2 );
+			Style defaultStyle = new Style();
+			defaultStyle.Padding.Top = Unit.Pixel( DefaultConstants.DefaultPadding );
+			defaultStyle.Padding.Left = Unit.Pixel( DefaultConstants.DefaultPadding );
+			defaultStyle.Padding.Bottom = Unit.Pixel( DefaultConstants.DefaultPadding );
+			defaultStyle.Padding.Right = Unit.Pixel( DefaultConstants.DefaultPadding );
+			defaultStyle.BorderStyle = DefaultConstants.DefaultBorderStyle;
+			defaultStyle.BorderWidth = Unit.Pixel( 2 );
 			
 			// The shared control class takes the padding; the shared border class takes the groove
 			// border of width 2px.
-			CssStyleClass controlCssStyle = new CssStyleClass( WebGroupBox.DefaultClassName, "default_ctl", true, borderStyle, controlStylePropertyList );
-			CssStyleClass borderCssStyle = new CssStyleClass( WebGroupBox.DefaultClassName_Borders, "default_brdr", true, borderStyle, borderStylePropertyList );
+			CssStyleClass controlCssStyle = new CssStyleClass( WebGroupBox.DefaultClassName, "default_ctl", true, defaultStyle, controlStylePropertyList );
+			CssStyleClass borderCssStyle = new CssStyleClass( WebGroupBox.DefaultClassName_Borders, "default_brdr", true, defaultStyle, borderStylePropertyList );
 			Classes.Add( controlCssStyle );
 			Classes.Add( borderCssStyle );
 		}
