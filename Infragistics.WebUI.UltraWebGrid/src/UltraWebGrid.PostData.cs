@@ -489,24 +489,24 @@ namespace Infragistics.WebUI.UltraWebGrid
 						requestType = XmlHTTPRequestType.Page;
 						row			= reqArgs[ 1 ];
 
-						int druid		= int.Parse( (string)row );
-						int altDruid	= int.Parse( reqArgs[2] );
+						int newPageIndex		= int.Parse( (string)row );
+						int oldPageIndex	= int.Parse( reqArgs[2] );
 
 						if (reqArgs.Length > 3) this.sortOrder = reqArgs[3];
 
-						this.rowToStart = (druid - 1) * this.lo.Pager.PageSize ;
+						this.rowToStart = (newPageIndex - 1) * this.lo.Pager.PageSize ;
 
-						if (this.OnXmlHTTPRequest( XmlHTTPRequestType.Page, null, null, -1, (string)null, druid ))
+						if (this.OnXmlHTTPRequest( XmlHTTPRequestType.Page, null, null, -1, (string)null, newPageIndex ))
 						{
 							this.Page.Controls.Clear();
 							return false;
 						}
 
-						this.lo.Pager.CurrentPageIndex = druid;
+						this.lo.Pager.CurrentPageIndex = newPageIndex;
 
 						bool dbinit = this.OnInitializeDataSource();
 
-						if (this.OnPageIndexChanged( druid, altDruid ))
+						if (this.OnPageIndexChanged( newPageIndex, oldPageIndex ))
 						{
 							this.Page.Controls.Clear();	
 							return false;
