@@ -407,11 +407,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 						if (expectedRow == null)
 						{
-							for (int uu = 1; uu < rowInfo.Length; uu++)
+							for (int i = 1; i < rowInfo.Length; i++)
 							{
-								if ((rowInfo[uu] == null) || (rowInfo[uu] == ""))
+								if ((rowInfo[i] == null) || (rowInfo[i] == ""))
 									break;
-								string[] subRowInfo	= rowInfo[ uu ].Split( '\x06' );
+								string[] subRowInfo	= rowInfo[ i ].Split( '\x06' );
 								if (subRowInfo.Length <= 1)
 									break;
 								expectedRow = new UltraGridRow();
