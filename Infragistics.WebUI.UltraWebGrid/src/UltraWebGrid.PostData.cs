@@ -367,10 +367,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 					{
 						requestType = XmlHTTPRequestType.DeleteRow;
 						string[] rowInfo	= reqArgs[ 1 ].Split( '\x04' );
-						string[] rowFlags	= rowInfo[ 0 ].Split( '\x02' ); // flags|bandIndex
-						if (rowFlags.Length > 4) this.sortOrder = rowFlags[ 4 ];
+						string[] rowParts	= rowInfo[ 0 ].Split( '\x02' ); // band|row index|key|level|sort order
+						if (rowParts.Length > 4) this.sortOrder = rowParts[ 4 ];
 
-						if (rowFlags[1].Length > 0) rowIndex = Int32.Parse( rowFlags[1] );
+						if (rowParts[1].Length > 0) rowIndex = Int32.Parse( rowParts[1] );
 						string[] pageInfo = null;
 						if (rowInfo.Length >= 3)
 							pageInfo = rowInfo[ 2 ].Split( '\x03' );
@@ -396,14 +396,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 						// always execute DataBind before delete
 						if (!this.OnInitializeDataSource()) DataBind();
 
-						band = this.Bands[ Int32.Parse( rowFlags[ 0 ] ) ];
+						band = this.Bands[ Int32.Parse( rowParts[ 0 ] ) ];
 						
-						if (rowFlags[2].Length > 0)
+						if (rowParts[2].Length > 0)
 						{
-							key = this.CreateDataKeyArray(band, rowFlags[ 2 ].Split( '\a' ));
+							key = this.CreateDataKeyArray(band, rowParts[ 2 ].Split( '\a' ));
 						}
 
-						UltraGridRow expectedRow = this.ResolveRowLevel( rowFlags[ 3 ] );
+						UltraGridRow expectedRow = this.ResolveRowLevel( rowParts[ 3 ] );
 
 						if (expectedRow == null)
 						{
