@@ -553,8 +553,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				try
 				{
-					string saveValue = _value.Replace("+", "%2b-");
-					StringBuilder strValue = new StringBuilder(RenderDHTMLGrid.UrlDecode(saveValue).Trim());
+					StringBuilder strValue = new StringBuilder(RenderDHTMLGrid.UrlDecode(_value.Replace("+", "%2b-")).Trim());
 
 					// Always apply the name space.  The xml is incomplete without it.
 					strValue.Insert( 0, "<igtbl:UltraWebGrid>" );
