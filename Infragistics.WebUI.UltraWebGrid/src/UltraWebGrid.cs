@@ -338,13 +338,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 				lo.Rows.Band = newBand;
 			}
 
-			foreach (UltraGridBand uigb in lo.Bands) 
+			foreach (UltraGridBand band in lo.Bands) 
 			{
-				uigb.Layout = lo;
-				uigb.Columns.setBand(uigb);
+				band.Layout = lo;
+				band.Columns.setBand(band);
 
-				foreach (UltraGridColumn ugc in uigb.Columns)
-					ugc.setPrimaryCollection(uigb.Columns);
+				foreach (UltraGridColumn column in band.Columns)
+					column.setPrimaryCollection(band.Columns);
 			}
 
 			lo.Grid = this;
