@@ -218,9 +218,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 					
 					UnitType oldUnit;
-					// The value named width is written as the cell height. It comes from the band
+					// The cell height comes from the band
 					// header style height, falling back to the row height.
-					Unit width = band.HeaderStyleMerged.Height.IsEmpty ? 
+					Unit height = band.HeaderStyleMerged.Height.IsEmpty ? 
 						band.RowHeightResolved : band.HeaderStyleMerged.Height; 
 					// The corner cell spans every header layout row, so its height is the
 					// single-row height times the row count. For example, 20px with 3 rows gives
@@ -228,26 +228,26 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// written unscaled.
 					if ( headerRowCount > 1 )
 					{
-						oldUnit = width.Type;
+						oldUnit = height.Type;
 						switch ( oldUnit )
 						{
 							case System.Web.UI.WebControls.UnitType.Percentage:
-								width = System.Web.UI.WebControls.Unit.Percentage( width.Value * headerRowCount );
+								height = System.Web.UI.WebControls.Unit.Percentage( height.Value * headerRowCount );
 								break;
 
 							case System.Web.UI.WebControls.UnitType.Pixel:
 								// The cast truncates before multiplying, so 20.5px with 3 rows
 								// gives 60px, not 61.5px.
-								width = System.Web.UI.WebControls.Unit.Pixel( (int)width.Value * headerRowCount );
+								height = System.Web.UI.WebControls.Unit.Pixel( (int)height.Value * headerRowCount );
 								break;
 
 							case System.Web.UI.WebControls.UnitType.Point:
-								width = System.Web.UI.WebControls.Unit.Point( (int)width.Value * headerRowCount );
+								height = System.Web.UI.WebControls.Unit.Point( (int)height.Value * headerRowCount );
 								break;
 						}
 					}
 
-					res.Append( " height='" + width + "'" );
+					res.Append( " height='" + height + "'" );
 					// if its first band, then try to render big image
 					if ( band.Index == 0 &&  lo.ClientSideEvents.GridCornerImageClickHandler.Length > 0 )
 					{
@@ -297,30 +297,30 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 
 					UnitType oldUnit;
-					Unit width = band.HeaderStyleMerged.Height.IsEmpty ? 
+					Unit height = band.HeaderStyleMerged.Height.IsEmpty ? 
 						band.RowHeightResolved : band.HeaderStyleMerged.Height; 
 					// This uses the same height scaling as the corner cell, so the row-selector
 					// cell matches it across all header rows.
 					if ( headerRowCount > 1 )
 					{
-						oldUnit = width.Type;
+						oldUnit = height.Type;
 						switch ( oldUnit )
 						{
 							case System.Web.UI.WebControls.UnitType.Percentage:
-								width = System.Web.UI.WebControls.Unit.Percentage( width.Value* headerRowCount );
+								height = System.Web.UI.WebControls.Unit.Percentage( height.Value* headerRowCount );
 								break;
 
 							case System.Web.UI.WebControls.UnitType.Pixel:
-								width = System.Web.UI.WebControls.Unit.Pixel( (int)width.Value * headerRowCount );
+								height = System.Web.UI.WebControls.Unit.Pixel( (int)height.Value * headerRowCount );
 								break;
 
 							case System.Web.UI.WebControls.UnitType.Point:
-								width = System.Web.UI.WebControls.Unit.Point( (int)width.Value* headerRowCount );
+								height = System.Web.UI.WebControls.Unit.Point( (int)height.Value* headerRowCount );
 								break;
 						}
 					}
 					
-					res.Append( " height='" + width + "'" 
+					res.Append( " height='" + height + "'" 
 							+ ">" );
 					// if its first band, then try to render big image
 					if ( band.Index == 0 && !stationaryAreaCreated
