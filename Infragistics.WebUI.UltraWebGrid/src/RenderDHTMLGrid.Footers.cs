@@ -186,27 +186,27 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if (band.HasFooterLayout && footerRows > 1)
 						res.Append(" rowspan='" + footerRows + "'");
 
-					Unit headerHeight = band.FooterStyleMerged.Height.IsEmpty ? band.RowHeightResolved : band.FooterStyleMerged.Height;
+					Unit footerHeight = band.FooterStyleMerged.Height.IsEmpty ? band.RowHeightResolved : band.FooterStyleMerged.Height;
 					// Stretches the cell over all footer layout rows. For example, 20px with 3
 					// rows gives 60px. Pixel and point values are truncated to int before
 					// multiplying; other unit types keep the single-row height.
 					if (footerRows > 1)
 					{
-						switch (headerHeight.Type)
+						switch (footerHeight.Type)
 						{
 							case UnitType.Pixel:
-								headerHeight = Unit.Pixel((int) headerHeight.Value * footerRows);
+								footerHeight = Unit.Pixel((int) footerHeight.Value * footerRows);
 								break;
 							case UnitType.Point:
-								headerHeight = Unit.Point((int) headerHeight.Value * footerRows);
+								footerHeight = Unit.Point((int) footerHeight.Value * footerRows);
 								break;
 							case UnitType.Percentage:
-								headerHeight = Unit.Percentage(headerHeight.Value * footerRows);
+								footerHeight = Unit.Percentage(footerHeight.Value * footerRows);
 								break;
 						}
 					}
 
-					res.Append(" height='" + headerHeight + "'");
+					res.Append(" height='" + footerHeight + "'");
 					res.Append(">&nbsp;</th>");
 					if (hasIndent) res.Append(newLine);
 				}
@@ -223,23 +223,23 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if (band.HasFooterLayout && footerRows > 1)
 						res.Append(" rowspan='" + footerRows + "'");
 
-					Unit headerHeight = band.FooterStyleMerged.Height.IsEmpty ? band.RowHeightResolved : band.FooterStyleMerged.Height;
+					Unit footerHeight = band.FooterStyleMerged.Height.IsEmpty ? band.RowHeightResolved : band.FooterStyleMerged.Height;
 					if (footerRows > 1)
 					{
-						switch (headerHeight.Type)
+						switch (footerHeight.Type)
 						{
 							case UnitType.Pixel:
-								headerHeight = Unit.Pixel((int) headerHeight.Value * footerRows);
+								footerHeight = Unit.Pixel((int) footerHeight.Value * footerRows);
 								break;
 							case UnitType.Point:
-								headerHeight = Unit.Point((int) headerHeight.Value * footerRows);
+								footerHeight = Unit.Point((int) footerHeight.Value * footerRows);
 								break;
 							case UnitType.Percentage:
-								headerHeight = Unit.Percentage(headerHeight.Value * footerRows);
+								footerHeight = Unit.Percentage(footerHeight.Value * footerRows);
 								break;
 						}
 					}
-					res.Append(" height='" + headerHeight + "'");
+					res.Append(" height='" + footerHeight + "'");
 
 					res.Append(">");
 					// The hidden blank image keeps the row-selector cell from being empty while
