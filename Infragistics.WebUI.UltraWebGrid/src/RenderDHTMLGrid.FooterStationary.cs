@@ -71,7 +71,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 			
 			siwl("<colgroup>");
 			indent();
-			int columnSpan = currentBand.FooterLayout.GetHeight();
+			int footerRows = currentBand.FooterLayout.GetHeight();
 			
 			// band indentation
 			if (lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat && !lo.Grid.IsDesign)
@@ -160,8 +160,8 @@ namespace Infragistics.WebUI.UltraWebGrid {
 				if (currentBand.IndentationResolved == 0 && lo.IsNetscapeUpLevelBrowser())
 					w(" style='display:none'");
 
-				if (currentBand.HasFooterLayout && columnSpan > 1)
-					w(concat(" rowspan='", columnSpan.ToString(), "'"));
+				if (currentBand.HasFooterLayout && footerRows > 1)
+					w(concat(" rowspan='", footerRows.ToString(), "'"));
 
 				w(concat(" width='", currentBand.GetIndentationString(true), "'"));
 
@@ -172,18 +172,18 @@ namespace Infragistics.WebUI.UltraWebGrid {
 				// its height is the single-row height times the span. Pixel and point values are
 				// truncated to whole numbers first, and other unit types keep the single-row
 				// height.
-				if (columnSpan > 1) {
+				if (footerRows > 1) {
 					switch (height.Type) {
 						case UnitType.Pixel:
-							height = Unit.Pixel((int)height.Value * columnSpan);
+							height = Unit.Pixel((int)height.Value * footerRows);
 							break;
 						
 						case UnitType.Point:
-							height = Unit.Point((int)height.Value * columnSpan);
+							height = Unit.Point((int)height.Value * footerRows);
 							break;
 						
 						case UnitType.Percentage:
-							height = Unit.Percentage(height.Value * columnSpan);
+							height = Unit.Percentage(height.Value * footerRows);
 							break;
 					}
 				}
@@ -232,26 +232,26 @@ namespace Infragistics.WebUI.UltraWebGrid {
 				else
 					RenderColumnNonSelFooterStyleClass();
 
-				if (currentBand.HasFooterLayout && columnSpan > 1)
-					w(concat(" rowspan='", columnSpan.ToString(), "'"));
+				if (currentBand.HasFooterLayout && footerRows > 1)
+					w(concat(" rowspan='", footerRows.ToString(), "'"));
 
 				w(concat(" width='", currentBand.GetRowSelectorWidthString(), "'"));
 
 				Unit height = currentBand.FooterStyleMerged.Height.IsEmpty
 								? currentBand.RowHeightResolved
 								: currentBand.FooterStyleMerged.Height;
-				if (columnSpan > 1) {
+				if (footerRows > 1) {
 					switch (height.Type) {
 						case UnitType.Pixel:
-							height = Unit.Pixel((int)height.Value * columnSpan);
+							height = Unit.Pixel((int)height.Value * footerRows);
 							break;
 						
 						case UnitType.Point:
-							height = Unit.Point((int)height.Value * columnSpan);
+							height = Unit.Point((int)height.Value * footerRows);
 							break;
 						
 						case UnitType.Percentage:
-							height = Unit.Percentage(height.Value * columnSpan);
+							height = Unit.Percentage(height.Value * footerRows);
 							break;
 					}
 				}
