@@ -30,20 +30,20 @@ namespace Infragistics.WebUI.UltraWebGrid {
 				w(" style='height:1%;'");
 
 			//get the indentation of the leading group-by columns
-			int caption_indent = 0;
+			int groupByIndent = 0;
 			// Sums the indentation of the leading run of group-by columns in band 0, stopping at
 			// the first column that is not group-by. This becomes left padding only for
 			// Outlook-style group-by margins.
 			int cs_index = 0;
 			while (cs_index < lo.Bands[0].SortedColumns.Count)
 				if (lo.Bands[0].SortedColumns[cs_index++].IsGroupByColumn)
-					caption_indent += lo.Bands[0].IndentationResolved;
+					groupByIndent += lo.Bands[0].IndentationResolved;
 				else
 					break;
 
 			swl("><td style='overflow:hidden;width:100%;",
-				lo.Bands[0].IsGrouped() && lo.StationaryMarginsOutlookGroupBy && caption_indent > 0
-					? concat("padding-left:", caption_indent.ToString(), "px;")
+				lo.Bands[0].IsGrouped() && lo.StationaryMarginsOutlookGroupBy && groupByIndent > 0
+					? concat("padding-left:", groupByIndent.ToString(), "px;")
 					: string.Empty,
 				"'><div id='", lo.Name, "_fdiv' style='overflow:hidden;width:100%;",
 				lo.Grid.IsDesign ? string.Empty : "position:relative;",
