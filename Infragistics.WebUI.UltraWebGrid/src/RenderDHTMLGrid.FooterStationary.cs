@@ -26,7 +26,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 		internal override void RenderFooterStationary() {
 			siw("<tr");
 
-			if (((System.Web.UI.WebControls.Style)lo.FrameStyle).Height != Unit.Empty)
+			if (lo.FrameStyle.Height != Unit.Empty)
 				w(" style='height:1%;'");
 
 			//get the indentation of the leading group-by columns
