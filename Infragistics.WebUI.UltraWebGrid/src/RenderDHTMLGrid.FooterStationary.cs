@@ -407,8 +407,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 			w(sbRender.ToString());
 		}
 		internal override void RenderColumnFooterPreArea(StringBuilder res, UltraGridColumn column) {
-			StringBuilder temp = res;
-			temp.Append(concat(" id='", lo.Name, "_f_", currentBand.Index.ToString(),
+			res.Append(concat(" id='", lo.Name, "_f_", currentBand.Index.ToString(),
 				"_", column.Index.ToString(), "'"));
 
 			res.Append(ResolveColumnFooterStyleString(column));
