@@ -367,9 +367,9 @@ namespace Infragistics.WebUI.UltraWebGrid
             }
             if (internalManagement && !this.AllowCustomPaging)
             {
-                return (int)(index / this.PageSize) + 1;
+                return index / this.PageSize + 1;
             }
-            return this.CurrentPageIndex + (int)(index / this.PageSize);
+            return this.CurrentPageIndex + index / this.PageSize;
         }
 
 
