@@ -291,11 +291,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal override void RenderColumnHeader(StringBuilder res, UltraGridColumn column)
 		{
-			string ident = "";
+			string indent = "";
 			if ( !lo.IsNetscape() && !lo.CompactRendering )
 				for ( int i = 0; i < level; i++ )
-					ident += inchar;
-			column.Header.Render( res, this, ident );
+					indent += inchar;
+			column.Header.Render( res, this, indent );
 		}
 
 		internal override void RenderColumnHeaderPreArea(UltraGridColumn column)
