@@ -367,10 +367,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 					{
 						requestType = XmlHTTPRequestType.DeleteRow;
 						string[] rowInfo	= reqArgs[ 1 ].Split( '\x04' );
-						string[] rowFlags	= rowInfo[ 0 ].Split( '\x02' ); // flags|bandIndex
-						if (rowFlags.Length > 4) this.sortOrder = rowFlags[ 4 ];
+						string[] rowParts	= rowInfo[ 0 ].Split( '\x02' ); // band|row index|key|level|sort order
+						if (rowParts.Length > 4) this.sortOrder = rowParts[ 4 ];
 
-						if (rowFlags[1].Length > 0) rowIndex = Int32.Parse( rowFlags[1] );
+						if (rowParts[1].Length > 0) rowIndex = Int32.Parse( rowParts[1] );
 						string[] pageInfo = null;
 						if (rowInfo.Length >= 3)
 							pageInfo = rowInfo[ 2 ].Split( '\x03' );
@@ -396,22 +396,22 @@ namespace Infragistics.WebUI.UltraWebGrid
 						// always execute DataBind before delete
 						if (!this.OnInitializeDataSource()) DataBind();
 
-						band = this.Bands[ Int32.Parse( rowFlags[ 0 ] ) ];
+						band = this.Bands[ Int32.Parse( rowParts[ 0 ] ) ];
 						
-						if (rowFlags[2].Length > 0)
+						if (rowParts[2].Length > 0)
 						{
-							key = this.CreateDataKeyArray(band, rowFlags[ 2 ].Split( '\a' ));
+							key = this.CreateDataKeyArray(band, rowParts[ 2 ].Split( '\a' ));
 						}
 
-						UltraGridRow expectedRow = this.ResolveRowLevel( rowFlags[ 3 ] );
+						UltraGridRow expectedRow = this.ResolveRowLevel( rowParts[ 3 ] );
 
 						if (expectedRow == null)
 						{
-							for (int uu = 1; uu < rowInfo.Length; uu++)
+							for (int i = 1; i < rowInfo.Length; i++)
 							{
-								if ((rowInfo[uu] == null) || (rowInfo[uu] == ""))
+								if ((rowInfo[i] == null) || (rowInfo[i] == ""))
 									break;
-								string[] subRowInfo	= rowInfo[ uu ].Split( '\x06' );
+								string[] subRowInfo	= rowInfo[ i ].Split( '\x06' );
 								if (subRowInfo.Length <= 1)
 									break;
 								expectedRow = new UltraGridRow();
@@ -489,24 +489,24 @@ namespace Infragistics.WebUI.UltraWebGrid
 						requestType = XmlHTTPRequestType.Page;
 						row			= reqArgs[ 1 ];
 
-						int druid		= int.Parse( (string)row );
-						int altDruid	= int.Parse( reqArgs[2] );
+						int newPageIndex		= int.Parse( (string)row );
+						int oldPageIndex	= int.Parse( reqArgs[2] );
 
 						if (reqArgs.Length > 3) this.sortOrder = reqArgs[3];
 
-						this.rowToStart = (druid - 1) * this.lo.Pager.PageSize ;
+						this.rowToStart = (newPageIndex - 1) * this.lo.Pager.PageSize ;
 
-						if (this.OnXmlHTTPRequest( XmlHTTPRequestType.Page, null, null, -1, (string)null, druid ))
+						if (this.OnXmlHTTPRequest( XmlHTTPRequestType.Page, null, null, -1, (string)null, newPageIndex ))
 						{
 							this.Page.Controls.Clear();
 							return false;
 						}
 
-						this.lo.Pager.CurrentPageIndex = druid;
+						this.lo.Pager.CurrentPageIndex = newPageIndex;
 
 						bool dbinit = this.OnInitializeDataSource();
 
-						if (this.OnPageIndexChanged( druid, altDruid ))
+						if (this.OnPageIndexChanged( newPageIndex, oldPageIndex ))
 						{
 							this.Page.Controls.Clear();	
 							return false;
@@ -553,8 +553,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				try
 				{
-					string saveValue = _value.Replace("+", "%2b-");
-					StringBuilder strValue = new StringBuilder(RenderDHTMLGrid.UrlDecode(saveValue).Trim());
+					StringBuilder strValue = new StringBuilder(RenderDHTMLGrid.UrlDecode(_value.Replace("+", "%2b-")).Trim());
 
 					// Always apply the name space.  The xml is incomplete without it.
 					strValue.Insert( 0, "<igtbl:UltraWebGrid>" );

@@ -26,24 +26,24 @@ namespace Infragistics.WebUI.UltraWebGrid {
 		internal override void RenderFooterStationary() {
 			siw("<tr");
 
-			if (((System.Web.UI.WebControls.Style)lo.FrameStyle).Height != Unit.Empty)
+			if (lo.FrameStyle.Height != Unit.Empty)
 				w(" style='height:1%;'");
 
 			//get the indentation of the leading group-by columns
-			int caption_indent = 0;
+			int groupByIndent = 0;
 			// Sums the indentation of the leading run of group-by columns in band 0, stopping at
 			// the first column that is not group-by. This becomes left padding only for
 			// Outlook-style group-by margins.
 			int cs_index = 0;
 			while (cs_index < lo.Bands[0].SortedColumns.Count)
 				if (lo.Bands[0].SortedColumns[cs_index++].IsGroupByColumn)
-					caption_indent += lo.Bands[0].IndentationResolved;
+					groupByIndent += lo.Bands[0].IndentationResolved;
 				else
 					break;
 
 			swl("><td style='overflow:hidden;width:100%;",
-				lo.Bands[0].IsGrouped() && lo.StationaryMarginsOutlookGroupBy && caption_indent > 0
-					? concat("padding-left:", caption_indent.ToString(), "px;")
+				lo.Bands[0].IsGrouped() && lo.StationaryMarginsOutlookGroupBy && groupByIndent > 0
+					? concat("padding-left:", groupByIndent.ToString(), "px;")
 					: string.Empty,
 				"'><div id='", lo.Name, "_fdiv' style='overflow:hidden;width:100%;",
 				lo.Grid.IsDesign ? string.Empty : "position:relative;",
@@ -71,7 +71,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 			
 			siwl("<colgroup>");
 			indent();
-			int columnSpan = currentBand.FooterLayout.GetHeight();
+			int footerRows = currentBand.FooterLayout.GetHeight();
 			
 			// band indentation
 			if (lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat && !lo.Grid.IsDesign)
@@ -160,8 +160,8 @@ namespace Infragistics.WebUI.UltraWebGrid {
 				if (currentBand.IndentationResolved == 0 && lo.IsNetscapeUpLevelBrowser())
 					w(" style='display:none'");
 
-				if (currentBand.HasFooterLayout && columnSpan > 1)
-					w(concat(" rowspan='", columnSpan.ToString(), "'"));
+				if (currentBand.HasFooterLayout && footerRows > 1)
+					w(concat(" rowspan='", footerRows.ToString(), "'"));
 
 				w(concat(" width='", currentBand.GetIndentationString(true), "'"));
 
@@ -172,18 +172,18 @@ namespace Infragistics.WebUI.UltraWebGrid {
 				// its height is the single-row height times the span. Pixel and point values are
 				// truncated to whole numbers first, and other unit types keep the single-row
 				// height.
-				if (columnSpan > 1) {
+				if (footerRows > 1) {
 					switch (height.Type) {
 						case UnitType.Pixel:
-							height = Unit.Pixel((int)height.Value * columnSpan);
+							height = Unit.Pixel((int)height.Value * footerRows);
 							break;
 						
 						case UnitType.Point:
-							height = Unit.Point((int)height.Value * columnSpan);
+							height = Unit.Point((int)height.Value * footerRows);
 							break;
 						
 						case UnitType.Percentage:
-							height = Unit.Percentage(height.Value * columnSpan);
+							height = Unit.Percentage(height.Value * footerRows);
 							break;
 					}
 				}
@@ -232,26 +232,26 @@ namespace Infragistics.WebUI.UltraWebGrid {
 				else
 					RenderColumnNonSelFooterStyleClass();
 
-				if (currentBand.HasFooterLayout && columnSpan > 1)
-					w(concat(" rowspan='", columnSpan.ToString(), "'"));
+				if (currentBand.HasFooterLayout && footerRows > 1)
+					w(concat(" rowspan='", footerRows.ToString(), "'"));
 
 				w(concat(" width='", currentBand.GetRowSelectorWidthString(), "'"));
 
 				Unit height = currentBand.FooterStyleMerged.Height.IsEmpty
 								? currentBand.RowHeightResolved
 								: currentBand.FooterStyleMerged.Height;
-				if (columnSpan > 1) {
+				if (footerRows > 1) {
 					switch (height.Type) {
 						case UnitType.Pixel:
-							height = Unit.Pixel((int)height.Value * columnSpan);
+							height = Unit.Pixel((int)height.Value * footerRows);
 							break;
 						
 						case UnitType.Point:
-							height = Unit.Point((int)height.Value * columnSpan);
+							height = Unit.Point((int)height.Value * footerRows);
 							break;
 						
 						case UnitType.Percentage:
-							height = Unit.Percentage(height.Value * columnSpan);
+							height = Unit.Percentage(height.Value * footerRows);
 							break;
 					}
 				}
@@ -407,8 +407,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 			w(sbRender.ToString());
 		}
 		internal override void RenderColumnFooterPreArea(StringBuilder res, UltraGridColumn column) {
-			StringBuilder temp = res;
-			temp.Append(concat(" id='", lo.Name, "_f_", currentBand.Index.ToString(),
+			res.Append(concat(" id='", lo.Name, "_f_", currentBand.Index.ToString(),
 				"_", column.Index.ToString(), "'"));
 
 			res.Append(ResolveColumnFooterStyleString(column));
