@@ -1827,8 +1827,8 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 					if (dataMember == null || dataMember.Length == 0)
 						throw new DataException (SR.GetString("LE_V2_Exception_3"));
 
-					DataSet table = (DataSet)dataSource;
-					DataView view = (DataView)table.Tables[dataMember].DefaultView;
+					DataSet dataSet = (DataSet)dataSource;
+					DataView view = dataSet.Tables[dataMember].DefaultView;
 					// Existing items are cleared only for a DataSet source.
 					rp.Items.Clear();
 					dataBinding.DataBind( view,dataMember, rp.Items);
@@ -1888,7 +1888,7 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 		/// <returns></returns>
 		public int ReadXmlFile( string filename, bool bReadData, bool bReadStyles)
 		{
-			string sHeader = ""; 
+			string path = ""; 
 			// The current directory is switched to the application root so a relative file name
 			// resolves against the app, then restored below. The current directory is
 			// process-wide, so the switch is made under a lock that each such switch takes.
@@ -1897,16 +1897,16 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 			{
 				string curPath =  Directory.GetCurrentDirectory();
 				Directory.SetCurrentDirectory(appPath);
-				sHeader += filename;
-				int FileSize = -1;
+				path += filename;
+				int itemCount = -1;
 				System.Xml.XmlTextReader xmlReader = null;
 				try 
 				{
-					xmlReader = new System.Xml.XmlTextReader ( sHeader );
+					xmlReader = new System.Xml.XmlTextReader ( path );
 					// Setting the resolver to null stops the reader from fetching external DTDs or
 					// entities referenced by the file.
 					xmlReader.XmlResolver = null;
-					FileSize = ReadXmlText( xmlReader, bReadData, bReadStyles );
+					itemCount = ReadXmlText( xmlReader, bReadData, bReadStyles );
 				}
 				catch( System.Exception e)
 				{
@@ -1933,7 +1933,7 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 					if( curPath.Length >0 )
 						Directory.SetCurrentDirectory(curPath);
 				}
-				return FileSize;
+				return itemCount;
 			}
 		}
 
@@ -2214,25 +2214,25 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 				this,
 				"IGWebMenuScript");
 
-			string startup_java = renderer.RenderGeneralJavaScript(); 
+			string generalScript = renderer.RenderGeneralJavaScript(); 
             // The script block key depends on whether the down-level loader script is referenced.
             // Both variants can then coexist, and a repeat within one variant is registered only
             // once.
-            int i = startup_java.IndexOf("HM_Loader.js");
+            int i = generalScript.IndexOf("HM_Loader.js");
             if (i != -1)
             {
-                Page.RegisterClientScriptBlock("IGServerMenuDownLevel", startup_java);
+                Page.RegisterClientScriptBlock("IGServerMenuDownLevel", generalScript);
             }
             else
             {
-                Page.RegisterClientScriptBlock("IGServerMenuJS", startup_java);
+                Page.RegisterClientScriptBlock("IGServerMenuJS", generalScript);
             }
             string styleClasses = renderer.RenderStyleClasses();
             // The style and specific script keys include rp.Name, so several menus on one page
             // each register their own blocks.
             Page.RegisterClientScriptBlock("IGSMenu_" + rp.Name, styleClasses);
-            string java = renderer.RenderSpecificJavaScript();
-            Page.RegisterClientScriptBlock(rp.Name + "JavaScript", java);
+            string specificScript = renderer.RenderSpecificJavaScript();
+            Page.RegisterClientScriptBlock(rp.Name + "JavaScript", specificScript);
 		}
 		#endregion private general rendering methods
 
