@@ -1514,7 +1514,7 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 
 		public void Reset()
 		{
-			((System.Web.UI.WebControls.Style)rp.Style).Reset();
+			rp.Style.Reset();
 			// Reset clears the base style, items, styles and levels. Other settings in rp are
 			// kept.
 			this.Items.Clear();
@@ -1581,10 +1581,9 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 		/// <returns></returns>
 		protected Item NodeFromAddress(string address)
 		{
-			string sAddress = address;
 			// An address like "M_3_2" is split on '_'. The first segment is skipped and the rest
 			// are one-based positions: "M_3_2" means the second child of the third top-level item.
-			string[] address_array = sAddress.Split(new char[]{'_'});
+			string[] address_array = address.Split(new char[]{'_'});
 			int addressLength = address_array.Length;
 			Items items = this.Items;
 			Item item = null;
@@ -1617,8 +1616,7 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 		/// <returns></returns>
 		public Item GetItemFromId(string address)
 		{
-			string sAddress = address;
-			string[] address_array = sAddress.Split(new char[]{'_'});
+			string[] address_array = address.Split(new char[]{'_'});
 			int addressLength = address_array.Length;
 			Items items = this.Items;
 			Item item = null;
@@ -1742,8 +1740,7 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 				// The part before the first ':' is the item address, e.g. "M_2_1" for the first
 				// child of the second top-level item.
 				string itemString = thisNodeValue.Substring( 0, thisNodeValue.IndexOf(":"));
-				string sAddress = itemString; 
-                string[] address_array = sAddress.Split(new char[] { '_' });
+                string[] address_array = itemString.Split(new char[] { '_' });
 				int addressLength = address_array.Length;
 				Items items = this.Items; 
 
@@ -2047,11 +2044,9 @@ LocalizedCategory("LC_Behavior"), DesignerSerializationVisibility(DesignerSerial
 
 		private bool compare(string a, string b, bool bCase)
 		{
-			bool bReturn = false;
 			// Compare returns 0 only for strings that are equal under the current culture. Two
 			// nulls compare equal.
-			bReturn = ( string.Compare(a, b, !bCase, System.Globalization.CultureInfo.CurrentCulture ) ==0 );
-			return bReturn;
+			return ( string.Compare(a, b, !bCase, System.Globalization.CultureInfo.CurrentCulture ) ==0 );
 		}
 
 		/// <summary>

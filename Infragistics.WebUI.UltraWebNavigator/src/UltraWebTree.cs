@@ -911,7 +911,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		public void Reset()
 		{
-			((System.Web.UI.WebControls.Style)rp.Style).Reset();
+			rp.Style.Reset();
 			this.Nodes.Clear();
 			this.Styles.Clear();
 			this.Levels.Clear();
@@ -1598,7 +1598,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			if (NodeBound != null)
 			{
-				NodeBound(this, new WebTreeNodeEventArgs(node, (string)null));
+				NodeBound(this, new WebTreeNodeEventArgs(node, null));
 			}
 		}
 
@@ -1606,7 +1606,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			if (NodeSelectionChanged != null)
 			{
-				NodeSelectionChanged(this, new WebTreeNodeEventArgs(node, (string)null));
+				NodeSelectionChanged(this, new WebTreeNodeEventArgs(node, null));
 			}
 		}
 
@@ -1622,7 +1622,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			if (NodeAdded != null)
 			{
-				NodeAdded(this, new WebTreeNodeEventArgs(node, (string)null));
+				NodeAdded(this, new WebTreeNodeEventArgs(node, null));
 			}
 		}
 
@@ -1630,7 +1630,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			if (NodeRemoved != null)
 			{
-				NodeRemoved(this, new WebTreeNodeEventArgs(node, (string)null));
+				NodeRemoved(this, new WebTreeNodeEventArgs(node, null));
 			}
 		}
 		#endregion
