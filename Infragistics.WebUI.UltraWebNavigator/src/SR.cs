@@ -20,10 +20,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		private SR() 
 		{
-			string assemblyName = "Infragistics.WebUI.UltraWebNavigator.Strings";
+			string baseName = "Infragistics.WebUI.UltraWebNavigator.Strings";
 			// Resources are looked up in the assembly that contains this class, under the base
 			// name given above.
-			resources = new ResourceManager(assemblyName, this.GetType().Assembly);
+			resources = new ResourceManager(baseName, this.GetType().Assembly);
 		}
 
 		/// <summary>
