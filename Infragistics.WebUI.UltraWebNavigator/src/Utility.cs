@@ -15,12 +15,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			while (true)
 			{
-				string address = getAddressComponents(state, arrayList);
+				string nodeValue = getAddressComponents(state, arrayList);
 		
-				if (address == null)
+				if (nodeValue == null)
 					return false;
 
-				string[] arraynode = address.Split('|');
+				string[] arraynode = nodeValue.Split('|');
 				string text = null;
 				string expanded = null;
 				if (arraynode.Length == 2)
@@ -45,9 +45,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						throw new Exception();
 					else
 					{
-						Node node1 = nodes[count - 1];
-						node1.Nodes.Add(node);
-						if (LoadNodes(node1.Nodes, state, level + 1, arrayList, topNodes))
+						Node lastNode = nodes[count - 1];
+						lastNode.Nodes.Add(node);
+						if (LoadNodes(lastNode.Nodes, state, level + 1, arrayList, topNodes))
 							continue;
 						else if (arrayList.Count < level)
 						{
@@ -77,7 +77,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		private string getAddressComponents(string state, ArrayList arrayList)
 		{
 
-			string address;
+			string nodeValue;
 			int index1 = state.IndexOf("=",loadIndex);
 			if (index1 == -1)
 				return null;
@@ -90,9 +90,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				return null;
 
 			index1++;
-			address = state.Substring(index1, loadIndex - index1);
+			nodeValue = state.Substring(index1, loadIndex - index1);
 			loadIndex += 3;
-			return address;
+			return nodeValue;
 		}
 
 		protected Node NodeFromAddress( string address, Nodes topNodes )
