@@ -48,10 +48,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				w("<input type=\"checkbox\"" + (node.Checked ? " checked=\"checked\"" : "") + (node.Enabled ? "" : " disabled=\"disabled\"")
 					+ " onclick=\"" + PostBackLink(node, node.Checked ? "Unchecked" : "Checked") + "\" />");
 			}
-			string image2 = NodeImage(node);
-			if (image2 != null)
+			string nodeImage = NodeImage(node);
+			if (nodeImage != null)
 			{
-				w("<img src=\"" + ImageUrl(image2) + "\" alt=\"\" border=\"0\" />");
+				w("<img src=\"" + ImageUrl(nodeImage) + "\" alt=\"\" border=\"0\" />");
 			}
 			Infragistics.WebUI.Shared.Style style = NodeStyle(node);
 			string cssClass = node.CssClass != null ? node.CssClass : style.CssClass;
