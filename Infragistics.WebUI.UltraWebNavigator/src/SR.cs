@@ -75,8 +75,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public static string GetString(CultureInfo culture, string name, params object[] args) 
 		{
 			SR sys = GetLoader();
-			// GetLoader always returns an instance, so this branch does not run with the shown
-			// code.
+			// GetLoader always returns an instance, so this branch does not run.
 			if (sys == null) return null;
 			string res = sys.resources.GetString(name, culture);
 			if (args != null && args.Length > 0 && res != null) 
