@@ -486,7 +486,7 @@ namespace Infragistics.WebUI.WebDataInput
 			w(owner.editorID);
 			w("\"");
 			w(" style=\"");
-			w(WriteStyle(bufStyle, 0));
+			w(WriteStyle(bufStyle, Control));
 			w("\"");
 			string css = owner.CssClass;
 			if (css.Length > 0)
@@ -651,7 +651,7 @@ namespace Infragistics.WebUI.WebDataInput
                     spinButtonWidthString = " width=\"" + tmp.ToString() + "\"";
                 }
                    
-				buttonStyleString = WriteStyle(bufStyle, 2);
+				buttonStyleString = WriteStyle(bufStyle, Button);
 				buttonCssString = bufStyle.CssClass;
 
 				bufStyle.Merge(owner.ButtonsAppearance.ButtonStyle, true);
@@ -687,7 +687,7 @@ namespace Infragistics.WebUI.WebDataInput
 							bufStyle.BorderDetails.ColorRight = isNS ? Color.FromArgb(0x787878) : Color.FromArgb(0xA0A0A0);
 					}
 				}
-				buttonHoverStyleString = WriteStyle(bufStyle, 2);
+				buttonHoverStyleString = WriteStyle(bufStyle, Button);
 				if (!buttonStyleString.Equals(buttonHoverStyleString))
 					buttonStyles |= 1;
 				buttonHoverCssString = bufStyle.CssClass;
@@ -728,7 +728,7 @@ namespace Infragistics.WebUI.WebDataInput
 						}
 					}
 				}
-				buttonPressedStyleString = WriteStyle(bufStyle, 2);
+				buttonPressedStyleString = WriteStyle(bufStyle, Button);
 				if (!buttonPressedStyleString.Equals(buttonHoverStyleString))
 					buttonStyles |= 2;
 				buttonPressedCssString = bufStyle.CssClass;
@@ -766,7 +766,7 @@ namespace Infragistics.WebUI.WebDataInput
 							bufStyle.BorderDetails.ColorRight = isNS ? Color.FromArgb(0x787878) : Color.FromArgb(0xA0A0A0);
 					}
 				}
-				buttonDisabledStyleString = WriteStyle(bufStyle, 2);
+				buttonDisabledStyleString = WriteStyle(bufStyle, Button);
 				if(!buttonStyleString.Equals(buttonDisabledStyleString))
 					buttonStyles |= 4;
 				buttonDisabledCssString = bufStyle.CssClass;
@@ -887,7 +887,7 @@ namespace Infragistics.WebUI.WebDataInput
             w(this.owner.PasswordMode ? "type=\"password\"" : "type=\"text\"");
 			
 			w(" style=\"");
-			w(WriteStyle(bufStyle, 1));
+			w(WriteStyle(bufStyle, Editor));
 			w("\"");
 			if (bufStyle.CssClass.Length > 0)
 			{
@@ -1449,7 +1449,7 @@ namespace Infragistics.WebUI.WebDataInput
 				DrawCustomButton();
 		}
 		
-		private string WriteStyle(Style style, int flag)
+		private string WriteStyle(Style style, int part)
 		{
 			if (style == null)
 				return String.Empty;
@@ -1463,21 +1463,21 @@ namespace Infragistics.WebUI.WebDataInput
 			{
                 if (this.spacing > 0 || owner.IsDesign && ( fixFlags & 5 ) != 0)
 				{
-                    if (flag == 0)
+                    if (part == Control)
 						color = Color.White;
-					if (flag == 2 || flag == 3 || flag == 4)
+					if (part == Button || part == SpinUp || part == SpinDown)
 						color = Color.LightGray;
 				}
 			}
 			if (!color.IsEmpty)
 				str.Append("background-color:").Append(ColorTranslator.ToHtml(color)).Append(';');
 
-			if (flag == 0 || !hasButtons)
+			if (part == Control || !hasButtons)
 				this.RenderAttributes(str);
 
 			// write width
 			Unit unit;
-			if (flag == 1 || flag == 0)
+			if (part == Editor || part == Control)
 			{
                 unit = style.Width;
 				if (!unit.IsEmpty)
@@ -1486,7 +1486,7 @@ namespace Infragistics.WebUI.WebDataInput
                         val = unit.Type == UnitType.Pixel ? unit.ToString() : "100%";
                     else if (!hasButtons)
                         val = unit.ToString();
-                    else if (flag == 0)
+                    else if (part == Control)
 						val = unit.Type == UnitType.Percentage ? unit.ToString() : null;
 					else
 						val = unit.Type == UnitType.Percentage ? "100%" : unit.ToString();
@@ -1498,12 +1498,12 @@ namespace Infragistics.WebUI.WebDataInput
 				// write height
                 unit = owner.Height;
 				val = null;
-                if (flag == 0 || !hasButtons)
+                if (part == Control || !hasButtons)
 				{
 					if (!unit.IsEmpty && (div || unit.Type != UnitType.Percentage))
 						val = unit.ToString();
 				}
-				else if (flag == 1)
+				else if (part == Editor)
 				{
 					val = innerHeight;
 					if (val != null)
@@ -1512,7 +1512,7 @@ namespace Infragistics.WebUI.WebDataInput
 				if (val != null)
 					str.Append("height:").Append(val).Append(';');
 			}
-			if (flag == 1)
+			if (part == Editor)
 			{
                 // write text alignment
                 if (owner.HorizontalAlign != HorizontalAlign.NotSet)
@@ -1548,9 +1548,9 @@ namespace Infragistics.WebUI.WebDataInput
 			}
 
 			// write border-style, width & color if necessary
-			if (flag != 1 || !hasButtons)
+			if (part != Editor || !hasButtons)
 			{
-				if (!WriteBorder(str, style, null, false) && flag == 1)
+				if (!WriteBorder(str, style, null, false) && part == Editor)
 				{
 					if (style.BorderStyle == BorderStyle.None)
                         str.Append("border-style:none;");
@@ -1565,7 +1565,7 @@ namespace Infragistics.WebUI.WebDataInput
             // write font attributes
 			WriteFont(str, style.Font);
 
-			if (flag == 0)
+			if (part == Control)
 				return str.ToString();
 
 			// write padding
