@@ -252,13 +252,13 @@ namespace Infragistics.WebUI.WebDataInput
 						if (useDefImg)
 						{
 							dif = true;
-							disabledSrc = owner.ImagePath(disabledSrc, defImages, 2, false);
+							disabledSrc = owner.ImagePath(disabledSrc, defImages, Button, false);
 						}
 					}
 				}
 				if (dif)
 				{
-					str.Append(owner.ImagePath(src, defImages, 2, true)).Append(',');
+					str.Append(owner.ImagePath(src, defImages, Button, true)).Append(',');
 					str.Append(hoverSrc).Append(',').Append(pressedSrc).Append(',').Append(disabledSrc).Append(',');
 				}
 				else
@@ -315,13 +315,13 @@ namespace Infragistics.WebUI.WebDataInput
 						if (useDefImg)
 						{
 							dif = true;
-							disabledSrc = owner.ImagePath(disabledSrc, defImages, 3, false);
+							disabledSrc = owner.ImagePath(disabledSrc, defImages, SpinUp, false);
 						}
 					}
 				}
 				if (dif)
 				{
-					str.Append(owner.ImagePath(src, defImages, 3, true)).Append(',');
+					str.Append(owner.ImagePath(src, defImages, SpinUp, true)).Append(',');
 					str.Append(hoverSrc).Append(',').Append(pressedSrc).Append(',').Append(disabledSrc).Append(',');
 				}
 				else
@@ -377,13 +377,13 @@ namespace Infragistics.WebUI.WebDataInput
 						if (useDefImg)
 						{
 							dif = true;
-							disabledSrc = owner.ImagePath(disabledSrc, defImages, 4, false);
+							disabledSrc = owner.ImagePath(disabledSrc, defImages, SpinDown, false);
 						}
 					}
 				}
 				if (dif)
 				{
-					str.Append(owner.ImagePath(src, defImages, 4, true)).Append(',');
+					str.Append(owner.ImagePath(src, defImages, SpinDown, true)).Append(',');
 					str.Append(hoverSrc).Append(',').Append(pressedSrc).Append(',').Append(disabledSrc).Append(',');
 				}
 				else

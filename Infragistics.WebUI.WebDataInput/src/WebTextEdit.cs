@@ -1557,7 +1557,7 @@ namespace Infragistics.WebUI.WebDataInput {
 		#endregion
 
 		#region Image Helper
-		internal string ImagePath( string img ) { return ImagePath( img, 0, 2, false ); }
+		internal string ImagePath( string img ) { return ImagePath( img, 0, RenderUpLevel.Button, false ); }
 		internal string ImagePath( string img, int def, int but, bool enabled )
 		{
 			StringBuilder str = new StringBuilder(img);
@@ -1576,7 +1576,7 @@ namespace Infragistics.WebUI.WebDataInput {
 				// Builds a default name from the button number. With the defaults (but 2, enabled
 				// false, def 0 which becomes 1) the result is "ig_edit_01.gif"; def 2 adds 'b', as
 				// in "ig_edit_01b.gif".
-				str.Append("ig_edit_").Append(but - 2);
+				str.Append("ig_edit_").Append(but - RenderUpLevel.Button);
 				if ( !enabled ) str.Append('1');
 				if ( def == 2 ) str.Append('b');
 				str.Append(".gif");
