@@ -1212,7 +1212,7 @@ namespace Infragistics.WebUI.WebDataInput
                 // or based on triangle of defined images per attribute
                 int defimgs = but == Button ? (int)owner.ButtonsAppearance.CustomButtonDefaultTriangleImages : (int)owner.SpinButtons.DefaultTriangleImages;
 
-                if (defimgs == 0)
+                if (defimgs == (int)DefaultTriangleImages.None)
                 {
                     wl(String.Empty);
                     return;
@@ -1259,11 +1259,11 @@ namespace Infragistics.WebUI.WebDataInput
                 {
                     buf.Append(" style=\"color:").Append(src).Append("\"");
                 }
-                if (defimgs > 7)
+                if (defimgs > (int)DefaultTriangleImages.Largest)
                 {
-                    if (defimgs == 8)
+                    if (defimgs == (int)DefaultTriangleImages.Arrow)
                         this.DrawArrow(buf.ToString(), but == SpinUp, owner.isBad);
-                    else if (defimgs == 9)
+                    else if (defimgs == (int)DefaultTriangleImages.ArrowSmall)
                         this.DrawArrowSmall(buf.ToString(), but == SpinUp, owner.isBad);
                     else
                         this.DrawArrowSmallest(buf.ToString(), but == SpinUp, owner.isBad);
