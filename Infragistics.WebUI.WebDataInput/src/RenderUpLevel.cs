@@ -595,7 +595,7 @@ namespace Infragistics.WebUI.WebDataInput
 							bufStyle.BorderDetails.ColorRight = isNS ? Color.FromArgb(0x787878) : Color.FromArgb(0xA0A0A0);
 					}
 				}
-                if (owner.isBad)
+                if (owner.isBadBrowser)
                 {
                     color = bufStyle.BackColor;
                     if (color.IsEmpty)
@@ -1238,14 +1238,14 @@ namespace Infragistics.WebUI.WebDataInput
                     cur = Cursors.Default;
                 w(!owner.Client.IsIE && cur == Cursors.Hand ? "pointer" : cur.ToString());
                 w(";");
-                if (owner.isBad)
+                if (owner.isBadBrowser)
                 {
                     w("color:");
                     w(buttonColorString);
                     w(";");
                 }
                 w("\"");
-                if (owner.isBad)
+                if (owner.isBadBrowser)
                 {
                     w(" bgcolor=\"");
                     w(buttonColorString);
@@ -1255,25 +1255,25 @@ namespace Infragistics.WebUI.WebDataInput
 
                 StringBuilder buf = new StringBuilder("<td bgcolor=\"");
                 buf.Append(src).Append("\"");
-                if (owner.isBad)
+                if (owner.isBadBrowser)
                 {
                     buf.Append(" style=\"color:").Append(src).Append("\"");
                 }
                 if (defimgs > (int)DefaultTriangleImages.Largest)
                 {
                     if (defimgs == (int)DefaultTriangleImages.Arrow)
-                        this.DrawArrow(buf.ToString(), but == SpinUp, owner.isBad);
+                        this.DrawArrow(buf.ToString(), but == SpinUp, owner.isBadBrowser);
                     else if (defimgs == (int)DefaultTriangleImages.ArrowSmall)
-                        this.DrawArrowSmall(buf.ToString(), but == SpinUp, owner.isBad);
+                        this.DrawArrowSmall(buf.ToString(), but == SpinUp, owner.isBadBrowser);
                     else
-                        this.DrawArrowSmallest(buf.ToString(), but == SpinUp, owner.isBad);
+                        this.DrawArrowSmallest(buf.ToString(), but == SpinUp, owner.isBadBrowser);
 
                 }
                 else
                 {
-                    buf.Append(">").Append(owner.isBad ? "A" : "&nbsp;").Append("</td>");
+                    buf.Append(">").Append(owner.isBadBrowser ? "A" : "&nbsp;").Append("</td>");
                     src = buf.ToString();
-                    String rel = owner.isBad ? "<td>A</td>" : "<td>&nbsp;</td>";
+                    String rel = owner.isBadBrowser ? "<td>A</td>" : "<td>&nbsp;</td>";
                     defimgs--;
                     for (int i = 0; i <= defimgs; i++)
                     {

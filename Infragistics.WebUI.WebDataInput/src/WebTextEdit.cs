@@ -260,7 +260,7 @@ namespace Infragistics.WebUI.WebDataInput {
 		/// </summary>
 		private int designModeFlag              = 0; // design-time and completed yet ...
 		internal int editType					= 0;
-		internal bool isBad						= false;
+		internal bool isBadBrowser				= false;
 		private ClientSideEvents clientSideEvents;
 		private Padding			padding;
 		private BorderDetails   borderDetails;
@@ -1313,7 +1313,7 @@ namespace Infragistics.WebUI.WebDataInput {
 			// Resolves run-time mode before Client is read for the browser checks just below.
 			if ( designModeFlag == 0) designModeFlag = -1;
 			// Mac browsers, or browsers that are neither IE nor Netscape, are flagged.
-			isBad = Client.IsMac || ( !Client.IsIE && !Client.IsNetscape );
+			isBadBrowser = Client.IsMac || ( !Client.IsIE && !Client.IsNetscape );
 
 
 			Page page = Page;
