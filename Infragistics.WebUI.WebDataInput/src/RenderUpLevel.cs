@@ -860,17 +860,17 @@ namespace Infragistics.WebUI.WebDataInput
 		private int GetWidthOfBorder(Style s, bool horiz)
 		{
             int wborder = 0;
-		    Unit wbbrd = s.BorderWidth;
-            Unit wb = horiz ? s.BorderDetails.WidthLeft : s.BorderDetails.WidthTop;
-            if (wb.IsEmpty)
-                wb = wbbrd;
-            if (!wb.IsEmpty)
-                wborder = (int)wb.Value;
-            wb = horiz ? s.BorderDetails.WidthRight : s.BorderDetails.WidthBottom;
-            if (wb.IsEmpty)
-                wb = wbbrd;
-            if (!wb.IsEmpty)
-                wborder += (int)wb.Value;
+		    Unit borderWidth = s.BorderWidth;
+            Unit sideWidth = horiz ? s.BorderDetails.WidthLeft : s.BorderDetails.WidthTop;
+            if (sideWidth.IsEmpty)
+                sideWidth = borderWidth;
+            if (!sideWidth.IsEmpty)
+                wborder = (int)sideWidth.Value;
+            sideWidth = horiz ? s.BorderDetails.WidthRight : s.BorderDetails.WidthBottom;
+            if (sideWidth.IsEmpty)
+                sideWidth = borderWidth;
+            if (!sideWidth.IsEmpty)
+                wborder += (int)sideWidth.Value;
 
             return wborder; 
 		}
