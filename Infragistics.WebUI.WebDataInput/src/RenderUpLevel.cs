@@ -828,7 +828,7 @@ namespace Infragistics.WebUI.WebDataInput
 
 			unit = bufStyle.Height;
 			bool inPx = unit.Type == UnitType.Pixel;
-			int total2 = (int)unit.Value;
+			int height = (int)unit.Value;
 
 			if (unit.Type == UnitType.Percentage)
 			{
@@ -837,7 +837,7 @@ namespace Infragistics.WebUI.WebDataInput
 				return;
 			}
 			
-			if (unit.IsEmpty || total2 < 2 || (!inPx && unit.Type != UnitType.Point))
+			if (unit.IsEmpty || height < 2 || (!inPx && unit.Type != UnitType.Point))
 			{
 				fixFlags |= 1;
 				return;
@@ -848,10 +848,10 @@ namespace Infragistics.WebUI.WebDataInput
 				border = border * 2 / 3;
 			if (border > 1)
 			{
-				total2 -= border;
-				if (total2 < 1)
-					total2 = 1;
-				unit = inPx ? Unit.Pixel(total2) : Unit.Point(total2);
+				height -= border;
+				if (height < 1)
+					height = 1;
+				unit = inPx ? Unit.Pixel(height) : Unit.Point(height);
 			}
 
 			innerHeight = unit.ToString();
