@@ -1532,11 +1532,11 @@ namespace Infragistics.WebUI.WebDataInput
 
                 // write font color
                 color = style.ForeColor;
-				double val2;
+				double numericValue;
 				if( this.owner is WebNumericEdit )
 				{
-					val2 = ((WebNumericEdit)this.owner).ValueDouble;
-					if ( !Double.IsNaN( val2 ) && val2 < 0 )
+					numericValue = ((WebNumericEdit)this.owner).ValueDouble;
+					if ( !Double.IsNaN( numericValue ) && numericValue < 0 )
 					{
 						Color tempColor = ((WebNumericEdit)this.owner).NegativeForeColor;
 						if ( !tempColor.IsEmpty )
