@@ -1273,7 +1273,7 @@ namespace Infragistics.WebUI.WebDataInput
                 {
                     buf.Append(">").Append(owner.isBadBrowser ? "A" : "&nbsp;").Append("</td>");
                     src = buf.ToString();
-                    String rel = owner.isBadBrowser ? "<td>A</td>" : "<td>&nbsp;</td>";
+                    String blankCell = owner.isBadBrowser ? "<td>A</td>" : "<td>&nbsp;</td>";
                     defimgs--;
                     for (int i = 0; i <= defimgs; i++)
                     {
@@ -1281,13 +1281,13 @@ namespace Infragistics.WebUI.WebDataInput
                         for (int j = 0; j <= defimgs * 2; j++)
                             if (j <= defimgs)
                                 if (but == SpinUp)
-                                    w(j + i < defimgs ? rel : src);
+                                    w(j + i < defimgs ? blankCell : src);
                                 else
-                                    w(j < i ? rel : src);
+                                    w(j < i ? blankCell : src);
                             else if (but == SpinUp)
-                                w(j > i + defimgs ? rel : src);
+                                w(j > i + defimgs ? blankCell : src);
                             else
-                                w(j + i > defimgs + defimgs ? rel : src);
+                                w(j + i > defimgs + defimgs ? blankCell : src);
                         wl("");
                     }
                 }
