@@ -1631,18 +1631,18 @@ namespace Infragistics.WebUI.WebDataInput
 				if (styles != null && styles.Count > 0)
 				{
 					string key;
-					foreach (string kk in styles.Keys)
+					foreach (string name in styles.Keys)
 					{
                         if (div)
                         {
-                            key = kk.ToUpper();
+                            key = name.ToUpper();
                             if (key.Equals("LEFT") || key.Equals("TOP") || key.Equals("WIDTH") || 
                                 key.Equals("HEIGHT") || key.Equals("POSITION"))
                                 continue;
                         }
-                        else if (!hasDisplay && "DISPLAY".Equals(kk.ToUpper()))
+                        else if (!hasDisplay && "DISPLAY".Equals(name.ToUpper()))
                             hasDisplay = true;
-						str.Append(kk).Append(':').Append(styles[kk]).Append(';');
+						str.Append(name).Append(':').Append(styles[name]).Append(';');
 					}
 				}
 			}
