@@ -1569,10 +1569,10 @@ namespace Infragistics.WebUI.WebDataInput
 				return str.ToString();
 
 			// write padding
-			WriteRect0(str, style.Padding, "padding:");
+			WriteRect(str, style.Padding, "padding:");
 
 			// write margin
-			WriteRect0(str, style.Margin, "margin:");
+			WriteRect(str, style.Margin, "margin:");
 
 			// write cursor
 			Cursors cur = style.Cursor;
@@ -1604,7 +1604,7 @@ namespace Infragistics.WebUI.WebDataInput
 			return str.ToString();
 		}
 
-		private void WriteRect0(StringBuilder str, Rectangle r, string name)
+		private void WriteRect(StringBuilder str, Rectangle r, string name)
 		{
 			if (r.IsEmpty())
 				return;
