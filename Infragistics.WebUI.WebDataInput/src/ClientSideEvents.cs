@@ -907,11 +907,11 @@ namespace Infragistics.WebUI.WebDataInput
 
 			if ( key != null )
 			{
-				string directory = (string)key.GetValue( null ) + "FormatMasks.xml";
+				string filePath = (string)key.GetValue( null ) + "FormatMasks.xml";
 				key.Close();
 				try
 				{
-					reader = new System.Xml.XmlTextReader( directory );
+					reader = new System.Xml.XmlTextReader( filePath );
 					// With no resolver, the reader does not fetch external DTDs or entities named
 					// in the file.
 					reader.XmlResolver = null;
