@@ -990,7 +990,7 @@ namespace Infragistics.WebUI.WebDataInput
 		/// example, "Zip Code" gives "LD_MaskPropertyEditor_ZipCode_Name". A missing or empty
 		/// resource falls back to the built-in name or mask at the same index.
 		/// </summary>
-		private string GetLocalizedName( int id, bool name )
+		private string GetLocalizedName( int id, bool isName )
 		{
 			string str = maskNames[id];
 			System.Text.StringBuilder strBuilder = new System.Text.StringBuilder( str );
@@ -1000,7 +1000,7 @@ namespace Infragistics.WebUI.WebDataInput
 				if ( strBuilder[n] == ' ' )
 					strBuilder.Remove(n, 1);
 
-			strBuilder.Append( name ? "_Name" : "_Value" );
+			strBuilder.Append( isName ? "_Name" : "_Value" );
 			strBuilder.Insert( 0, "LD_MaskPropertyEditor_" );
 
 			try
@@ -1012,7 +1012,7 @@ namespace Infragistics.WebUI.WebDataInput
 			catch ( System.Resources.MissingManifestResourceException )
 			{
 			}
-			return name ? str : maskValues[id];
+			return isName ? str : maskValues[id];
 		}
 
 
