@@ -592,8 +592,7 @@ namespace Infragistics.WebUI.WebDataInput
 		public override string ToString()
 		{
 			// The text is the name of the Display value, for example "None" when nothing was set.
-			string display = this.Display.ToString();
-			return display;
+			return this.Display.ToString();
 		}
 
 		#endregion ToString
