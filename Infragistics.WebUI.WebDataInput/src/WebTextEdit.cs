@@ -1326,9 +1326,9 @@ namespace Infragistics.WebUI.WebDataInput {
 			// derived from ClientID rather than the UniqueID the page would match on its own.
 			page.RegisterRequiresPostBack( this ); 
 
-			string url = Page.GetPostBackEventReference( this );
+			Page.GetPostBackEventReference( this );
 
-			url = JSFile;
+			string url = JSFile;
 
 			// Script includes are registered only when the uplevel script applies.
 			if ( url == null ) return;
