@@ -595,8 +595,7 @@ namespace Infragistics.WebUI.WebDataInput {
 		{
 			get
 			{
-				string val = null;
-				if (val == null) val = this.ViewState[ TextID ] as string;
+				string val = this.ViewState[ TextID ] as string;
 				return val != null? val: string.Empty;
 			}
 			set
