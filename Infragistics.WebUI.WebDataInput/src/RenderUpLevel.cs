@@ -252,13 +252,13 @@ namespace Infragistics.WebUI.WebDataInput
 						if (useDefImg)
 						{
 							dif = true;
-							disabledSrc = owner.ImagePath(disabledSrc, defImages, 2, false);
+							disabledSrc = owner.ImagePath(disabledSrc, defImages, Button, false);
 						}
 					}
 				}
 				if (dif)
 				{
-					str.Append(owner.ImagePath(src, defImages, 2, true)).Append(',');
+					str.Append(owner.ImagePath(src, defImages, Button, true)).Append(',');
 					str.Append(hoverSrc).Append(',').Append(pressedSrc).Append(',').Append(disabledSrc).Append(',');
 				}
 				else
@@ -315,13 +315,13 @@ namespace Infragistics.WebUI.WebDataInput
 						if (useDefImg)
 						{
 							dif = true;
-							disabledSrc = owner.ImagePath(disabledSrc, defImages, 3, false);
+							disabledSrc = owner.ImagePath(disabledSrc, defImages, SpinUp, false);
 						}
 					}
 				}
 				if (dif)
 				{
-					str.Append(owner.ImagePath(src, defImages, 3, true)).Append(',');
+					str.Append(owner.ImagePath(src, defImages, SpinUp, true)).Append(',');
 					str.Append(hoverSrc).Append(',').Append(pressedSrc).Append(',').Append(disabledSrc).Append(',');
 				}
 				else
@@ -377,13 +377,13 @@ namespace Infragistics.WebUI.WebDataInput
 						if (useDefImg)
 						{
 							dif = true;
-							disabledSrc = owner.ImagePath(disabledSrc, defImages, 4, false);
+							disabledSrc = owner.ImagePath(disabledSrc, defImages, SpinDown, false);
 						}
 					}
 				}
 				if (dif)
 				{
-					str.Append(owner.ImagePath(src, defImages, 4, true)).Append(',');
+					str.Append(owner.ImagePath(src, defImages, SpinDown, true)).Append(',');
 					str.Append(hoverSrc).Append(',').Append(pressedSrc).Append(',').Append(disabledSrc).Append(',');
 				}
 				else
@@ -486,7 +486,7 @@ namespace Infragistics.WebUI.WebDataInput
 			w(owner.editorID);
 			w("\"");
 			w(" style=\"");
-			w(WriteStyle(bufStyle, 0));
+			w(WriteStyle(bufStyle, Control));
 			w("\"");
 			string css = owner.CssClass;
 			if (css.Length > 0)
@@ -595,7 +595,7 @@ namespace Infragistics.WebUI.WebDataInput
 							bufStyle.BorderDetails.ColorRight = isNS ? Color.FromArgb(0x787878) : Color.FromArgb(0xA0A0A0);
 					}
 				}
-                if (owner.isBad)
+                if (owner.isBadBrowser)
                 {
                     color = bufStyle.BackColor;
                     if (color.IsEmpty)
@@ -651,7 +651,7 @@ namespace Infragistics.WebUI.WebDataInput
                     spinButtonWidthString = " width=\"" + tmp.ToString() + "\"";
                 }
                    
-				buttonStyleString = WriteStyle(bufStyle, 2);
+				buttonStyleString = WriteStyle(bufStyle, Button);
 				buttonCssString = bufStyle.CssClass;
 
 				bufStyle.Merge(owner.ButtonsAppearance.ButtonStyle, true);
@@ -687,7 +687,7 @@ namespace Infragistics.WebUI.WebDataInput
 							bufStyle.BorderDetails.ColorRight = isNS ? Color.FromArgb(0x787878) : Color.FromArgb(0xA0A0A0);
 					}
 				}
-				buttonHoverStyleString = WriteStyle(bufStyle, 2);
+				buttonHoverStyleString = WriteStyle(bufStyle, Button);
 				if (!buttonStyleString.Equals(buttonHoverStyleString))
 					buttonStyles |= 1;
 				buttonHoverCssString = bufStyle.CssClass;
@@ -728,7 +728,7 @@ namespace Infragistics.WebUI.WebDataInput
 						}
 					}
 				}
-				buttonPressedStyleString = WriteStyle(bufStyle, 2);
+				buttonPressedStyleString = WriteStyle(bufStyle, Button);
 				if (!buttonPressedStyleString.Equals(buttonHoverStyleString))
 					buttonStyles |= 2;
 				buttonPressedCssString = bufStyle.CssClass;
@@ -766,7 +766,7 @@ namespace Infragistics.WebUI.WebDataInput
 							bufStyle.BorderDetails.ColorRight = isNS ? Color.FromArgb(0x787878) : Color.FromArgb(0xA0A0A0);
 					}
 				}
-				buttonDisabledStyleString = WriteStyle(bufStyle, 2);
+				buttonDisabledStyleString = WriteStyle(bufStyle, Button);
 				if(!buttonStyleString.Equals(buttonDisabledStyleString))
 					buttonStyles |= 4;
 				buttonDisabledCssString = bufStyle.CssClass;
@@ -828,7 +828,7 @@ namespace Infragistics.WebUI.WebDataInput
 
 			unit = bufStyle.Height;
 			bool inPx = unit.Type == UnitType.Pixel;
-			int total2 = (int)unit.Value;
+			int height = (int)unit.Value;
 
 			if (unit.Type == UnitType.Percentage)
 			{
@@ -837,7 +837,7 @@ namespace Infragistics.WebUI.WebDataInput
 				return;
 			}
 			
-			if (unit.IsEmpty || total2 < 2 || (!inPx && unit.Type != UnitType.Point))
+			if (unit.IsEmpty || height < 2 || (!inPx && unit.Type != UnitType.Point))
 			{
 				fixFlags |= 1;
 				return;
@@ -848,10 +848,10 @@ namespace Infragistics.WebUI.WebDataInput
 				border = border * 2 / 3;
 			if (border > 1)
 			{
-				total2 -= border;
-				if (total2 < 1)
-					total2 = 1;
-				unit = inPx ? Unit.Pixel(total2) : Unit.Point(total2);
+				height -= border;
+				if (height < 1)
+					height = 1;
+				unit = inPx ? Unit.Pixel(height) : Unit.Point(height);
 			}
 
 			innerHeight = unit.ToString();
@@ -860,17 +860,17 @@ namespace Infragistics.WebUI.WebDataInput
 		private int GetWidthOfBorder(Style s, bool horiz)
 		{
             int wborder = 0;
-		    Unit wbbrd = s.BorderWidth;
-            Unit wb = horiz ? s.BorderDetails.WidthLeft : s.BorderDetails.WidthTop;
-            if (wb.IsEmpty)
-                wb = wbbrd;
-            if (!wb.IsEmpty)
-                wborder = (int)wb.Value;
-            wb = horiz ? s.BorderDetails.WidthRight : s.BorderDetails.WidthBottom;
-            if (wb.IsEmpty)
-                wb = wbbrd;
-            if (!wb.IsEmpty)
-                wborder += (int)wb.Value;
+		    Unit borderWidth = s.BorderWidth;
+            Unit sideWidth = horiz ? s.BorderDetails.WidthLeft : s.BorderDetails.WidthTop;
+            if (sideWidth.IsEmpty)
+                sideWidth = borderWidth;
+            if (!sideWidth.IsEmpty)
+                wborder = (int)sideWidth.Value;
+            sideWidth = horiz ? s.BorderDetails.WidthRight : s.BorderDetails.WidthBottom;
+            if (sideWidth.IsEmpty)
+                sideWidth = borderWidth;
+            if (!sideWidth.IsEmpty)
+                wborder += (int)sideWidth.Value;
 
             return wborder; 
 		}
@@ -887,7 +887,7 @@ namespace Infragistics.WebUI.WebDataInput
             w(this.owner.PasswordMode ? "type=\"password\"" : "type=\"text\"");
 			
 			w(" style=\"");
-			w(WriteStyle(bufStyle, 1));
+			w(WriteStyle(bufStyle, Editor));
 			w("\"");
 			if (bufStyle.CssClass.Length > 0)
 			{
@@ -1212,7 +1212,7 @@ namespace Infragistics.WebUI.WebDataInput
                 // or based on triangle of defined images per attribute
                 int defimgs = but == Button ? (int)owner.ButtonsAppearance.CustomButtonDefaultTriangleImages : (int)owner.SpinButtons.DefaultTriangleImages;
 
-                if (defimgs == 0)
+                if (defimgs == (int)DefaultTriangleImages.None)
                 {
                     wl(String.Empty);
                     return;
@@ -1238,14 +1238,14 @@ namespace Infragistics.WebUI.WebDataInput
                     cur = Cursors.Default;
                 w(!owner.Client.IsIE && cur == Cursors.Hand ? "pointer" : cur.ToString());
                 w(";");
-                if (owner.isBad)
+                if (owner.isBadBrowser)
                 {
                     w("color:");
                     w(buttonColorString);
                     w(";");
                 }
                 w("\"");
-                if (owner.isBad)
+                if (owner.isBadBrowser)
                 {
                     w(" bgcolor=\"");
                     w(buttonColorString);
@@ -1255,25 +1255,25 @@ namespace Infragistics.WebUI.WebDataInput
 
                 StringBuilder buf = new StringBuilder("<td bgcolor=\"");
                 buf.Append(src).Append("\"");
-                if (owner.isBad)
+                if (owner.isBadBrowser)
                 {
                     buf.Append(" style=\"color:").Append(src).Append("\"");
                 }
-                if (defimgs > 7)
+                if (defimgs > (int)DefaultTriangleImages.Largest)
                 {
-                    if (defimgs == 8)
-                        this.DrawArrow(buf.ToString(), but == SpinUp, owner.isBad);
-                    else if (defimgs == 9)
-                        this.DrawArrowSmall(buf.ToString(), but == SpinUp, owner.isBad);
+                    if (defimgs == (int)DefaultTriangleImages.Arrow)
+                        this.DrawArrow(buf.ToString(), but == SpinUp, owner.isBadBrowser);
+                    else if (defimgs == (int)DefaultTriangleImages.ArrowSmall)
+                        this.DrawArrowSmall(buf.ToString(), but == SpinUp, owner.isBadBrowser);
                     else
-                        this.DrawArrowSmallest(buf.ToString(), but == SpinUp, owner.isBad);
+                        this.DrawArrowSmallest(buf.ToString(), but == SpinUp, owner.isBadBrowser);
 
                 }
                 else
                 {
-                    buf.Append(">").Append(owner.isBad ? "A" : "&nbsp;").Append("</td>");
+                    buf.Append(">").Append(owner.isBadBrowser ? "A" : "&nbsp;").Append("</td>");
                     src = buf.ToString();
-                    String rel = owner.isBad ? "<td>A</td>" : "<td>&nbsp;</td>";
+                    String blankCell = owner.isBadBrowser ? "<td>A</td>" : "<td>&nbsp;</td>";
                     defimgs--;
                     for (int i = 0; i <= defimgs; i++)
                     {
@@ -1281,13 +1281,13 @@ namespace Infragistics.WebUI.WebDataInput
                         for (int j = 0; j <= defimgs * 2; j++)
                             if (j <= defimgs)
                                 if (but == SpinUp)
-                                    w(j + i < defimgs ? rel : src);
+                                    w(j + i < defimgs ? blankCell : src);
                                 else
-                                    w(j < i ? rel : src);
+                                    w(j < i ? blankCell : src);
                             else if (but == SpinUp)
-                                w(j > i + defimgs ? rel : src);
+                                w(j > i + defimgs ? blankCell : src);
                             else
-                                w(j + i > defimgs + defimgs ? rel : src);
+                                w(j + i > defimgs + defimgs ? blankCell : src);
                         wl("");
                     }
                 }
@@ -1449,7 +1449,7 @@ namespace Infragistics.WebUI.WebDataInput
 				DrawCustomButton();
 		}
 		
-		private string WriteStyle(Style style, int flag)
+		private string WriteStyle(Style style, int part)
 		{
 			if (style == null)
 				return String.Empty;
@@ -1463,21 +1463,21 @@ namespace Infragistics.WebUI.WebDataInput
 			{
                 if (this.spacing > 0 || owner.IsDesign && ( fixFlags & 5 ) != 0)
 				{
-                    if (flag == 0)
+                    if (part == Control)
 						color = Color.White;
-					if (flag == 2 || flag == 3 || flag == 4)
+					if (part == Button || part == SpinUp || part == SpinDown)
 						color = Color.LightGray;
 				}
 			}
 			if (!color.IsEmpty)
 				str.Append("background-color:").Append(ColorTranslator.ToHtml(color)).Append(';');
 
-			if (flag == 0 || !hasButtons)
+			if (part == Control || !hasButtons)
 				this.RenderAttributes(str);
 
 			// write width
 			Unit unit;
-			if (flag == 1 || flag == 0)
+			if (part == Editor || part == Control)
 			{
                 unit = style.Width;
 				if (!unit.IsEmpty)
@@ -1486,7 +1486,7 @@ namespace Infragistics.WebUI.WebDataInput
                         val = unit.Type == UnitType.Pixel ? unit.ToString() : "100%";
                     else if (!hasButtons)
                         val = unit.ToString();
-                    else if (flag == 0)
+                    else if (part == Control)
 						val = unit.Type == UnitType.Percentage ? unit.ToString() : null;
 					else
 						val = unit.Type == UnitType.Percentage ? "100%" : unit.ToString();
@@ -1498,12 +1498,12 @@ namespace Infragistics.WebUI.WebDataInput
 				// write height
                 unit = owner.Height;
 				val = null;
-                if (flag == 0 || !hasButtons)
+                if (part == Control || !hasButtons)
 				{
 					if (!unit.IsEmpty && (div || unit.Type != UnitType.Percentage))
 						val = unit.ToString();
 				}
-				else if (flag == 1)
+				else if (part == Editor)
 				{
 					val = innerHeight;
 					if (val != null)
@@ -1512,7 +1512,7 @@ namespace Infragistics.WebUI.WebDataInput
 				if (val != null)
 					str.Append("height:").Append(val).Append(';');
 			}
-			if (flag == 1)
+			if (part == Editor)
 			{
                 // write text alignment
                 if (owner.HorizontalAlign != HorizontalAlign.NotSet)
@@ -1532,11 +1532,11 @@ namespace Infragistics.WebUI.WebDataInput
 
                 // write font color
                 color = style.ForeColor;
-				double val2;
+				double numericValue;
 				if( this.owner is WebNumericEdit )
 				{
-					val2 = ((WebNumericEdit)this.owner).ValueDouble;
-					if ( !Double.IsNaN( val2 ) && val2 < 0 )
+					numericValue = ((WebNumericEdit)this.owner).ValueDouble;
+					if ( !Double.IsNaN( numericValue ) && numericValue < 0 )
 					{
 						Color tempColor = ((WebNumericEdit)this.owner).NegativeForeColor;
 						if ( !tempColor.IsEmpty )
@@ -1548,9 +1548,9 @@ namespace Infragistics.WebUI.WebDataInput
 			}
 
 			// write border-style, width & color if necessary
-			if (flag != 1 || !hasButtons)
+			if (part != Editor || !hasButtons)
 			{
-				if (!WriteBorder(str, style, null, false) && flag == 1)
+				if (!WriteBorder(str, style, null, false) && part == Editor)
 				{
 					if (style.BorderStyle == BorderStyle.None)
                         str.Append("border-style:none;");
@@ -1565,14 +1565,14 @@ namespace Infragistics.WebUI.WebDataInput
             // write font attributes
 			WriteFont(str, style.Font);
 
-			if (flag == 0)
+			if (part == Control)
 				return str.ToString();
 
 			// write padding
-			WriteRect0(str, style.Padding, "padding:");
+			WriteRect(str, style.Padding, "padding:");
 
 			// write margin
-			WriteRect0(str, style.Margin, "margin:");
+			WriteRect(str, style.Margin, "margin:");
 
 			// write cursor
 			Cursors cur = style.Cursor;
@@ -1604,7 +1604,7 @@ namespace Infragistics.WebUI.WebDataInput
 			return str.ToString();
 		}
 
-		private void WriteRect0(StringBuilder str, Rectangle r, string name)
+		private void WriteRect(StringBuilder str, Rectangle r, string name)
 		{
 			if (r.IsEmpty())
 				return;
@@ -1631,18 +1631,18 @@ namespace Infragistics.WebUI.WebDataInput
 				if (styles != null && styles.Count > 0)
 				{
 					string key;
-					foreach (string kk in styles.Keys)
+					foreach (string name in styles.Keys)
 					{
                         if (div)
                         {
-                            key = kk.ToUpper();
+                            key = name.ToUpper();
                             if (key.Equals("LEFT") || key.Equals("TOP") || key.Equals("WIDTH") || 
                                 key.Equals("HEIGHT") || key.Equals("POSITION"))
                                 continue;
                         }
-                        else if (!hasDisplay && "DISPLAY".Equals(kk.ToUpper()))
+                        else if (!hasDisplay && "DISPLAY".Equals(name.ToUpper()))
                             hasDisplay = true;
-						str.Append(kk).Append(':').Append(styles[kk]).Append(';');
+						str.Append(name).Append(':').Append(styles[name]).Append(';');
 					}
 				}
 			}

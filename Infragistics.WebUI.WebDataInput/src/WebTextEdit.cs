@@ -260,7 +260,7 @@ namespace Infragistics.WebUI.WebDataInput {
 		/// </summary>
 		private int designModeFlag              = 0; // design-time and completed yet ...
 		internal int editType					= 0;
-		internal bool isBad						= false;
+		internal bool isBadBrowser				= false;
 		private ClientSideEvents clientSideEvents;
 		private Padding			padding;
 		private BorderDetails   borderDetails;
@@ -595,8 +595,7 @@ namespace Infragistics.WebUI.WebDataInput {
 		{
 			get
 			{
-				string val = null;
-				if (val == null) val = this.ViewState[ TextID ] as string;
+				string val = this.ViewState[ TextID ] as string;
 				return val != null? val: string.Empty;
 			}
 			set
@@ -1313,7 +1312,7 @@ namespace Infragistics.WebUI.WebDataInput {
 			// Resolves run-time mode before Client is read for the browser checks just below.
 			if ( designModeFlag == 0) designModeFlag = -1;
 			// Mac browsers, or browsers that are neither IE nor Netscape, are flagged.
-			isBad = Client.IsMac || ( !Client.IsIE && !Client.IsNetscape );
+			isBadBrowser = Client.IsMac || ( !Client.IsIE && !Client.IsNetscape );
 
 
 			Page page = Page;
@@ -1326,9 +1325,9 @@ namespace Infragistics.WebUI.WebDataInput {
 			// derived from ClientID rather than the UniqueID the page would match on its own.
 			page.RegisterRequiresPostBack( this ); 
 
-			string url = Page.GetPostBackEventReference( this );
+			Page.GetPostBackEventReference( this );
 
-			url = JSFile;
+			string url = JSFile;
 
 			// Script includes are registered only when the uplevel script applies.
 			if ( url == null ) return;
@@ -1557,7 +1556,7 @@ namespace Infragistics.WebUI.WebDataInput {
 		#endregion
 
 		#region Image Helper
-		internal string ImagePath( string img ) { return ImagePath( img, 0, 2, false ); }
+		internal string ImagePath( string img ) { return ImagePath( img, 0, RenderUpLevel.Button, false ); }
 		internal string ImagePath( string img, int def, int but, bool enabled )
 		{
 			StringBuilder str = new StringBuilder(img);
@@ -1576,7 +1575,7 @@ namespace Infragistics.WebUI.WebDataInput {
 				// Builds a default name from the button number. With the defaults (but 2, enabled
 				// false, def 0 which becomes 1) the result is "ig_edit_01.gif"; def 2 adds 'b', as
 				// in "ig_edit_01b.gif".
-				str.Append("ig_edit_").Append(but - 2);
+				str.Append("ig_edit_").Append(but - RenderUpLevel.Button);
 				if ( !enabled ) str.Append('1');
 				if ( def == 2 ) str.Append('b');
 				str.Append(".gif");
